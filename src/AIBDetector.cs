@@ -99,7 +99,7 @@ namespace Agilent.Analytical.GC7890.GCModel
             if (o is AIBDetector)
             {
                 AIBDetector ss = o as AIBDetector;
-                rc.ListAccumulate(AuditTrailEntryType.CompareOnOffSetpoints(
+                GasChromatograph.ListAccumulate(rc, AuditTrailEntryType.CompareOnOffSetpoints(
                     NameX() + " " + u18N.ELECTROMETER, 
                     m_method.Setpoints.Electronics, 
                     ss.m_method.Setpoints.Electronics));

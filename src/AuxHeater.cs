@@ -6,7 +6,6 @@ using System.Xml.Serialization;
 using Agilent.Analytical.GC7890.GCModel.AuditTrail;
 using Agilent.Analytical.GC7890.GCModel.Reporting;
 using Agilent.Analytical.WS7890.Client;
-using u18N = Agilent.Analytical.GC7890.GC7890Resources.Strings;
 
 namespace Agilent.Analytical.GC7890.GCModel
 {

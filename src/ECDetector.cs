@@ -5,10 +5,8 @@ using System.Linq;
 
 using Agilent.Analytical.WS7890.Client;
 using Agilent.Analytical.GC7890.GCModel.Reporting;
-using WSMetadata = Agilent.Analytical.WS7890.Client.Metadata;
 using Agilent.Analytical.GC7890.GCModel.AuditTrail;
 using UnitsTypes = Agilent.Analytical.UIShared.UnitsTypes;
-using u18N = Agilent.Analytical.ObdeLin.ObdeLinRes;
 
 namespace Agilent.Analytical.GC7890.GCModel
 {

@@ -6,9 +6,7 @@ using System.Linq;
 
 using Agilent.Analytical.WS7890.Client;
 using Agilent.Analytical.GC7890.GCModel.Reporting;
-using WSMetadata = Agilent.Analytical.WS7890.Client.Metadata;
 using Agilent.Analytical.GC7890.GCModel.AuditTrail;
-using u18N = Agilent.Analytical.ObdeLin.ObdeLinRes;
 
 namespace Agilent.Analytical.GC7890.GCModel
 {

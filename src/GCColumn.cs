@@ -1612,7 +1612,7 @@ namespace Agilent.Analytical.GC7890.GCModel
       int errors = 0;
       // With the NO_COLUMNS ignore bit set, differences are still written to the report but do not
       // add to the error count.
-      bool onlyLogErrors = (GasChromatograph.IgnoreConfigDiffs & GasChromatograph.IgnoreConfigDiffsBits.NO_COLUMNS) != 0;
+      bool onlyLogErrors = (GasChromatograph.IgnoreConfigDiffs & GasChromatograph.EUseMethod.Columns) != 0;
       if ( Utility.ArraySize( methConfigV.Column ) != Utility.ArraySize( gcConfigV.Column ) )
       {
         errors ++;

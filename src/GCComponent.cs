@@ -5,8 +5,8 @@ using Agilent.Analytical.GC7890.GCModel.Reporting;
 using Agilent.Analytical.GC7890.GCModel.AuditTrail;
 using System;
 using Agilent.Analytical.WS7890.Client;
-using Agilent.Analytical.JaldeZa;
 using Agilent.Analytical.UIShared;
+using Agilent.Analytical.AgGCDB;
 
 namespace Agilent.Analytical.GC7890.GCModel
 {
@@ -210,6 +210,15 @@ namespace Agilent.Analytical.GC7890.GCModel
         {
         }
 
+        /// <summary>Writes this part's configuration into the contract.</summary>
+        public abstract void ExportToContract(GC_Configuration config);
+        /// <summary>Writes this part's method setpoints into the contract.</summary>
+        public abstract void ExportToContract(Method method);
+        /// <summary>Reads this part's configuration from the contract.</summary>
+        public abstract void ImportFromContract(GC_Configuration config);
+        /// <summary>Reads this part's method setpoints from the contract.</summary>
+        public abstract void ImportFromContract(Method method);
+
         public virtual bool HasChannelPartnerLabels
         {
             get { return m_hasChannelPartnerLabels; }
@@ -236,7 +245,7 @@ namespace Agilent.Analytical.GC7890.GCModel
         /// <param name="value">Numerical value of the parameter</param>
         /// <param name="unit">Unit string for parameter value (not displayed if value=-1)</param>
         /// <returns>Formatted string</returns>
-        public static string FormatOnOffVal(string Param, OnOffState state, double value, string unit)
+        public static string FormatOnOffVal(string Param, OnOffState state, double value = -1, string unit = null)
         {
             string onOffStr = u18N.OFF;
             try
@@ -301,7 +310,7 @@ namespace Agilent.Analytical.GC7890.GCModel
             return strBldr.ToString();
         }
 
-        public static string Format_One_Param(string label, object value, string unit)
+        public static string Format_One_Param(string label, object value, string unit = null)
         {
             string StrBldr = null;
             try
@@ -592,7 +601,7 @@ namespace Agilent.Analytical.GC7890.GCModel
         /// <param name="value">Numerical value of the parameter</param>
         /// <param name="unit">Unit enumeration for parameter value (not displayed if value=-1)</param>
         /// <returns>Formatted string</returns>
-        public static string FormatOnOffValEx(string Param, OnOffState state, double value, UnitsTypes unit, bool displayUnit)
+        public static string FormatOnOffValEx(string Param, OnOffState state, double value, UnitsTypes unit, bool displayUnit = true)
         {
             try
             {

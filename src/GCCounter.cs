@@ -101,7 +101,7 @@ public class GCCounter : GCComponent
 
    #region Physical Method Wizard Driver Item
 
-   public static ContractType.CounterInfo MakeCounterInfo(uint id, ContractType.CounterTypeID typeId, ContractType.CounterThresholdInfo[] threshholds)
+   public static ContractType.CounterInfo MakeCounterInfo(uint id, ContractType.CounterTypeID typeId, params ContractType.CounterThresholdInfo[] threshholds)
    {
       return new ContractType.CounterInfo()
       {

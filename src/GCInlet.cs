@@ -1228,7 +1228,7 @@ namespace Agilent.Analytical.GC7890.GCModel
         /// septum purge flow, with septum purge counted only while it is On. For example, column
         /// 1.0, split ratio 50 and septum purge 3 on give split 50 and total 54.
         /// </summary>
-        public void UpdateFlowValues(FlowCalcChange ChangedParam, Pneumatics pfv, double dSplitFlow)
+        public void UpdateFlowValues(FlowCalcChange ChangedParam, Pneumatics pfv, double dSplitFlow = 0)
         {
             // Invalid pneumatics results leave every setpoint untouched, so an out-of-range
             // calculation never writes a total or ratio.

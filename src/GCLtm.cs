@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 
 using Agilent.Analytical.WS7890.Client;
-using Agilent.Analytical.GC7890.RapidControlIF;
 using Agilent.Analytical.GC7890.GCModel.AuditTrail;
 using Agilent.Analytical.GC7890.GCModel.Reporting;
 

@@ -5,14 +5,10 @@ using System.Diagnostics;
 using System.Threading;
 using System.Windows.Forms;
 
-using Agilent.Analytical.WS7890;
 using Agilent.Analytical.WS7890.Client;
-using Agilent.Analytical.WS7890.Utilities;
 using Agilent.Analytical.GC7890.DataHelper;
 using Agilent.RapidControl.DataInterfaces;
 
-using Agilent.Analytical.UI.StaticMethods;
-using Agilent.Analytical.UI.Graphics;
 
 namespace Agilent.Analytical.GC7890.GCModel
 {

@@ -192,9 +192,9 @@ namespace Agilent.Analytical.GC7890.GCModel
 						SectionType secACOML = new SectionType();
 						secACOML.ID = "SIGNAL" + (ii+1).ToString();
 						secACOML.Name = tag;
-						List<ParameterType> pACOML = new List<ParameterType>();
-						pACOML.Add(new ParameterType("DESCRIPTION", string.Empty, GCLists.SignalModuleIds.Display(SignalSourceModuleID.NoSignal)));
-						secACOML.Parameter = pACOML.ToArray();
+						List<ParameterType> pACOML0 = new List<ParameterType>();
+						pACOML0.Add(new ParameterType("DESCRIPTION", string.Empty, GCLists.SignalModuleIds.Display(SignalSourceModuleID.NoSignal)));
+						secACOML.Parameter = pACOML0.ToArray();
 						sSIGNAL.Add(secACOML);
 						continue;
 					}

@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using System.Xml.Serialization;
 using Agilent.Analytical.WS7890.Client;
 using Agilent.Analytical.GC7890.GC;
-using SCPI=Agilent.Analytical.GC7890.SCPI;
 using Client = Agilent.Analytical.WS7890.Client;
 
 namespace Agilent.Analytical.GC7890.GCModel
@@ -236,7 +235,7 @@ namespace Agilent.Analytical.GC7890.GCModel
         /// under one module, subsystem and index.
         /// </summary>
         public static GTreeNode<Client.SignalSourceInfo> CreateZoneHeaterTree(
-            string text, Client.SignalSourceModuleID p0, Client.SignalSourceSubSystemID p1, uint p3)
+            string text, Client.SignalSourceModuleID p0, Client.SignalSourceSubSystemID p1, uint p3 = 0)
         {
             List<GTreeNode<Client.SignalSourceInfo>> zapped = new List<GTreeNode<Client.SignalSourceInfo>>();
 
@@ -296,7 +295,7 @@ namespace Agilent.Analytical.GC7890.GCModel
         /// Shorthand for a zone heater in the thermal subsystem.
         /// </summary>
         public static GTreeNode<Client.SignalSourceInfo> CreateZoneHeaterTree(
-            string text, Client.SignalSourceModuleID p0, uint p3)
+            string text, Client.SignalSourceModuleID p0, uint p3 = 0)
         {
             return CreateZoneHeaterTree(text, p0, Client.SignalSourceSubSystemID._THERMAL_SYSTEM, p3);
         }

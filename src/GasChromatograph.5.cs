@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 
-using Agilent.Analytical.GC7890.DataModel;
 using Agilent.Analytical.WS7890.Client;
 
 
@@ -143,14 +142,14 @@ namespace Agilent.Analytical.GC7890.GCModel {
     }
     public static RampControl MakeRampControl(
             double inlValue, double inlHoldTime,
-            OnOffState state, RampSpec[] ramps) {
+            OnOffState state, params RampSpec[] ramps) {
       // The post-run value defaults to the initial value, so the column returns to its starting
       // setpoint after the run.
       return MakeRampControl(inlValue, inlHoldTime, inlValue, state, ramps);
     }
     public static RampControl MakeRampControl(
             double inlValue, double inlHoldTime, double postValue,
-            OnOffState state, RampSpec[] ramps) {
+            OnOffState state, params RampSpec[] ramps) {
       RampControl rc = new RampControl();
       SetRampControl(rc, inlValue, inlHoldTime, postValue, state, ramps);
       return rc;

@@ -1,7 +1,5 @@
 using System;
 using Agilent.Analytical.WS7890.Client;
-using Agilent.Analytical.GCUtil;
-using Agilent.Analytical.Util;
 
 namespace Agilent.Analytical.GC7890.GCModel
 {

@@ -7,7 +7,6 @@ using System.Diagnostics;
 
 using System.Xml.Serialization;
 
-using Agilent.Analytical.Framework;
 using Agilent.Analytical.UIShared;
 using Agilent.Analytical.WS7890.Client;
 

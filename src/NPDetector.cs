@@ -14,7 +14,6 @@ namespace Agilent.Analytical.GC7890.GCModel
     #region NameSpaces — Agilent
 
     using GC = Agilent.Analytical.WS7890.Client;
-    using Reporting = Agilent.Analytical.GC7890.GCModel.Reporting;
 
     using Agilent.Analytical.GC7890.GCModel.AuditTrail;
     using Agilent.Analytical.UIShared;

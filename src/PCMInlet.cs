@@ -5,7 +5,6 @@ using Agilent.Analytical.GC7890.GCModel.Reporting;
 using Agilent.Analytical.UIShared;
 using Agilent.Analytical.WS7890.Client;
 using WSMetadata.Extensions;
-using Reporting = Agilent.Analytical.GC7890.GCModel.Reporting;
 using WSConfig = Agilent.Analytical.WS7890.Client.GC_ConfigurationFixedInlet;
 
 namespace Agilent.Analytical.GC7890.GCModel

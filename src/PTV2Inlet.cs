@@ -4,7 +4,6 @@ using Agilent.Analytical.GC7890.GCModel.AuditTrail;
 using Agilent.Analytical.GC7890.GCModel.Reporting;
 using Agilent.Analytical.UIShared;
 using Agilent.Analytical.WS7890.Client;
-using WSMetadata = Agilent.Analytical.WS7890.Metadata;
 namespace Agilent.Analytical.GC7890.GCModel
 {
     /// <summary>

@@ -3,10 +3,8 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 
-using Agilent.Analytical.WS7890.Server;
 using Agilent.Analytical.WS7890.Client;
 using Agilent.Analytical.UIShared;
-using Agilent.Analytical.GC7890.GCModel.Hardware;
 using Agilent.Analytical.GC7890.GCModel.Reporting;
 using Agilent.Analytical.GC7890.GCModel.AuditTrail;
 
@@ -232,7 +230,7 @@ namespace Agilent.Analytical.GC7890.GCModel
          {
              if (HasHeater)
              {
-                 parameters.Append(GCComponent.fmtTemperatureRamp(m_inletControl.Setpoints.Temperature)); 
+                 parameters.Append(fmtTemperatureRamp(m_inletControl.Setpoints.Temperature)); 
              }
              parameters.Append(ReportSplitterParameters());
              if (m_inletControl.Setpoints.Operation.Mode == InletMethodSetpointsOperationMode.Vent)

@@ -1,9 +1,7 @@
 using System.Collections.Generic;
 using SI = Agilent.Analytical.WS7890.Client.GC_ConfigurationFixedInlet;
 using VI = Agilent.Analytical.WS7890.Client.GC_InletInfo;
-using MS = Agilent.Analytical.WS7890.Client.ColumnMethodSetpoints;
 using Agilent.Analytical.UIShared;
-using u18N = Agilent.Analytical.GC7890.Properties.Resources;
 using WSclient = Agilent.Analytical.WS7890.Client;
 using System.Xml.Serialization;
 
@@ -95,7 +93,7 @@ namespace Agilent.Analytical.GC7890.GCModel
             if (cIndex < 0) { return; }
             if (ppiMode == WSclient.PneumaticControlMode.ConstantFlow) // connected column (ADVPC)
             {
-                MS ms = m_theGC.GCColumns.ColumnMethod[cIndex].Setpoints;
+                WSclient.ColumnMethodSetpoints ms = m_theGC.GCColumns.ColumnMethod[cIndex].Setpoints;
                 // Only a column that is not already in a flow mode is switched. It becomes ramped
                 // flow if a flow ramp exists, otherwise constant flow.
                 if (!Utility.IsFlowControl(ms.Mode)) { ms.Mode = (ms.Flow.Ramp == null) ? WSclient.ColumnFlowModeEnum.ConstantFlow : WSclient.ColumnFlowModeEnum.RampedFlow; }
@@ -117,7 +115,7 @@ namespace Agilent.Analytical.GC7890.GCModel
             }
             else // connected column is not capillary: convert flow modes to pressure modes
             {
-                MS ms = m_theGC.GCColumns.ColumnMethod[cIndex].Setpoints;
+                WSclient.ColumnMethodSetpoints ms = m_theGC.GCColumns.ColumnMethod[cIndex].Setpoints;
                 // Ramped modes become ramped pressure and all other modes become constant
                 // pressure, so a non-capillary column never keeps a flow mode here.
                 ms.Mode = Utility.IsRampedControl(ms.Mode) ? WSclient.ColumnFlowModeEnum.RampedPressure : WSclient.ColumnFlowModeEnum.ConstantPressure;

@@ -152,7 +152,7 @@ namespace Agilent.Analytical.GC7890.GCModel
             }
             lp.Add(pt);
 
-            lp.ListAccumulate(ReportDeterminesReadinessX(
+            GasChromatograph.ListAccumulate(lp, ReportDeterminesReadinessX(
                 m_QQQMethod.DeterminesReadiness));
 
             st.Parameter = lp.ToArray();
@@ -176,7 +176,7 @@ namespace Agilent.Analytical.GC7890.GCModel
             QQQEpc qother = other as QQQEpc;
 
             string name = Description(0);
-            rc.ListAccumulate(AuditTrailEntryType.CompareOnOffSetpoints(
+            GasChromatograph.ListAccumulate(rc, AuditTrailEntryType.CompareOnOffSetpoints(
                 name + " " + u18N.QQQ_HeQuenchGas,
                 m_QQQMethod.StateHe, m_QQQMethod.FlowHe,
                 qother.m_QQQMethod.StateHe, qother.m_QQQMethod.FlowHe,
@@ -184,14 +184,14 @@ namespace Agilent.Analytical.GC7890.GCModel
 
             // Collision gas comparison takes both config and method, since the gas identity lives
             // in the config while state and flow live in the method.
-            rc.ListAccumulate(AuditTrailEntryType.CompareCollisionGases(
+            GasChromatograph.ListAccumulate(rc, AuditTrailEntryType.CompareCollisionGases(
                 name,
                 m_QQQInfo,
                 m_QQQMethod,
                 qother.m_QQQInfo,
                 qother.m_QQQMethod));
 
-            rc.ListAccumulate(AuditTrailEntryType.CompareBoolSetpoints(
+            GasChromatograph.ListAccumulate(rc, AuditTrailEntryType.CompareBoolSetpoints(
                 name + " " + u18N.DETERMINES_READINESS,
                 m_QQQMethod.DeterminesReadiness,
                 qother.m_QQQMethod.DeterminesReadiness));

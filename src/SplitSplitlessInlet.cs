@@ -4,9 +4,7 @@ using System.Text;
 using Agilent.Analytical.UIShared;
 using Agilent.Analytical.WS7890.Client;
 using Agilent.Analytical.GC7890.GCModel.Reporting;
-using WSMetadata = Agilent.Analytical.WS7890.Client.Metadata;
 using Agilent.Analytical.GC7890.GCModel.AuditTrail;
-using u18N = Agilent.Analytical.ObdeLin.ObdeLinRes;
 
 namespace Agilent.Analytical.GC7890.GCModel
 {

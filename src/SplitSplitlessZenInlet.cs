@@ -6,7 +6,6 @@ using Agilent.Analytical.GC7890.GCModel.AuditTrail;
 using Agilent.Analytical.GC7890.GCModel.Reporting;
 using Agilent.Analytical.WS7890.Client;
 using WSMetadata.Extensions;
-using Reporting = Agilent.Analytical.GC7890.GCModel.Reporting;
 using WSConfig = Agilent.Analytical.WS7890.Client.GC_ConfigurationFixedInlet;
 
 namespace Agilent.Analytical.GC7890.GCModel

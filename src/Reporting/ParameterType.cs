@@ -40,7 +40,7 @@ namespace Agilent.Analytical.GC7890.GCModel.Reporting
             return string.Format("{0} {1} {2}", Name, Value, !string.IsNullOrEmpty(Unit) ? Unit : string.Empty);
         }
 
-        public static ParameterType ParameterOnOff(string id, OnOffState state, double value, UnitsTypes units)
+        public static ParameterType ParameterOnOff(string id, OnOffState state, double value = -1, UnitsTypes units = default(UnitsTypes))
         {
             try
             {
