@@ -66,7 +66,7 @@ public class CFT
                   // The gas is matched by a case-insensitive prefix and the first matching enum
                   // value wins, so "h" picks whichever gas starting with H comes first. A match on
                   // UNSELECTED leaves the gas unchanged.
-                  foreach (GasType gas in Enum.GetValues(typeof(ContractType.GasID)))
+                  foreach (GasType gas in Enum.GetValues(typeof(GasType)))
                   {
                      if (gas.ToString().StartsWith(value, true, null))
                      {
@@ -304,8 +304,8 @@ public class CFT
 
          this.ColumnInfo = new ContractType.GC_ColumnInfo();
          L = 30.0;
-         D = 320.0;
-         th = 0.5;
+         D = 320.0 / MeterToMicron;
+         th = 0.5 / MeterToMicron;
          m_pfv.Temperature = 50.0;
          m_pfv.gas = GasType.HYDROGEN;
          m_pfv.Flow = 0.0;

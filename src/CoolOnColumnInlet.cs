@@ -91,7 +91,6 @@ namespace Agilent.Analytical.GC7890.GCModel
             if (other is CoolOnColumnInlet)
             {
                 CoolOnColumnInlet coc = other as CoolOnColumnInlet;
-                GasChromatograph.ListAccumulate(entries, AuditTrailEntryType.CompareBoolSetpoints(ConnectionX() + " " + u18N.TRACK_OVEN, m_inletControl.Setpoints.COCTrackOven, coc.m_inletControl.Setpoints.COCTrackOven));
                 // Ramps are compared only when neither inlet tracks the oven.
                 if (!m_inletControl.Setpoints.COCTrackOven && !coc.m_inletControl.Setpoints.COCTrackOven)
                 {

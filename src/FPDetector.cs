@@ -94,9 +94,7 @@ namespace Agilent.Analytical.GC7890.GCModel
         public override string GCConfigurationParameters()
         {
             StringBuilder sb = new StringBuilder(base.GCConfigurationParameters());
-            // The text report always prints zero for the lit offset, while the structured report
-            // prints the configured value.
-            sb.AppendLine(String.Format(u18N.FMT_VAL, u18N.LIT_OFFSET, 0, u18N.PICOAMPS));
+            sb.AppendLine(String.Format(u18N.FMT_VAL, u18N.LIT_OFFSET, m_variableConfig.LitOffset, u18N.PICOAMPS));
             return sb.ToString();
         }
 

@@ -223,7 +223,7 @@ namespace Agilent.Analytical.GC7890.GCModel
 					lOut.Add(new AuditTrail.AuditTrailEntryType(AuditTrail.OperationEnum.Added, String.Format(u18N.FMT_AUDIT_TRAIL_ADDED,
 						sName, String.Empty)));
 				}
-				if (i < NumberOfChannels && i >= apc.NumberOfChannels && i >= NumberOfChannels && i < apc.NumberOfChannels)
+				if (i < NumberOfChannels && i >= apc.NumberOfChannels)
 				{
 					lOut.Add(new AuditTrail.AuditTrailEntryType(AuditTrail.OperationEnum.Deleted, String.Format(u18N.FMT_AUDIT_TRAIL_DELETED,
 						sName)));
@@ -237,11 +237,9 @@ namespace Agilent.Analytical.GC7890.GCModel
 					int col = GetConnectedColumn(id);
 					var id2 = apc.ConnectionId(i);
 					int col2 = apc.GetConnectedColumn(id2);
-					// Column 0 counts as no column here, while the reports treat any value of 0 or
-					// more as a connection. A channel that feeds the first column therefore shows
-					// no supplies-column text in the audit trail.
-					if (col > 0) s = String.Format(u18N.FMT_SUPPLIES_COLUMN, col + 1);
-					if (col2 > 0) s2 = String.Format(u18N.FMT_SUPPLIES_COLUMN, col2 + 1);
+					// As in the reports, any value of 0 or more is a connection to that column.
+					if (col >= 0) s = String.Format(u18N.FMT_SUPPLIES_COLUMN, col + 1);
+					if (col2 >= 0) s2 = String.Format(u18N.FMT_SUPPLIES_COLUMN, col2 + 1);
 					GasChromatograph.ListAccumulate(lOut, AuditTrail.AuditTrailEntryType.CompareStringSetpoints(sName, s, s2));
 
 					GasChromatograph.ListAccumulate(lOut, AuditTrail.AuditTrailEntryType.CompareBoolSetpoints(sName + " " + u18N.DETERMINES_READINESS,

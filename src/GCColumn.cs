@@ -1979,7 +1979,7 @@ namespace Agilent.Analytical.GC7890.GCModel
           {
             if (infoA.AuxSegments[i].NominalLength <= 0)
               continue;
-            result.Add(new AuditTrailEntryType(OperationEnum.Changed, string.Format(u18N.FMT_AUDIT_TRAIL_DELETED, segmentName)));
+            result.Add(new AuditTrailEntryType(OperationEnum.Deleted, string.Format(u18N.FMT_AUDIT_TRAIL_DELETED, segmentName)));
           }
           else // a & b sides present
           {

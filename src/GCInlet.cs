@@ -348,9 +348,9 @@ namespace Agilent.Analytical.GC7890.GCModel
         private IEnumerable<ParameterType> InletCommonParamsX()
         {
             List<ParameterType> list = new List<ParameterType>();
-            if (m_type != DeviceTypeID.ProgramTempVap
-                || (m_type == DeviceTypeID.ProgramTempVap && HasHeater)
-                || (m_type != DeviceTypeID.ProgramTempVap2 || (m_type == DeviceTypeID.ProgramTempVap2 && HasHeater)))
+            if ((m_type != DeviceTypeID.ProgramTempVap
+                || (m_type == DeviceTypeID.ProgramTempVap && HasHeater))
+                && (m_type != DeviceTypeID.ProgramTempVap2 || (m_type == DeviceTypeID.ProgramTempVap2 && HasHeater)))
             {
                 // When the inlet tracks the oven, no separate heater setpoint is reported.
                 if (!m_inletControl.Setpoints.COCTrackOven)
@@ -387,18 +387,18 @@ namespace Agilent.Analytical.GC7890.GCModel
         private IEnumerable<AuditTrailEntryType> ComparedCommonInletParams(GCInlet other)
         {
             List<AuditTrailEntryType> list = new List<AuditTrailEntryType>();
-            if (m_type != DeviceTypeID.ProgramTempVap
-                || (m_type == DeviceTypeID.ProgramTempVap && HasHeater)
-                || (m_type != DeviceTypeID.ProgramTempVap2 || (m_type == DeviceTypeID.ProgramTempVap2 && HasHeater)))
+            if ((m_type != DeviceTypeID.ProgramTempVap
+                || (m_type == DeviceTypeID.ProgramTempVap && HasHeater))
+                && (m_type != DeviceTypeID.ProgramTempVap2 || (m_type == DeviceTypeID.ProgramTempVap2 && HasHeater)))
             {
-                GasChromatograph.ListAccumulate(list, AuditTrailEntryType.CompareBoolSetpoints(u18N.TRACK_OVEN, m_inletControl.Setpoints.COCTrackOven, other.m_inletControl.Setpoints.COCTrackOven));
-                // A non-empty list here means the track-oven flag changed. If this method now
-                // heats on its own, its heater setpoint is logged as added instead of compared.
+                GasChromatograph.ListAccumulate(list, AuditTrailEntryType.CompareBoolSetpoints(ConnectionX() + " " + u18N.TRACK_OVEN, m_inletControl.Setpoints.COCTrackOven, other.m_inletControl.Setpoints.COCTrackOven));
+                // A non-empty list here means the track-oven flag changed. If the other (new)
+                // method now heats on its own, its heater setpoint is logged as added instead of compared.
                 if (list.Count > 0)
                 {
-                    if (!m_inletControl.Setpoints.COCTrackOven)
+                    if (!other.m_inletControl.Setpoints.COCTrackOven)
                     {
-                        ParameterType p = ParameterType.ParameterOnOff("HEATER", m_inletControl.Setpoints.Temperature.State, m_inletControl.Setpoints.Temperature.InitialValue, UnitsTypes.TemperatureC);
+                        ParameterType p = ParameterType.ParameterOnOff("HEATER", other.m_inletControl.Setpoints.Temperature.State, other.m_inletControl.Setpoints.Temperature.InitialValue, UnitsTypes.TemperatureC);
                         list.Add(new AuditTrailEntryType(OperationEnum.Added, string.Format(u18N.FMT_AUDIT_TRAIL_ADDED, ConnectionX() + " " + p.Name, p.Value + p.Unit)));
                     }
                 }
@@ -438,9 +438,9 @@ namespace Agilent.Analytical.GC7890.GCModel
             // Any exception ends the text early and returns the lines built so far.
             try
             {
-                if ((m_type != DeviceTypeID.ProgramTempVap)
-                    || ((m_type == DeviceTypeID.ProgramTempVap) && HasHeater)
-                    || ((m_type != DeviceTypeID.ProgramTempVap2) || ((m_type == DeviceTypeID.ProgramTempVap2) && HasHeater)))
+                if (((m_type != DeviceTypeID.ProgramTempVap)
+                    || ((m_type == DeviceTypeID.ProgramTempVap) && HasHeater))
+                    && ((m_type != DeviceTypeID.ProgramTempVap2) || ((m_type == DeviceTypeID.ProgramTempVap2) && HasHeater)))
                 {
                     if (!m_inletControl.Setpoints.COCTrackOven)
                     {

@@ -490,7 +490,7 @@ namespace Agilent.Analytical.GC7890.GCModel
                     // The method's aux heater arrays and its detector arrays are resized to the
                     // instrument's lengths before they are compared, so that entries line up index
                     // for index.
-                    FixAuxHeaterArrays(context, gcConfiguration.Fixed.AuxHeater.Length);
+                    FixAuxHeaterArrays(context, Utility.ArraySize(gcConfiguration.Fixed.AuxHeater));
                     if (gcConfiguration.Fixed.Detector != null)
                     {
                         FixDetectorArrays(context, gcConfiguration.Fixed.Detector.Length);
@@ -614,10 +614,10 @@ namespace Agilent.Analytical.GC7890.GCModel
                     MessageBox.Show(dialogMessage, @"[DEBUG] Configuration Consistency Check");
                 }
 
-                bool importIsFront = superMethod.configuration.GCConfiguration.Fixed.ALS.FrontInjector.Present;
-                bool importIsBack = superMethod.configuration.GCConfiguration.Fixed.ALS.BackInjector.Present;
-                bool agentIsFront = gcConfiguration.Fixed.ALS.FrontInjector.Present;
-                bool agentIsBack = gcConfiguration.Fixed.ALS.BackInjector.Present;
+                bool importIsFront = superMethod.configuration.GCConfiguration.Fixed.ALS?.FrontInjector?.Present == true;
+                bool importIsBack = superMethod.configuration.GCConfiguration.Fixed.ALS?.BackInjector?.Present == true;
+                bool agentIsFront = gcConfiguration.Fixed.ALS?.FrontInjector?.Present == true;
+                bool agentIsBack = gcConfiguration.Fixed.ALS?.BackInjector?.Present == true;
 
                 GC_ConfigurationFixed methConfigF = superMethod.configuration.GCConfiguration.Fixed;
                 VariableConfiguration methConfigV = superMethod.configuration.GCConfiguration.Variable;

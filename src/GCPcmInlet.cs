@@ -256,8 +256,8 @@ namespace Agilent.Analytical.GC7890.GCModel
 
 					GasChromatograph.SBAccumulate(sb, fmtRampEx(u18N.TEMPERATURE, m_pcmMethod.ChannelA.Setpoints.Temperature,
 												UnitsTypes.utTemperature,
-												UnitsTypes.utMinute,
-												UnitsTypes.utGasFlowRate));
+												UnitsTypes.TEMPERATURE_RATE,
+												UnitsTypes.utMinute));
 					sb.AppendLine();
 
 					channel = 1;

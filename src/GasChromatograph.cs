@@ -133,6 +133,7 @@ namespace Agilent.Analytical.GC7890.GCModel
 			m_counter = null;
 			m_columns = null;
 			m_Als = null;
+			m_Mss = null;
 
 			m_parts.Clear();
 
@@ -415,9 +416,8 @@ namespace Agilent.Analytical.GC7890.GCModel
 		}
 
 		/// <summary>
-		/// Pairs entries by position in each dictionary's enumeration order, not by key, so inlet 0
-		/// in one model is compared with whatever comes first in the other. A whole missing side
-		/// reports one Deleted or Added entry for the group.
+		/// Pairs entries by key, so inlet 0 in one model is compared with inlet 0 in the other. A
+		/// whole missing side reports one Deleted or Added entry for the group.
 		/// </summary>
 		private IEnumerable<AuditTrailEntryType> CompareComponentDictionaries<T>(string name, IDictionary<int, T> a,
 			IDictionary<int, T> b) where T : GCComponent
@@ -440,23 +440,13 @@ namespace Agilent.Analytical.GC7890.GCModel
 			}
 			if (null != a && null != b)
 			{
-				KeyValuePair<int, T>[] kvsA = a.ToArray();
-				KeyValuePair<int, T>[] kvsB = b.ToArray();
-				for (int i = 0, n = Math.Max(kvsA.Length, kvsB.Length); i < n; ++i)
+				foreach (int key in a.Keys.Union(b.Keys).OrderBy(k => k))
 				{
-					// compare "null" record to a instead.
-					if (i >= kvsA.Length)
-					{
-						rval.AddRange(CompareComponents(name, null, kvsB[i].Value));
-					}
-					else if (i >= kvsB.Length)
-					{
-						rval.AddRange(CompareComponents(name, kvsA[i].Value, null));
-					}
-					else
-					{
-						rval.AddRange(CompareComponents(name, kvsA[i].Value, kvsB[i].Value));
-					}
+					// a key missing on one side compares a "null" record.
+					T partA, partB;
+					a.TryGetValue(key, out partA);
+					b.TryGetValue(key, out partB);
+					rval.AddRange(CompareComponents(name, partA, partB));
 				}
 			}
 			return rval;
@@ -688,6 +678,7 @@ namespace Agilent.Analytical.GC7890.GCModel
 			ntgS.AddRange(CompareComponents(u18N.COLUMN, this.m_columns, other.m_columns));
 			ntgS.AddRange(CompareComponents(u18N.QQQ, this.m_qqq, other.m_qqq));
 			ntgS.AddRange(CompareComponents(u18N.ALS, this.m_Als, other.m_Als));
+			ntgS.AddRange(CompareComponents(u18N.MiniSampleStation, this.m_Mss, other.m_Mss));
 			ntgS.AddRange(CompareComponentDictionaries(u18N.INLET, m_inlets, other.m_inlets));
 			ntgS.AddRange(CompareComponentDictionaries(u18N.DETECTOR, m_detectors, other.m_detectors));
 			ntgS.AddRange(CompareComponentDictionaries(u18N.VALVES, m_valves, other.m_valves));

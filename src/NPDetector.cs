@@ -78,7 +78,6 @@ namespace Agilent.Analytical.GC7890.GCModel
             // Bead on/off is read from the Flame setpoint; -1 is passed as the value argument
             // alongside it.
             strResult.AppendLine(GCComponent.FormatOnOffVal(u18N.BEAD, m_method.Setpoints.Flame, -1, null));
-            strResult.AppendLine(NPDSoftConfigParameters());
             return strResult.ToString();
         }
 
@@ -103,19 +102,15 @@ namespace Agilent.Analytical.GC7890.GCModel
             var DetParams = new List<Reporting.ParameterType>();
             DetParams.AddRange(base.MoreDetectorParamsX());
             DetParams.Add(Reporting.ParameterType.ParameterOnOff(u18N.BEAD, m_method.Setpoints.Flame, -1));
-            DetParams.AddRange(this.NPDSoftConfigParametersX());
             return DetParams.ToArray();
         }
 
         /// <summary>
-        /// Base configuration parameters come first, followed by only those bead options whose
-        /// Specified flag is set.
+        /// Only those bead options whose Specified flag is set.
         /// </summary>
         private Reporting.ParameterType[] NPDSoftConfigParametersX()
         {
             var param = new List<Reporting.ParameterType>();
-            // base class
-            param.AddRange(base.GCConfigurationParametersX().Parameter);
 
             if (m_variableConfig != null)
             {
@@ -198,8 +193,6 @@ namespace Agilent.Analytical.GC7890.GCModel
                 if (section.Parameter != null)
                 {
                     param.AddRange(section.Parameter);
-                    // NPDSoftConfigParametersX already starts with the base configuration
-                    // parameters, so the base parameters appear twice in this section.
                     param.AddRange(NPDSoftConfigParametersX());
                 }
                 section.Parameter = param.ToArray();
@@ -210,8 +203,7 @@ namespace Agilent.Analytical.GC7890.GCModel
 
         public override string GCConfigurationParameters()
         {
-            // Returns the base configuration text followed by the bead options, through the same
-            // path MoreDetectorParams uses.
+            // Returns the base configuration text followed by the bead options.
             return NPDSoftConfigParameters();
         }
         /// <summary>

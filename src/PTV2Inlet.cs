@@ -111,7 +111,7 @@ namespace Agilent.Analytical.GC7890.GCModel
                     // only the name is recorded.
                     if (post1.Count != 0 && post2.Count == 0)
                     {
-                        res.Add(new AuditTrailEntryType(OperationEnum.Added, string.Format(u18N.FMT_AUDIT_TRAIL_DELETED, ConnectionX() + " " + u18N.POST_RUN_TOTAL_FLOW)));
+                        res.Add(new AuditTrailEntryType(OperationEnum.Deleted, string.Format(u18N.FMT_AUDIT_TRAIL_DELETED, ConnectionX() + " " + u18N.POST_RUN_TOTAL_FLOW)));
                     }
                     if (post1.Count != 0 && post2.Count != 0)
                     {

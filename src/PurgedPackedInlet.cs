@@ -149,8 +149,8 @@ namespace Agilent.Analytical.GC7890.GCModel
             // of a section.
             if (m_inletControl == null) { return null; }
             Reporting.SectionType stc = new Reporting.SectionType();
-            // The section ID combines the prefix with the inlet id, for example "INLET1" for id 1.
-            stc.ID = "INLET" + m_id.ToString();
+            // The section ID combines the prefix with the 1-based inlet number, for example "INLET1" for id 0.
+            stc.ID = "INLET" + (m_id + 1).ToString();
             stc.Name = Description(0);
             List<Reporting.ParameterType> pTypeList = new List<Reporting.ParameterType>();
             GasChromatograph.ListAccumulate(pTypeList, GCComponent.ReportDeterminesReadinessX(((WSclient.ReadinessControl)m_inletControl).DeterminesReadiness));

@@ -139,7 +139,7 @@ public class PurgedPackedZenInlet : GCInlet
       if(m_inletControl != null)
       {
          section = new Reporting.SectionType();
-         section.ID = "INLET" + this.m_id.ToString();
+         section.ID = "INLET" + (this.m_id + 1).ToString();
          section.Name = Description(0);
 
          GasChromatograph.ListAccumulate(parameters, ReportDeterminesReadinessX(m_inletControl.DeterminesReadiness));

@@ -182,7 +182,7 @@ namespace Agilent.Analytical.GC7890.GCModel.AuditTrail
 			{
 				foreach (var param in a.Parameter)
 				{
-                    changes.Add(new AuditTrailEntryType(OperationEnum.Added, string.Format(u18N.FMT_AUDIT_TRAIL_DELETED, header + a.Name + " " + param.Name)));
+                    changes.Add(new AuditTrailEntryType(OperationEnum.Deleted, string.Format(u18N.FMT_AUDIT_TRAIL_DELETED, header + a.Name + " " + param.Name)));
 			    }
 			}
 
@@ -206,7 +206,7 @@ namespace Agilent.Analytical.GC7890.GCModel.AuditTrail
 
 			        if (!found)
 					{
-                        changes.Add(new AuditTrailEntryType(OperationEnum.Added, string.Format(u18N.FMT_AUDIT_TRAIL_DELETED, header + a.Name + " " + paramA.Name)));
+                        changes.Add(new AuditTrailEntryType(OperationEnum.Deleted, string.Format(u18N.FMT_AUDIT_TRAIL_DELETED, header + a.Name + " " + paramA.Name)));
 					}
 				}
 
@@ -280,7 +280,7 @@ namespace Agilent.Analytical.GC7890.GCModel.AuditTrail
 
                 if (i >= bParameterLength)
                 {
-                    changes.Add(new AuditTrailEntryType(OperationEnum.Added, string.Format(u18N.FMT_AUDIT_TRAIL_DELETED, a.Name + " " + a.Parameter[i].Name)));
+                    changes.Add(new AuditTrailEntryType(OperationEnum.Deleted, string.Format(u18N.FMT_AUDIT_TRAIL_DELETED, a.Name + " " + a.Parameter[i].Name)));
                 }
 
                 if (i < aParameterLength && i < bParameterLength)
@@ -353,7 +353,7 @@ namespace Agilent.Analytical.GC7890.GCModel.AuditTrail
 		{
             var changes = new List<AuditTrailEntryType>();
 
-            for (var i = 0; i < a.Parameter.Length; i++)
+            for (var i = 0; i < a.Parameter.Length && i < b.Parameter.Length; i++)
 			{
                 GasChromatograph.ListAccumulate(changes, CompareParameterTypes(a.Parameter[i], b.Parameter[i], p + "[" + (a.RowIndex + 1).ToString(CultureInfo.InvariantCulture) + "]"));
 			}

@@ -65,8 +65,10 @@ namespace Agilent.Analytical.GC7890.GCModel.Reporting
                 {
                     if (pt != null)
                     {
-                        pt.Name = tableName + " "  + pt.Name;
+                        string name = pt.Name;
+                        pt.Name = tableName + " "  + name;
                         tmp.AppendLine(pt.ToFormattedString());
+                        pt.Name = name;
                         
                     }
                 }

@@ -34,7 +34,7 @@ namespace Agilent.Analytical.GC7890.GCModel.Reporting
             foreach (RampSpec aramp in ramp.Ramp)
             {
                 pts.Add(new RowType() {
-                    RowIndex = i=i+1,
+                    RowIndex = i++,
                     Parameter = new ParameterType[] {
                         new ParameterType() { ID = "RATE", Name = u18N.RATE, Unit = rateUnits.DisplayUnits, Value = rateUnits.FormatDisplay( aramp.Rate, false ) },
                         new ParameterType() { ID = "NEXT", Name = u18N.VALUE, Unit = valueUnits.DisplayUnits, Value = valueUnits.FormatDisplay(aramp.Next, false) },
