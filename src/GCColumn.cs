@@ -170,6 +170,7 @@ namespace Agilent.Analytical.GC7890.GCModel
             return;
           }
         }
+        valid = true;
         switch( m_config[i].InletConnection ) {
         case PneumaticConnectionEnum.InletA:
           method.Inlet[0].Setpoints.Pressure.InitialValue = rtlPressure;
@@ -2133,6 +2134,7 @@ namespace Agilent.Analytical.GC7890.GCModel
         if (circularNode != PneumaticConnectionEnum.AtmosphericPressure)
           return circularNode;
       }
+      path.RemoveAt(path.Count - 1); // leaves the path, so another branch may reach this node again
       return PneumaticConnectionEnum.AtmosphericPressure; // doesn't go anywhere circular
 
     }
@@ -2249,7 +2251,7 @@ namespace Agilent.Analytical.GC7890.GCModel
       GCGasSource source = theGC.Source(info.InletConnection);
       GCGasSource otherSource = otherGC.Source(otherInfo.InletConnection);
       string columnName = u18N.COLUMN + " " + (column + 1).ToString();
-      GasChromatograph.ListAccumulate(result, AuditTrailEntryType.CompareIntSetpoints(columnName + " " +  u18N.IN, source.GetChannel(info.InletConnection), otherSource.GetChannel(otherInfo.InletConnection)));
+      GasChromatograph.ListAccumulate(result, AuditTrailEntryType.CompareStringSetpoints(columnName + " " +  u18N.IN, source.Description(source.GetChannel(info.InletConnection)), otherSource.Description(otherSource.GetChannel(otherInfo.InletConnection))));
       GasChromatograph.ListAccumulate(result, AuditTrailEntryType.CompareStringSetpoints( columnName + " " +  u18N.OUT, FormatOutlet(info.OutletConnection), FormatOutlet(otherInfo.OutletConnection) ) );
       return result;
     }

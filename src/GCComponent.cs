@@ -171,9 +171,9 @@ namespace Agilent.Analytical.GC7890.GCModel
 
         public virtual double CalculateColumnFlow()
         {
-            // The connection is looked up using this component's own Id as the channel. A negative
+            // The connection of the component's first channel is looked up. A negative
             // column index means no column is connected, and the flow is reported as zero.
-            int column = GetConnectedColumn(ConnectionId(Id));
+            int column = GetConnectedColumn(ConnectionId(0));
             if (column >= 0)
                 return (this.m_theGC.GCColumns.GetPneumatics(column, 0.0, 0.0, ' ')).Flow;
             else
@@ -182,7 +182,7 @@ namespace Agilent.Analytical.GC7890.GCModel
 
         public virtual bool CheckForCapillaryColumn()
         {
-            int column = GetConnectedColumn(ConnectionId(Id));
+            int column = GetConnectedColumn(ConnectionId(0));
             // The short-circuit matters here: it keeps a negative column index out of the
             // ColumnConfiguration lookup.
             return ((column >= 0) && GCColumn.IsDefinedColumnCapillary(m_theGC.GCColumns.ColumnConfiguration[column]));

@@ -497,13 +497,13 @@ namespace Agilent.Analytical.GC7890.GCModel
         /// <summary>
         /// Lower-cases the whole id and splits on '.', so "Oven.Temp" and "oven.temp" route alike.
         /// A leading '$' on the first segment sets IsHWItem and is stripped, so "$oven.x" routes
-        /// like "oven.x". IsHWItem is only ever set to true here and never cleared, so once any '$'
-        /// id is parsed it stays true for later calls. A null id throws here, before any caller's
-        /// try block.
+        /// like "oven.x". IsHWItem tells whether the last parsed id had the '$'. A null id throws
+        /// here, before any caller's try block.
         /// </summary>
         private string[] ParseItemId(string id)
         {
             string[] items = id.ToLower().Split('.');
+            this.IsHWItem = false;
             // detect $ for hw
             if (null != items)
             {

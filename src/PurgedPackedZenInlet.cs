@@ -92,17 +92,22 @@ public class PurgedPackedZenInlet : GCInlet
    }
 
    /// <summary>
-   /// Delivered flow is total flow minus septum purge, clamped at 0. For example, 50 total and 3
-   /// purge gives 47. Setting it adds the purge back.
+   /// Delivered flow is total flow minus septum purge when the purge is on, clamped at 0. For
+   /// example, 50 total and 3 purge gives 47. Setting it adds the purge back.
    /// </summary>
    public override double DeliveredFlow
    {
       get
       {
-         double flow = m_inletControl.Setpoints.TotalFlow - m_inletControl.Setpoints.SeptumPurgeFlow;
+         double flow = m_inletControl.Setpoints.TotalFlow - ActualPurgeFlow;
          return flow > 0.0 ? flow : 0.0;
       }
-      set { m_inletControl.Setpoints.TotalFlow = value + m_inletControl.Setpoints.SeptumPurgeFlow; }
+      set { m_inletControl.Setpoints.TotalFlow = value + ActualPurgeFlow; }
+   }
+
+   private double ActualPurgeFlow
+   {
+      get { return (m_inletControl.Setpoints.SeptumPurgeState == ContractType.OnOffState.On) ? m_inletControl.Setpoints.SeptumPurgeFlow : 0.0; }
    }
 
    public override ContractType.InletMetadataType Metadata()
