@@ -341,12 +341,12 @@ namespace Agilent.Analytical.GC7890.GCModel
             ALSVariableInfo vInfo = new ALSVariableInfo();
             vInfo.FrontInjector = new ALSInjectorVariableInfo();
             vInfo.FrontInjector.SyringeVolumeSpecified = true;
-            // The 10 uL volumes are set on the fixed injector objects; vInfo is never assigned to
-            // the component, so the variable configuration keeps its empty injectors.
-            config_FIN.FrontInjector.SyringeVolume = 10;
+            // The reports read the 10 uL syringe volumes from the variable configuration.
+            vInfo.FrontInjector.SyringeVolume = 10;
             vInfo.BackInjector = new ALSInjectorVariableInfo();
             vInfo.BackInjector.SyringeVolumeSpecified = true;
-            config_FIN.BackInjector.SyringeVolume = 10;
+            vInfo.BackInjector.SyringeVolume = 10;
+            m_alsVarConfig = vInfo;
         }
         /// <summary>
         /// Import method
@@ -999,7 +999,7 @@ namespace Agilent.Analytical.GC7890.GCModel
                 parms.Add(ParameterType.ParameterOnOff("TRAY_CHILLER_ENABLED", info.TrayChiller.Enable, -1, Agilent.Analytical.UIShared.UnitsTypes.Nounits));
                 if (info.TrayChiller.Enable == OnOffState.TRUE)
                 {
-                    parms.Add(new ParameterType("TRAY_CHLLER_TEMP", UnitsTypes.degC, info.TrayChiller.TargetTemp));
+                    parms.Add(new ParameterType("TRAY_CHILLER_TEMP", UnitsTypes.degC, info.TrayChiller.TargetTemp));
                     parms.Add(new ParameterType("TRAY_CHILLER_RANGE", UnitsTypes.degC, info.TrayChiller.ErrorBand));
                 }
             }

@@ -447,6 +447,11 @@ namespace Agilent.Analytical.GC7890.GCModel
             pressure = -Agilent.Analytical.UIShared.FlowEngine.PNTP;
             break;
           case PneumaticConnectionEnum.AtmosphericPressure:
+          case PneumaticConnectionEnum.DetectorLeft:
+          case PneumaticConnectionEnum.DetectorRight:
+          case PneumaticConnectionEnum._AUX_DET:
+          case PneumaticConnectionEnum.Detector:
+            // Detectors vent to the atmosphere.
             pressure = m_theGC.OutletPressure;  
             break;
           case PneumaticConnectionEnum.None:

@@ -32,6 +32,7 @@ namespace Agilent.Analytical.GC7890.GCModel
             // channel-partner labels.
             Name = GCLists.DeviceTypeIds.Display(m_type);
             LabelSignal1 = GCLists.DeviceTypeIds.Display(m_type);
+            LabelSignal2 = GCLists.DeviceTypeIds.Display(m_type);
             LabelGas1 = u18N.FUEL_FLOW;
             LabelGas2 = u18N.UTILITY_FLOW;
         }
@@ -647,7 +648,7 @@ namespace Agilent.Analytical.GC7890.GCModel
                 if (m_fixedConfig.Signal[0] != null && m_fixedConfig.Signal[0].ConfiguredForGC)
                 {
                     ParameterType item = new ParameterType();
-                    item.ID = "u18N.SIGNAL 1 u18N.TYPE";
+                    item.ID = "SIGNAL 1 TYPE";
                     item.Name = u18N.SIGNAL + " 1 " + u18N.TYPE;
                     item.Value = detectortype;
                     items.Add(item);

@@ -299,14 +299,14 @@ namespace Agilent.Analytical.GC7890.GCModel
         }
 
         /// <summary>
-        /// The ramp is read as a pressure only in pressure mode, or in flow mode with pneumatics
-        /// off. Any other mode gives 0.0.
+        /// The ramp is read as a pressure only in a constant or ramped pressure mode, or in flow
+        /// mode with pneumatics off. Any other mode gives 0.0.
         /// </summary>
         public virtual double GetPressureAt(int channel, double atTime)
         {
             ColumnFlowModeEnum mode = ColumnFlowModeEnum.PressureMode;
             RampControl rc = this.GetRamp(channel, ref mode);
-            if (mode != ColumnFlowModeEnum.PressureMode && mode != ColumnFlowModeEnum.FlowModePneumaticsOff)
+            if (mode != ColumnFlowModeEnum.PressureMode && mode != ColumnFlowModeEnum.RampedPressure && mode != ColumnFlowModeEnum.FlowModePneumaticsOff)
                 return 0.0;
 
                 return this.theGC.ValueAt(rc, atTime);

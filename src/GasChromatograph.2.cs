@@ -26,7 +26,7 @@ namespace Agilent.Analytical.GC7890.GCModel
             s1.Name = u18N.CR_GCConfiguration;
             List<ParameterType> l1 = new List<ParameterType>();
             l1.Add(new ParameterType("CR_Version", String.Empty, m_context.configuration.GCConfiguration.Fixed.FWRevision.Manufacturing));
-            l1.Add(new ParameterType("CR_bootLoader", String.Empty, m_context.configuration.GCConfiguration.Fixed.FWRevision.BootLoader));
+            l1.Add(new ParameterType("CR_BootLoader", String.Empty, m_context.configuration.GCConfiguration.Fixed.FWRevision.BootLoader));
             l1.Add(new ParameterType("CR_Application", String.Empty, m_context.configuration.GCConfiguration.Fixed.FWRevision.GCApplication));
             l1.Add(new ParameterType("CR_CryoType", String.Empty, GCLists.CryoTypeIds.Display(m_context.configuration.GCConfiguration.Fixed.CryoType)));
             if (!String.IsNullOrEmpty(m_context.configuration.ConnectionSettings.SerialNumber))

@@ -305,11 +305,9 @@ namespace Agilent.Analytical.GC7890.GCModel
                 section = new Reporting.SectionType();
                 section.ID = "MINISAMPLESTATION";
                 section.Name = u18N.MiniSampleStation;
-                // These parameter names are literal strings, not localized u18N lookups, so they
-                // appear exactly as written.
                 section.Parameter = new Reporting.ParameterType[] { new Reporting.ParameterType("CR_Model", this.m_fixedConfig.Model),
-                                                                       new Reporting.ParameterType("u18N.CR_FirmwareRev", this.m_fixedConfig.FirmwareRev),
-                                                                       new Reporting.ParameterType("18N.MSS_ManufacturingID", this.m_fixedConfig.ManufacturingID)};
+                                                                       new Reporting.ParameterType("CR_FirmwareRev", this.m_fixedConfig.FirmwareRev),
+                                                                       new Reporting.ParameterType("MSS_ManufacturingID", this.m_fixedConfig.ManufacturingID)};
             }
 
             return section;

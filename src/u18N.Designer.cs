@@ -3204,9 +3204,9 @@ namespace Agilent.Analytical.GC7890.GCModel {
         /// <summary>
         ///   Looks up a localized string similar to Target Temperature.
         /// </summary>
-        public static string TRAY_CHLLER_TEMP {
+        public static string TRAY_CHILLER_TEMP {
             get {
-                return ResourceManager.GetString("TRAY_CHLLER_TEMP", resourceCulture);
+                return ResourceManager.GetString("TRAY_CHILLER_TEMP", resourceCulture);
             }
         }
         
