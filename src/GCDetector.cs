@@ -274,6 +274,8 @@ namespace Agilent.Analytical.GC7890.GCModel
                     default: break;
                     case DeviceTypeID.DeviceTypeAIB: return new AIBDetector(id, fixedConfig, variableConfig);
                     case DeviceTypeID.DeviceTypeFPD:
+                    case DeviceTypeID.DualFPD:
+                    case DeviceTypeID.FPD_Plus:
                     case DeviceTypeID.DeviceTypeSCD: return new FPDetector(id, fixedConfig, variableConfig);
                     case DeviceTypeID.DeviceTypeECD: return new ECDetector(id, fixedConfig, variableConfig);
                     case DeviceTypeID.DeviceTypeFID: return new FIDetector(id, fixedConfig, variableConfig);

@@ -168,16 +168,16 @@ namespace Agilent.Analytical.GC7890.GCModel
             bool mss )
         {
             // Each flag maps to a fixed valve slot: valveBox to 0, gcXgc to 1, spot to 2, ripTide
-            // to 3 and tagColumns to 4. Slots 5 to 8 are always None, which gives nine valve
-            // entries in total.
+            // to 3, tagColumns to 4, BBoard to 5 and mss to 6. Slots 7 and 8 are always None,
+            // which gives nine valve entries in total.
             return SynthesizeWSDLConfiguration( inletIds, DetectorIds, TAuxs, APCs, PCMs,
                 new ValveType[] { valveBox ? ValveType.Other : ValveType.None,
                     gcXgc ? ValveType.Other : ValveType.None,
                     spot ? ValveType.Other : ValveType.None,
                     ripTide ? ValveType.Other : ValveType.None,
                     tagColumns ? ValveType.Other : ValveType.None,
-                    ValveType.None,
-                    ValveType.None,
+                    BBoard ? ValveType.Other : ValveType.None,
+                    mss ? ValveType.Other : ValveType.None,
                     ValveType.None,
                     ValveType.None } );
         }

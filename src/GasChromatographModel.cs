@@ -504,9 +504,8 @@ namespace Agilent.Analytical.GC7890.GCModel
 
 				#region MSS
 
-				// The MSS is added only when valves[6] holds MSS exactly; other non-None types
-				// there add nothing.
-				if (valves[6] == ValveType.MSS)
+				// Like the other accessory slots, any non-None type in valves[6] adds the MSS.
+				if (valves[6] != ValveType.None)
 				{
 					gcConfiguration.Fixed.MSS = new MSSInfo();
 					gcConfiguration.Fixed.MSS.Model = "G4370M";
