@@ -551,8 +551,7 @@ namespace Agilent.Analytical.GC7890.GCModel
                             GCOven.tsGC.TraceEvent(System.Diagnostics.TraceEventType.Information, 1, "GCOven:OvenProgram.Set, s1[0]={" + s1[0].ToString() + "}");
                             GCOven.tsGC.TraceEvent(System.Diagnostics.TraceEventType.Information, 1, "GCOven:OvenProgram.Set, s1[1]={" + s1[1].ToString() + "}");
 
-                            // The comparison is case-sensitive, so "On" as produced by the getter
-                            // turns the oven program off here.
+                            // The getter writes "ON" for an oven program that is on.
                             if (s1[1] == "ON")
                             {
                                 setpoints.Temperature.State = OnOffState.OnOffState_On;
@@ -573,7 +572,9 @@ namespace Agilent.Analytical.GC7890.GCModel
                             // after the loop.
                             if (!double.TryParse(s1[0], out d))
                                 throw new Exception();
-                            if (!double.TryParse(s1[1], out h))
+                            // The post-run entry is a single number.
+                            h = 0;
+                            if (s1.Length > 1 && !double.TryParse(s1[1], out h))
                                 throw new Exception();
 
                             if (i == 0)
@@ -633,9 +634,9 @@ namespace Agilent.Analytical.GC7890.GCModel
                     // The post-run entry is a single number with no semicolon, which the setter
                     // takes as post-run because it has fewer than three fields.
                     sa[sa.Length - 2] = string.Format("{0}", m_method.Setpoints.Temperature.PostRunValue);
-                    // The last entry has the form "OvenOnOff=On" or "OvenOnOff=Off"; the setter
+                    // The last entry has the form "OvenOnOff=ON" or "OvenOnOff=OFF"; the setter
                     // reads the part after '=' and treats anything other than "ON" as off.
-                    sa[sa.Length - 1] = string.Format("OvenOnOff={0}", m_method.Setpoints.Temperature.State.ToString());
+                    sa[sa.Length - 1] = string.Format("OvenOnOff={0}", m_method.Setpoints.Temperature.State == OnOffState.On ? "ON" : "OFF");
 
                     return sa;
                 }
