@@ -335,13 +335,9 @@ namespace Agilent.Analytical.GC7890.GCModel
         /// </summary>
         public static bool IsFlowControl(ColumnFlowModeEnum mode)
         {
+            // The other spellings (CFM_ConstantFlow, FlowProgram, SwitchingFlow, ...) share these values.
             return mode == ColumnFlowModeEnum.ConstantFlow
-                || mode == ColumnFlowModeEnum.CFM_ConstantFlow
-                || mode == ColumnFlowModeEnum.euFlowUser
-                || mode == ColumnFlowModeEnum.RampedFlow
-                || mode == ColumnFlowModeEnum.FlowProgram
-                || mode == ColumnFlowModeEnum.euFlowProgrammed
-                || mode == ColumnFlowModeEnum.SwitchingFlow;
+                || mode == ColumnFlowModeEnum.RampedFlow;
         }
 
         /// <summary>
@@ -350,15 +346,9 @@ namespace Agilent.Analytical.GC7890.GCModel
         /// </summary>
         public static bool IsRampedControl(ColumnFlowModeEnum mode)
         {
+            // The other spellings (SwitchingPressure, numeric, ...) share these values.
             return mode == ColumnFlowModeEnum.RampedFlow
-                || mode == ColumnFlowModeEnum.FlowProgram
-                || mode == ColumnFlowModeEnum.euFlowProgrammed
-                || mode == ColumnFlowModeEnum.SwitchingFlow
-                || mode == ColumnFlowModeEnum.RampedPressure
-                || mode == ColumnFlowModeEnum.CFM_ProgrammedPressure
-                || mode == ColumnFlowModeEnum.euPressureProgrammed
-                || mode == ColumnFlowModeEnum.SwitchingPressure
-                || mode == ColumnFlowModeEnum.numeric;
+                || mode == ColumnFlowModeEnum.RampedPressure;
         }
 
         /// <summary>
