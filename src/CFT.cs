@@ -295,10 +295,11 @@ public class CFT
       {
          this.id = -1;
          this.gc = null;
-         // An existing column object is kept so earlier volatile dimensions survive a reset.
-         // Defaults are applied only on first creation.
+         // Earlier dimensions survive a reset: a copy of them, so that after a real column the
+         // volatile edits never reach the GC's column. Defaults are applied only on first creation.
          if (this.ColumnInfo != null)
          {  // If the column object exits, then no need to recreate it unnecessarily.
+            this.ColumnInfo = new ContractType.GC_ColumnInfo { NominalLength = L, NominalDiameter = D, FilmThickness = th };
             return;
          }
 
@@ -508,12 +509,14 @@ public class CFT
    }
 
    /// <summary>
-   /// Results are cached until any input setter clears Valid. A real column takes fresh pneumatics
-   /// from the column model at the current time and ramp value, which replaces m_pfv entirely.
+   /// Volatile results are cached until any input setter clears Valid. A real column takes fresh
+   /// pneumatics from the column model at the current time and ramp value on every read, so its
+   /// gas, temperature, outlet, Pi, F and V are the GC's (values set for them are replaced) and a
+   /// change made elsewhere in the GC, or through "ramp", is seen at once.
    /// </summary>
    private void Recalculate()
    {
-      if (m_pfv.Valid)         // If everything's already calculated, just return.
+      if (m_pfv.Valid && id < 0)         // If everything's already calculated, just return.
       {
          return;
       }

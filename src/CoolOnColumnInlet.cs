@@ -77,7 +77,7 @@ namespace Agilent.Analytical.GC7890.GCModel
                     // separate ramp is printed.
                     if (!m_inletControl.Setpoints.COCTrackOven)
                     {
-                        sb.Append(fmtTemperatureRamp(m_inletControl.Setpoints.Temperature));
+                        sb.AppendLine(fmtTemperatureRamp(m_inletControl.Setpoints.Temperature));
                     }
                 }
                 catch { }

@@ -678,15 +678,23 @@ namespace Agilent.Analytical.GC7890.GCModel
           PFV.Velocity = segmentVelocities[nCopps];
           PFV.Holdup = HoldupVelocity(PFV.Velocity, info );
           break;
-        case 'V':
-          PFV.Holdup = HoldupVelocity(PFV.Velocity, info);
-          PFV.Flow = Agilent.Analytical.UIShared.FlowEngine.CompoundColumnHoldup(PFV.Holdup, PFV.Pout, PFV.gas, copps, ref cardinalPressures, ref segmentVelocities);
-          // Inlet pressure is the first cardinal pressure, the one at the head of the first piece.
-          PFV.Pin = cardinalPressures[0];
-          break;
         case 'H':
-          PFV.Velocity = HoldupVelocity(PFV.Holdup, info);
-          PFV.Flow = Agilent.Analytical.UIShared.FlowEngine.CompoundColumnHoldup(PFV.Holdup, PFV.Pout, PFV.gas, copps, ref cardinalPressures, ref segmentVelocities);
+        case 'V':
+          // Velocity and holdup are the main column's, as for 'F' and 'P'. CompoundColumnHoldup
+          // solves for the holdup of all pieces, so that total is scaled until the main piece's
+          // velocity is the one asked for (no flow gives a NaN ratio, which stops the search).
+          if ( whichVariable == 'H' )
+            PFV.Velocity = HoldupVelocity(PFV.Holdup, info);
+          PFV.Holdup = HoldupVelocity(PFV.Velocity, info);
+          double totalHoldup = PFV.Holdup;
+          for ( int pass = 0; pass < 100; pass++ ) {
+            PFV.Flow = Agilent.Analytical.UIShared.FlowEngine.CompoundColumnHoldup(totalHoldup, PFV.Pout, PFV.gas, copps, ref cardinalPressures, ref segmentVelocities);
+            double ratio = segmentVelocities[nCopps] / PFV.Velocity;
+            if ( !(Math.Abs(ratio - 1) > 1e-12) )
+              break;
+            totalHoldup *= ratio;
+          }
+          // Inlet pressure is the first cardinal pressure, the one at the head of the first piece.
           PFV.Pin = cardinalPressures[0];
           break;
         case 'G': // nothing more to know
@@ -895,7 +903,7 @@ namespace Agilent.Analytical.GC7890.GCModel
     {
       GCModel.Reporting.SectionType parameters = new GCModel.Reporting.SectionType();
       List<GCModel.Reporting.SectionType> columns = new List<GCModel.Reporting.SectionType>();
-      for (int i = 0; i < GCColumn.MAX_GCCOLUMNS; ++i)
+      for (int i = 0; i < GCColumn.MAX_GCCOLUMNS && i < m_config.Length; ++i)
       {
         SectionType column = ReportColumnParametersX(i);
         if (column != null)
@@ -1038,7 +1046,7 @@ namespace Agilent.Analytical.GC7890.GCModel
     public override string ReportParameters()
     {
       StringBuilder sb = new StringBuilder();
-      for(int i = 0; i < MAX_GCCOLUMNS; i++ ) {
+      for(int i = 0; i < MAX_GCCOLUMNS && i < m_config.Length; i++ ) {
         if (!IsColumnDefined( m_config[i] ) ) {
           continue;
         }
@@ -2139,7 +2147,7 @@ namespace Agilent.Analytical.GC7890.GCModel
         if (circularNode != PneumaticConnectionEnum.AtmosphericPressure)
           return circularNode;
       }
-      path.RemoveAt(path.Count - 1); // leaves the path, so another branch may reach this node again
+      path.Remove(node); // leaves the path, so another branch may reach this node again (an atmosphere reached stays)
       return PneumaticConnectionEnum.AtmosphericPressure; // doesn't go anywhere circular
 
     }

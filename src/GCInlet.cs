@@ -1553,10 +1553,11 @@ namespace Agilent.Analytical.GC7890.GCModel
                                 SetState(0, (value == 0.0) ? OnOffState.Off : OnOffState.On);
                                 break;
                             case "setpoint":
-                                // A pressure write goes through UpdatePneumatics, which copies
-                                // only Pin into the method's initial pressure. UpdateColumnFlow
+                                // A pressure write goes through UpdatePneumatics with the connected
+                                // column's pneumatics at that pressure (invalid, Pin only, with no
+                                // capillary column), so the inlet's flows follow. UpdateColumnFlow
                                 // then propagates the same value to the column flow.
-                                Pneumatics pfv = new Pneumatics();
+                                Pneumatics pfv = m_theGC.GCColumns.GetPneumatics(GetConnectedColumn(ConnectionId(0)), 0.0, value, 'P');
                                 pfv.Pin = value;
                                 UpdatePneumatics(pfv, 0);
                                 UpdateColumnFlow(0, value);

@@ -818,7 +818,7 @@ namespace Agilent.Analytical.GC7890.GCModel
                 t[EventType.LowLevelFrontDetSignal] = u18N.FRONT_DETECTOR + " " + u18N.SIGNAL;
                 t[EventType.MigenSplit] = "Migen Split";
                 t[EventType.ModuleMessage] = "Module Message";
-                t[EventType.MultiPositionValve] = u18N.MULTIPOSITION + " " + u18N.VALVE;
+                t[EventType.MultiPositionValve] = u18N.MULTIPOSITION;
                 t[EventType.OvenTemp] = u18N.OVEN + " " + u18N.TEMPERATURE;
                 t[EventType.Pressure] = u18N.PRESSURE;
                 t[EventType.ThermalAux] = u18N.THERMAL + " " + u18N.AUX;

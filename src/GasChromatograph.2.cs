@@ -599,8 +599,10 @@ namespace Agilent.Analytical.GC7890.GCModel
             if (null != source)
             {
                 // Detector sources report true, meaning a variable sample rate; a null source
-                // gives false.
-                if (source.P0 == SignalSourceModuleID.DET || 
+                // gives false. The detector signals of the signals tree (Det1Signal .. Aux2Signal)
+                // are detector sources too.
+                if (GCDetector.IdSignalSource(source.P0) >= 0 ||
+                   source.P0 == SignalSourceModuleID.DET || 
                    source.P0 == SignalSourceModuleID.ECD ||
                    source.P0 == SignalSourceModuleID.FID ||
                    source.P0 == SignalSourceModuleID.NCD ||

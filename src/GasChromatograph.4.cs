@@ -1233,6 +1233,11 @@ namespace Agilent.Analytical.GC7890.GCModel
                             m_columns.SetDriverItem(items, itemValue);
                             break;
                         }
+                    case "mss":
+                        {
+                            MSS.SetDriverItem(items, itemValue);
+                            break;
+                        }
                     default:
                         {
                             break;

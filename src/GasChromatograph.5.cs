@@ -56,8 +56,8 @@ namespace Agilent.Analytical.GC7890.GCModel {
       //called from C7890D where type is an string
 
       string[] id = ParseItemId(idItem);
-      // Same parsing and error handling as the integer overload, but routes oven items too; valve
-      // items are ignored here.
+      // Same parsing and error handling as the integer overload, but routes oven and mss items too;
+      // valve items are ignored here.
       try {
         switch (id[0]) {
           case "test_oh":
@@ -74,6 +74,10 @@ namespace Agilent.Analytical.GC7890.GCModel {
             CFT.SetDriverItem(id, itemValue);
             break;
 
+          case "mss":
+            MSS.SetDriverItem(id, itemValue);
+            break;
+
           default:
             break;
         }
@@ -83,6 +87,9 @@ namespace Agilent.Analytical.GC7890.GCModel {
       catch (IndexOutOfRangeException) {
       }
       catch (KeyNotFoundException) {
+      }
+      catch (FormatException) {
+        // A ramp text that does not parse is a malformed item: ignored like the others.
       }
     }
 
@@ -368,6 +375,7 @@ namespace Agilent.Analytical.GC7890.GCModel {
             ((PoP_DeviceInfo)config.Fixed.Inlet[i]).TypeID = DeviceTypeID.DT_SSInlet;
             config.Variable.Inlet[i].Gas = GasID.Gs_Helium;
             method.GC.Inlet[i].Setpoints.SeptumPurgeState = OnOffState.OFF;
+            method.GC.Inlet[i].Setpoints.GasSaver = MakeGasSaver(20.0);
             method.GC.Inlet[i].Setpoints.Temperature = MakeRampControl(
                 60.0, 0, OnOffState.ON, null);
             method.GC.Inlet[i].Setpoints.COCTrackOven = true;
@@ -397,6 +405,9 @@ namespace Agilent.Analytical.GC7890.GCModel {
             method.GC.Inlet[i].Setpoints.Temperature = MakeRampControl(
                 122, 5, OnOffState.ON, null);
             break;
+          // The setup dialog's cool on-column and multimode variants are synthesized as the
+          // plain type of their family.
+          case DeviceTypeID.COC_MidPoint:
           case DeviceTypeID.DT_ColdOnColumnInlet:
             ((PoP_DeviceInfo)config.Fixed.Inlet[i]).TypeID = DeviceTypeID.DT_ColdOnColumnInlet;
             config.Fixed.Inlet[i].CryoPresent = true;
@@ -410,6 +421,11 @@ namespace Agilent.Analytical.GC7890.GCModel {
             method.GC.Inlet[i].Setpoints.Temperature = MakeRampControl(
                 130, 5, OnOffState.ON, null);
             break;
+          case DeviceTypeID.MMI_AA:
+          case DeviceTypeID.MMI_AA_Insert:
+          case DeviceTypeID.Multimode_C:
+          case DeviceTypeID.Multimode_D:
+          case DeviceTypeID.Multimode_F:
           case DeviceTypeID.DT_ColdOnColumnInlet_EPC:
             ((PoP_DeviceInfo)config.Fixed.Inlet[i]).TypeID = DeviceTypeID.DT_ColdOnColumnInlet_EPC;
             config.Fixed.Inlet[i].CryoPresent = true;

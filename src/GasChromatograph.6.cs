@@ -29,6 +29,9 @@ namespace Agilent.Analytical.GC7890.GCModel
                         method.GC.Detector[ dIndex ].DeterminesReadiness = false;
                         break;
 
+                    // The setup dialog's detector variants are synthesized in their family's case;
+                    // the MS and TCD cases store the plain type.
+                    case DeviceTypeID.MSD_Quad:
                     case DeviceTypeID.MS:
                         SetDetectorFixedConfig( config.Fixed.Detector[ dIndex ], DeviceTypeID.MS, false, true, 1 );
                         config.Variable.Detector[ dIndex ].MakeupGas = GasID.ArgonMethane;
@@ -37,6 +40,7 @@ namespace Agilent.Analytical.GC7890.GCModel
 
                     case DeviceTypeID.FID:
                     case DeviceTypeID.FIDPlus:
+                    case DeviceTypeID.FIDBigBaker:
                         SetDetectorFixedConfig( config.Fixed.Detector[ dIndex ], detectorIds[ dIndex ], false, true, 1 );
                         config.Variable.Detector[ dIndex ].MakeupGas = GasID.Nitrogen;
                         // Each detector family gets its own LitOffset: 12.1 for FID, 42.1 for
@@ -98,6 +102,8 @@ namespace Agilent.Analytical.GC7890.GCModel
                         method.GC.Detector[ dIndex ].DeterminesReadiness = false;
                         break;
 
+                    case DeviceTypeID.TCD_Analytical_X:
+                    case DeviceTypeID.TCD_Dual:
                     case DeviceTypeID.TCD:
                         SetDetectorFixedConfig( config.Fixed.Detector[ dIndex ], DeviceTypeID.TCD, false, true, 1 );
                         config.Variable.Detector[ dIndex ].MakeupGas = GasID.Helium;

@@ -283,7 +283,8 @@ namespace Agilent.Analytical.GC7890.GCModel
 					{
 						GC_ConfigurationFixedValve fixedValve = config.Fixed.Valve[i];
 						//Skip the unconfigured valves
-						if (null != fixedValve)
+						if (null != fixedValve &&
+							fixedValve.ConfiguredForGC)
 						{
 							GCValve valve = GCValve.MakeGCValve(i, fixedValve, null);
 							m_parts.Add(valve);
@@ -607,13 +608,7 @@ namespace Agilent.Analytical.GC7890.GCModel
 				}
 				else
 				{
-					// Reached only when part is null, so reading part.Name here throws
-					// NullReferenceException instead of tracing; non-null parts are imported
-					// above.
-					if ( part.Name != null)
-						tsGC.TraceEvent(TraceEventType.Information, 1, part.Name.ToString());
-					else 
-						tsGC.TraceEvent(TraceEventType.Information, 1, "null name: "+ part.ToString());
+					tsGC.TraceEvent(TraceEventType.Information, 1, "null part");
 				}
 			}
 

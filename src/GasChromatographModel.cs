@@ -274,9 +274,12 @@ namespace Agilent.Analytical.GC7890.GCModel
                         switch (gcConfiguration.Variable.Valve[i].Type)
                         {
                             case ValveType.GasSampling:
-                                // Only gas sampling valves get a method entry; other types keep
-                                // the default ValveMethod created by NewArray.
+                                // Only gas sampling and multiposition valves get a method entry;
+                                // other types keep the default ValveMethod created by NewArray.
                                 method.GC.Valve[i].GasSamplingValve = new GasSamplingValveControl() { InjectTime = 0.5, LoadTime = 0.5, };
+                                break;
+                            case ValveType.Multiposition:
+                                method.GC.Valve[i].MultipositionValve = GCValve.MakeMpvMethod();
                                 break;
                         }
                         valvePos++;

@@ -208,8 +208,9 @@ namespace Agilent.Analytical.GC7890.GCModel
                 // Collect the inlet parameters
                 List<ParameterType> parameters = new List<ParameterType>();
                 string prefix = string.Empty;
-                // Only ids 0 and 1 get a front or back prefix and a section ID. Any other id
-                // leaves the prefix empty and the ID unset.
+                // Only ids 0 and 1 get a front or back prefix and their own section ID. Any other
+                // id leaves the prefix empty and gets the 1-based inlet ID, e.g. "INLET3" for id 2.
+                s.ID = "INLET" + (m_id + 1);
                 if (m_id == 0)
                 { // Front inlet
                     prefix = u18N.FRONT_INLET + " ";
@@ -221,7 +222,7 @@ namespace Agilent.Analytical.GC7890.GCModel
                     s.ID = "BACK_INLET";
                 }
                 // For example, id 0 gives the front inlet label followed by the inlet type.
-                s.Name = prefix + m_type.ToString();
+                s.Name = prefix + GCLists.DeviceTypeIds.Display(m_type);
 
                 parameters.AddRange(FormatAndPrintInletModeX());
                 parameters.AddRange(ReportCryoParametersX());
@@ -280,10 +281,10 @@ namespace Agilent.Analytical.GC7890.GCModel
                     { // Back inlet
                         prefix = u18N.BACK_INLET + " ";
                     }
-                    result.AppendLine(prefix + m_type.ToString());
+                    result.AppendLine(prefix + GCLists.DeviceTypeIds.Display(m_type));
                     result.AppendLine(FormatOnOffValEx(u18N.HEATER, m_inletControl.Setpoints.Temperature.State, m_inletControl.Setpoints.Temperature.InitialValue, UnitsTypes.Temperature));
                     result.AppendLine(FormatAndPrintInletMode());
-                    result.Append(fmtTemperatureRamp(m_inletControl.Setpoints.Temperature));
+                    result.AppendLine(fmtTemperatureRamp(m_inletControl.Setpoints.Temperature));
                     result.Append(ReportCryoParameters());
                 }
                 catch {}

@@ -189,7 +189,7 @@ namespace Agilent.Analytical.GC7890.GCModel
                 {
                     if (HasHeater)
                     {
-                        result.Append(fmtTemperatureRamp(m_inletControl.Setpoints.Temperature));
+                        result.AppendLine(fmtTemperatureRamp(m_inletControl.Setpoints.Temperature));
                     }
                     if (m_inletControl.Setpoints.PostRun != null)
                     {

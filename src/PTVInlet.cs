@@ -230,7 +230,7 @@ namespace Agilent.Analytical.GC7890.GCModel
          {
              if (HasHeater)
              {
-                 parameters.Append(fmtTemperatureRamp(m_inletControl.Setpoints.Temperature)); 
+                 parameters.AppendLine(fmtTemperatureRamp(m_inletControl.Setpoints.Temperature)); 
              }
              parameters.Append(ReportSplitterParameters());
              if (m_inletControl.Setpoints.Operation.Mode == InletMethodSetpointsOperationMode.Vent)
