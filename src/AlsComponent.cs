@@ -1572,13 +1572,13 @@ namespace Agilent.Analytical.GC7890.GCModel
             StringBuilder rep = new StringBuilder();
             // Presence of both towers and the tray must match before syringe sizes are compared;
             // sizes are compared only for a present tower, within QPInfo tolerance.
-            if (methodConfigF.ALS.FrontInjector.Present == gcConfigF.ALS.FrontInjector.Present &&
-                methodConfigF.ALS.BackInjector.Present == gcConfigF.ALS.BackInjector.Present &&
-                methodConfigF.ALS.Tray.Present == gcConfigF.ALS.Tray.Present)
+            if ((methodConfigF.ALS?.FrontInjector?.Present == true) == (gcConfigF.ALS?.FrontInjector?.Present == true) &&
+                (methodConfigF.ALS?.BackInjector?.Present == true) == (gcConfigF.ALS?.BackInjector?.Present == true) &&
+                (methodConfigF.ALS?.Tray?.Present == true) == (gcConfigF.ALS?.Tray?.Present == true))
             {
 
                 // all present, but is syringe size the same?
-                if (methodConfigF.ALS.FrontInjector.Present && !QPInfo.ApproximatelyEqual(methodConfigV.ALS.FrontInjector.SyringeVolume, gcConfigV.ALS.FrontInjector.SyringeVolume))
+                if (methodConfigF.ALS?.FrontInjector?.Present == true && !QPInfo.ApproximatelyEqual(methodConfigV.ALS.FrontInjector.SyringeVolume, gcConfigV.ALS.FrontInjector.SyringeVolume))
                 {
                     tsGC.TraceEvent(TraceEventType.Information, 1, "...CheckAlsConsistency, ALS Front syringe size not consistent");
                     rep.AppendLine(string.Format(u18N.FMT_CONSISTENCY_CHECK_PARAMS, u18N.FRONT_INJ + " " + u18N.SYRINGE_SIZE,
@@ -1589,7 +1589,7 @@ namespace Agilent.Analytical.GC7890.GCModel
                         verdict++;
                     }
                 }
-                if (methodConfigF.ALS.BackInjector.Present && !QPInfo.ApproximatelyEqual(methodConfigV.ALS.BackInjector.SyringeVolume, gcConfigV.ALS.BackInjector.SyringeVolume))
+                if (methodConfigF.ALS?.BackInjector?.Present == true && !QPInfo.ApproximatelyEqual(methodConfigV.ALS.BackInjector.SyringeVolume, gcConfigV.ALS.BackInjector.SyringeVolume))
                 {
                     tsGC.TraceEvent(TraceEventType.Information, 1, "...CheckAlsConsistency, ALS Back syringe size not consistent");
                     rep.AppendLine(string.Format(u18N.FMT_CONSISTENCY_CHECK_PARAMS, u18N.BACK_INJ + " " + u18N.SYRINGE_SIZE,
@@ -1605,11 +1605,11 @@ namespace Agilent.Analytical.GC7890.GCModel
             {
                 tsGC.TraceEvent(TraceEventType.Information, 1, "...CheckAlsConsistency, ALS not consistent");
                 rep.AppendLine(string.Format(u18N.FMT_CONSISTENCY_CHECK_PARAMS, u18N.FRONT_INJ + " " + u18N.PRESENT,
-                    methodConfigF.ALS.FrontInjector.Present ? u18N.YES : u18N.NO, gcConfigF.ALS.FrontInjector.Present ? u18N.YES : u18N.NO));
+                    methodConfigF.ALS?.FrontInjector?.Present == true ? u18N.YES : u18N.NO, gcConfigF.ALS?.FrontInjector?.Present == true ? u18N.YES : u18N.NO));
                 rep.AppendLine(string.Format(u18N.FMT_CONSISTENCY_CHECK_PARAMS, u18N.BACK_INJ + " " + u18N.PRESENT,
-                    methodConfigF.ALS.BackInjector.Present ? u18N.YES : u18N.NO, gcConfigF.ALS.BackInjector.Present ? u18N.YES : u18N.NO));
+                    methodConfigF.ALS?.BackInjector?.Present == true ? u18N.YES : u18N.NO, gcConfigF.ALS?.BackInjector?.Present == true ? u18N.YES : u18N.NO));
                 rep.AppendLine(string.Format(u18N.FMT_CONSISTENCY_CHECK_PARAMS, u18N.TRAY + " " + u18N.PRESENT,
-                    methodConfigF.ALS.Tray.Present ? u18N.YES : u18N.NO, gcConfigF.ALS.Tray.Present ? u18N.YES : u18N.NO));
+                    methodConfigF.ALS?.Tray?.Present == true ? u18N.YES : u18N.NO, gcConfigF.ALS?.Tray?.Present == true ? u18N.YES : u18N.NO));
                 // A presence mismatch always adds CantChange, whatever the ignore setting.
                 verdict += GasChromatograph.CantChange;
             }

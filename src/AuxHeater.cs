@@ -609,7 +609,7 @@ namespace Agilent.Analytical.GC7890.GCModel
             int accumResult = 0;
             // The method arrays are indexed by the GC array's length, so they must be at least as
             // long.
-            for (int i = 0; i < gcConfigF.AuxHeater.Length; i++)
+            for (int i = 0; i < Utility.ArraySize(gcConfigF.AuxHeater); i++)
             {
                 int singleResult = 0;
                 StringBuilder errorReport = new StringBuilder();

@@ -1107,7 +1107,7 @@ namespace Agilent.Analytical.GC7890.GCModel
                     prefix = u18N.BACK;
                     break;
                 default:
-                    prefix = "#" + m_id.ToString();
+                    prefix = "#" + (m_id + 1).ToString();
                     break;
             }
 
@@ -1135,7 +1135,7 @@ namespace Agilent.Analytical.GC7890.GCModel
                 case 1:
                     return u18N.BACK_INLET;
                 default:
-                    return u18N.INLET + " #" + m_id;
+                    return u18N.INLET + " #" + (m_id + 1);
             }
         }
         private string ShortDesc()

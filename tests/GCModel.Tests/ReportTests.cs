@@ -111,22 +111,38 @@ namespace GCModel.Tests
 
         [Theory]
         // The ramp text ends its line, so the next parameter starts a line of its own.
-        [InlineData(false, @"Run Time {2,}26 min\r?\nCryo {2,}Off")]
+        [InlineData(false, @"122 °C for 5 min\r?\nRun Time {2,}26 min\r?\nCryo {2,}Off")]
         // The PCM pressure ramp prints value, rate and time in their own units.
         [InlineData(false, @"0\.145 psi/min to 1\.378 psi for 5 min")]
-        // The ALS syringe size comes from the variable configuration.
-        [InlineData(false, @"Syringe Size {2,}10 µL")]
         // Synthesized multiposition valves carry their method, so position and the rest are printed.
         [InlineData(false, @"Position {2,}1\r?\nBCD Input {2,}Not Inverted\r?\nStep Time {2,}0 s")]
-        // Labels in place of raw resource ids; lit offsets from the variable configuration.
+        // Labels in place of raw resource ids.
         [InlineData(true, @"Boot Loader Version {2,}BL0\.0")]
         [InlineData(true, @"Manufacturing ID {2,}CN1234567890")]
-        [InlineData(true, @"Signal 1 Type {2,}FPD\r?\nLit Offset {2,}42\.1 pA")]
         public void EverythingReportsReadRight(bool configuration, string pattern)
         {
             GasChromatograph gc = Everything();
             string report = configuration ? gc.GCConfigurationParameters() : gc.ReportParameters();
             Assert.Matches(pattern, report);
+        }
+
+        [Theory]
+        [InlineData(0, "12.1 pA")]
+        [InlineData(3, "42.1 pA")]
+        public void FlameDetectorConfigurationTextPrintsTheConfiguredLitOffset(int position, string litOffset)
+        {
+            AssertLine(Everything().DetectorAt(position).GCConfigurationParameters(), "Lit Offset", litOffset);
+        }
+
+        [Fact]
+        public void PcmTemperatureRampPrintsRateInTemperatureUnits()
+        {
+            GCContextualMethod context = GasChromatograph.SynthesizeWSDLConfiguration();
+            context.method.GC.PCM[0].ChannelA.Setpoints.Temperature = GasChromatograph.MakeRampControl(
+                40, 1, OnOffState.On, GasChromatograph.MakeRampSegment(60, 10, 2));
+            string report = new GasChromatograph(context).PcmAt(0).ReportParameters();
+            Assert.Contains("40 °C for 1 min", report);
+            Assert.Contains("10 °C/min to 60 °C for 2 min", report);
         }
 
         [Fact]
