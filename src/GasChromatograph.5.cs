@@ -334,12 +334,13 @@ namespace Agilent.Analytical.GC7890.GCModel {
         injControl.Sample[i].Volume = 4;
       }
       injControl.SamplePumps = new PumpControl();
-      injControl.SampleWash = new SampleWashControl();
-      injControl.PreWashA = new WashControl();
+      // Speeds are divisors of the syringe volume: 60 gives 1000 uL/min with a 10 uL syringe.
+      injControl.SampleWash = new SampleWashControl() { DrawSpeed = 60, DispenseSpeed = 60 };
+      injControl.PreWashA = new WashControl() { DrawSpeed = 60, DispenseSpeed = 60 };
       injControl.PreWashB = new WashControl();
       injControl.PostWashA = new WashControl();
       injControl.PostWashB = new WashControl();
-      injControl.Injection = new InjectionControl();
+      injControl.Injection = new InjectionControl() { DispenseSpeed = 60 };
       // One repetition means a single normal injection rather than a repeated large-volume
       // injection.
       injControl.Injection.LargeVolumeReps = 1;
