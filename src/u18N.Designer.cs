@@ -142,15 +142,6 @@ namespace Agilent.Analytical.GC7890.GCModel {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to ALS Error Action.
-        /// </summary>
-        public static string ALS_ERRORS {
-            get {
-                return ResourceManager.GetString("ALS_ERRORS", resourceCulture);
-            }
-        }
-        
-        /// <summary>
         ///   Looks up a localized string similar to Always Lock.
         /// </summary>
         public static string AlwaysLockKeyboard {
@@ -529,15 +520,6 @@ namespace Agilent.Analytical.GC7890.GCModel {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Address.
-        /// </summary>
-        public static string CR_Address {
-            get {
-                return ResourceManager.GetString("CR_Address", resourceCulture);
-            }
-        }
-        
-        /// <summary>
         ///   Looks up a localized string similar to Application Version.
         /// </summary>
         public static string CR_Application {
@@ -745,24 +727,6 @@ namespace Agilent.Analytical.GC7890.GCModel {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Data Rate.
-        /// </summary>
-        public static string DATA_RATE {
-            get {
-                return ResourceManager.GetString("DATA_RATE", resourceCulture);
-            }
-        }
-        
-        /// <summary>
-        ///   Looks up a localized string similar to Day.
-        /// </summary>
-        public static string DAY {
-            get {
-                return ResourceManager.GetString("DAY", resourceCulture);
-            }
-        }
-        
-        /// <summary>
         ///   Looks up a localized string similar to °C.
         /// </summary>
         public static string degC {
@@ -795,15 +759,6 @@ namespace Agilent.Analytical.GC7890.GCModel {
         public static string DESCRIPTION {
             get {
                 return ResourceManager.GetString("DESCRIPTION", resourceCulture);
-            }
-        }
-        
-        /// <summary>
-        ///   Looks up a localized string similar to Details.
-        /// </summary>
-        public static string DETAILS {
-            get {
-                return ResourceManager.GetString("DETAILS", resourceCulture);
             }
         }
         
@@ -1645,15 +1600,6 @@ namespace Agilent.Analytical.GC7890.GCModel {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Liner.
-        /// </summary>
-        public static string LINER {
-            get {
-                return ResourceManager.GetString("LINER", resourceCulture);
-            }
-        }
-        
-        /// <summary>
         ///   Looks up a localized string similar to Lit Offset.
         /// </summary>
         public static string LIT_OFFSET {
@@ -2374,15 +2320,6 @@ namespace Agilent.Analytical.GC7890.GCModel {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Perform Conditioning Run.
-        /// </summary>
-        public static string PERFORM_CONDITIONING_RUN {
-            get {
-                return ResourceManager.GetString("PERFORM_CONDITIONING_RUN", resourceCulture);
-            }
-        }
-        
-        /// <summary>
         ///   Looks up a localized string similar to /min.
         /// </summary>
         public static string permin {
@@ -2433,15 +2370,6 @@ namespace Agilent.Analytical.GC7890.GCModel {
         public static string POST_RUN_TOTAL_FLOW {
             get {
                 return ResourceManager.GetString("POST_RUN_TOTAL_FLOW", resourceCulture);
-            }
-        }
-        
-        /// <summary>
-        ///   Looks up a localized string similar to Prep Run on Manual Request.
-        /// </summary>
-        public static string PREP_RUN_ON_MANUAL_REQUEST {
-            get {
-                return ResourceManager.GetString("PREP_RUN_ON_MANUAL_REQUEST", resourceCulture);
             }
         }
         
@@ -2923,15 +2851,6 @@ namespace Agilent.Analytical.GC7890.GCModel {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Sleep.
-        /// </summary>
-        public static string SLEEP {
-            get {
-                return ResourceManager.GetString("SLEEP", resourceCulture);
-            }
-        }
-        
-        /// <summary>
         ///   Looks up a localized string similar to Sleep Method.
         /// </summary>
         public static string SLEEP_METHOD {
@@ -3022,15 +2941,6 @@ namespace Agilent.Analytical.GC7890.GCModel {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Solvent Wash Mode.
-        /// </summary>
-        public static string SOLV_WASHMODE {
-            get {
-                return ResourceManager.GetString("SOLV_WASHMODE", resourceCulture);
-            }
-        }
-        
-        /// <summary>
         ///   Looks up a localized string similar to Split Flow.
         /// </summary>
         public static string SPLIT_FLOW {
@@ -3054,15 +2964,6 @@ namespace Agilent.Analytical.GC7890.GCModel {
         public static string SWITCHED {
             get {
                 return ResourceManager.GetString("SWITCHED", resourceCulture);
-            }
-        }
-        
-        /// <summary>
-        ///   Looks up a localized string similar to Syringe.
-        /// </summary>
-        public static string SYRINGE {
-            get {
-                return ResourceManager.GetString("SYRINGE", resourceCulture);
             }
         }
         
@@ -3171,42 +3072,6 @@ namespace Agilent.Analytical.GC7890.GCModel {
         public static string TRAY {
             get {
                 return ResourceManager.GetString("TRAY", resourceCulture);
-            }
-        }
-        
-        /// <summary>
-        ///   Looks up a localized string similar to Tray Chiller.
-        /// </summary>
-        public static string TRAY_CHILLER_ENABLED {
-            get {
-                return ResourceManager.GetString("TRAY_CHILLER_ENABLED", resourceCulture);
-            }
-        }
-        
-        /// <summary>
-        ///   Looks up a localized string similar to Tray Chiller/Heater.
-        /// </summary>
-        public static string TRAY_CHILLER_HEATER {
-            get {
-                return ResourceManager.GetString("TRAY_CHILLER_HEATER", resourceCulture);
-            }
-        }
-        
-        /// <summary>
-        ///   Looks up a localized string similar to Error Band.
-        /// </summary>
-        public static string TRAY_CHILLER_RANGE {
-            get {
-                return ResourceManager.GetString("TRAY_CHILLER_RANGE", resourceCulture);
-            }
-        }
-        
-        /// <summary>
-        ///   Looks up a localized string similar to Target Temperature.
-        /// </summary>
-        public static string TRAY_CHILLER_TEMP {
-            get {
-                return ResourceManager.GetString("TRAY_CHILLER_TEMP", resourceCulture);
             }
         }
         
@@ -3409,29 +3274,11 @@ namespace Agilent.Analytical.GC7890.GCModel {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Wake.
-        /// </summary>
-        public static string WAKE {
-            get {
-                return ResourceManager.GetString("WAKE", resourceCulture);
-            }
-        }
-        
-        /// <summary>
         ///   Looks up a localized string similar to Wake Method.
         /// </summary>
         public static string WAKE_METHOD {
             get {
                 return ResourceManager.GetString("WAKE_METHOD", resourceCulture);
-            }
-        }
-        
-        /// <summary>
-        ///   Looks up a localized string similar to Wake to Active.
-        /// </summary>
-        public static string WAKE_TO_ACTIVE {
-            get {
-                return ResourceManager.GetString("WAKE_TO_ACTIVE", resourceCulture);
             }
         }
         
