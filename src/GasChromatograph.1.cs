@@ -328,20 +328,16 @@ namespace Agilent.Analytical.GC7890.GCModel
                 }
             }
             int position = -1;
-            if (connection == PneumaticConnectionEnum._FRONT_DET ||
-                connection == PneumaticConnectionEnum.DestFID71FT ||
-                connection == PneumaticConnectionEnum.DetectorLeft)
+            // The other spellings (DestFID71FT, DetectorLeft, ...) share these values.
+            if (connection == PneumaticConnectionEnum._FRONT_DET)
             {
                 position = 0;
             }
-            else if (connection == PneumaticConnectionEnum._BACK_DET ||
-                connection == PneumaticConnectionEnum.DestFSS2BDET ||
-                connection == PneumaticConnectionEnum.DetectorRight)
+            else if (connection == PneumaticConnectionEnum._BACK_DET)
             {
                 position = 1;
             }
-            else if (connection == PneumaticConnectionEnum._AUX_DET ||
-                connection == PneumaticConnectionEnum.DestSSVAUX)
+            else if (connection == PneumaticConnectionEnum._AUX_DET)
             {
                 position = 2;
             }
@@ -369,17 +365,12 @@ namespace Agilent.Analytical.GC7890.GCModel
                 }
             }
             int position = -1;
-            if (connection == PneumaticConnectionEnum._FRONT_INJ ||
-                connection == PneumaticConnectionEnum.Inlet1 ||
-                connection == PneumaticConnectionEnum.FP_Inlet ||
-                connection == PneumaticConnectionEnum.Channel1)
+            // The other spellings (Inlet1, FP_Inlet, Channel1, ...) share these values.
+            if (connection == PneumaticConnectionEnum._FRONT_INJ)
             {
                 position = 0;
             }
-            else if (connection == PneumaticConnectionEnum._BACK_INJ ||
-                connection == PneumaticConnectionEnum.Inlet2 ||
-                connection == PneumaticConnectionEnum.BP_Inlet ||
-                connection == PneumaticConnectionEnum.Channel2)
+            else if (connection == PneumaticConnectionEnum._BACK_INJ)
             {
                 position = 1;
             }
@@ -402,7 +393,7 @@ namespace Agilent.Analytical.GC7890.GCModel
                 }
             }
             int position = -1;
-            if (zone == ThermalZoneID._AUX0 || zone == ThermalZoneID.Aux1)
+            if (zone == ThermalZoneID._AUX0) // Aux1 shares this value
             {
                 position = 0;
             }
