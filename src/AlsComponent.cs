@@ -794,9 +794,8 @@ namespace Agilent.Analytical.GC7890.GCModel
 
             bool ptvSolventVentMode;
             bool usingSpotFrontTower;
-            // This line reads the Tray, FrontInjector and BackInjector sub-objects without null
-            // checks, so it needs a configuration that has all three.
-            if (m_alsConfig.Tray.Present == false && m_alsConfig.FrontInjector.Present == false && m_alsConfig.BackInjector.Present == false)
+            // A missing tray or tower object counts as not present.
+            if (m_alsConfig.Tray?.Present != true && m_alsConfig.FrontInjector?.Present != true && m_alsConfig.BackInjector?.Present != true)
             {
                 return null;
             }
@@ -931,9 +930,9 @@ namespace Agilent.Analytical.GC7890.GCModel
 
             // && binds tighter than ||, so a present tray alone is enough. Otherwise the model
             // must be one of the two named GC models and the overlap must not be hidden.
-            if (m_alsConfig.Tray.Present ||
+            if (m_alsConfig.Tray?.Present == true ||
                 (Utility.IsGCModelNumber(Utility.GC78SeriesModelNumber.Maranelli) || Utility.IsGCModelNumber(Utility.GC78SeriesModelNumber.FusionLS)) &&
-                (Utility.GetConfigSetting<bool>("HideOverlap", false) == false || Utility.GetConfigSetting<bool>("ShowOverlap", true)))
+                (Utility.GetConfigSetting<bool>("HideOverlap", false) == false || Utility.GetConfigSetting<bool>("ShowOverlap", false)))
             {
                 string ErrSkipOrCont = string.Empty;
                 switch (m_theGC.ContextualMethod.supplement.AlsErrorAction)

@@ -194,7 +194,7 @@ namespace Agilent.Analytical.GC7890.GCModel
                 double min = WSMetadata.Supplier.Current.ThermalAuxZones.Other.Minimum;
                 // The cryo minimum applies only when a cryo type is set and the method has cryo
                 // setpoints; other cryo types keep the general minimum.
-                if (m_variableConfig.CryoTypeSpecified && m_auxHMethod.CryoSetpoints != null)
+                if (m_variableConfig.CryoTypeSpecified && m_auxHMethod != null && m_auxHMethod.CryoSetpoints != null)
                 {
                     switch (m_variableConfig.CryoType)
                     {
@@ -244,7 +244,7 @@ namespace Agilent.Analytical.GC7890.GCModel
         {
             if (method == null || method.GC == null) return;
             if (method.GC.AuxThermalZone == null)
-                method.GC.AuxThermalZone = Utility.NewArray<AuxThermalZoneMethod>(2);
+                method.GC.AuxThermalZone = Utility.NewArray<AuxThermalZoneMethod>(3);
             // Ids beyond the array are skipped rather than growing it.
             if (m_id >= method.GC.AuxThermalZone.Length) return;
             method.GC.AuxThermalZone[m_id] = m_auxHMethod;
@@ -411,7 +411,7 @@ namespace Agilent.Analytical.GC7890.GCModel
                 }
             }
             catch (NullReferenceException) { }
-            // This runs even when the request was rejected or hit a null, so any driver set makes
+            // A rejected request has returned above; an accepted one, or one that hit a null, makes
             // the method refer to the readiness copy, dropping the hidden-heater overrides made on
             // import.
             m_auxHMethod = m_methReadiness;

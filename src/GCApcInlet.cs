@@ -71,8 +71,8 @@ namespace Agilent.Analytical.GC7890.GCModel
 		public override void ImportFromContract(Method method)
 		{
 			if (method == null || method.GC == null || method.GC.AuxPressure == null) return;
-			// This relies on the same 3*m_id layout as the export. There is no length check here,
-			// so a short AuxPressure array throws rather than being skipped.
+			// This relies on the same 3*m_id layout as the export, and like it skips a short array.
+			if ((3 * m_id) + 2 >= method.GC.AuxPressure.Length) return;
 			m_auxMethod[0] = method.GC.AuxPressure[(m_id * 3) + 0];
 			m_auxMethod[1] = method.GC.AuxPressure[(m_id * 3) + 1];
 			m_auxMethod[2] = method.GC.AuxPressure[(m_id * 3) + 2];

@@ -1624,8 +1624,8 @@ namespace Agilent.Analytical.GC7890.GCModel
     public static int CheckConsistency( GC_ConfigurationFixed methConfigF, VariableConfiguration methConfigV, GC_ConfigurationFixed gcConfigF, VariableConfiguration gcConfigV, StringBuilder report )
     {
       int errors = 0;
-      // With the NO_COLUMNS ignore bit set, differences are still written to the report but do not
-      // add to the error count.
+      // With the NO_COLUMNS ignore bit set, differences do not add to the error count; their text
+      // is written to the report only beside a counted difference of the same column.
       bool onlyLogErrors = (GasChromatograph.IgnoreConfigDiffs & GasChromatograph.EUseMethod.Columns) != 0;
       if ( Utility.ArraySize( methConfigV.Column ) != Utility.ArraySize( gcConfigV.Column ) )
       {

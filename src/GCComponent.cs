@@ -467,15 +467,17 @@ namespace Agilent.Analytical.GC7890.GCModel
             // below.
             if (a == b) return compare;
 
-            // a and b are dereferenced here with no null check. So if exactly one of them is null,
-            // this line throws before the null-tolerant length logic further down is reached.
-            GasChromatograph.ListAccumulate(compare, AuditTrailEntryType.CompareOnOffSetpoints(rampName, a.State, b.State));
-            GasChromatograph.ListAccumulate(compare, AuditTrailEntryType.CompareInitialRampSetpoints(rampName,
-                a.InitialValue, a.InitialHoldTime, 
-                b.InitialValue, b.InitialHoldTime,
-                valUnitType, timeUnitType));
-            GasChromatograph.ListAccumulate(compare, AuditTrailEntryType.CompareDoubleSetpoints(
-                string.Format("{0} {1}", rampName, u18N.POST_RUN), a.PostRunValue, b.PostRunValue, valUnitType));
+            // With exactly one side null, only the steps below are reported, as added or removed.
+            if (null != a && null != b)
+            {
+                GasChromatograph.ListAccumulate(compare, AuditTrailEntryType.CompareOnOffSetpoints(rampName, a.State, b.State));
+                GasChromatograph.ListAccumulate(compare, AuditTrailEntryType.CompareInitialRampSetpoints(rampName,
+                    a.InitialValue, a.InitialHoldTime, 
+                    b.InitialValue, b.InitialHoldTime,
+                    valUnitType, timeUnitType));
+                GasChromatograph.ListAccumulate(compare, AuditTrailEntryType.CompareDoubleSetpoints(
+                    string.Format("{0} {1}", rampName, u18N.POST_RUN), a.PostRunValue, b.PostRunValue, valUnitType));
+            }
 
             // A missing ramp or a missing step array counts as zero steps. The loop then treats
             // every step of the other side as added or removed.

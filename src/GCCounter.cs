@@ -88,7 +88,7 @@ public class GCCounter : GCComponent
    /// </summary>
    public override string ToString()
    {
-      return base.ToString() + " " + (m_config == null ? string.Empty : string.Format(" {0} Counters", m_config.Length));
+      return base.ToString() + " " + (m_config == null ? string.Empty : string.Format("{0} Counters", m_config.Length));
    }
 
    /// <summary>

@@ -133,12 +133,12 @@ namespace Agilent.Analytical.GC7890.GCModel
         }
 
         /// <summary>
-        /// By default the device type is the configured TypeID, and derived inlets may report a
-        /// different one.
+        /// By default the device type is the configured TypeID (None without a fixed
+        /// configuration), and derived inlets may report a different one.
         /// </summary>
         protected virtual DeviceTypeID getType()
         {
-            return m_fixedConfig.TypeID;
+            return m_fixedConfig == null ? DeviceTypeID.None : m_fixedConfig.TypeID;
         }
 
         //

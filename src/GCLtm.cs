@@ -128,7 +128,9 @@ namespace Agilent.Analytical.GC7890.GCModel
         /*************************************************************************/
         public override void ImportFromContract(Method method)
         {
-            if (method != null && method.GC != null && method.GC.Column != null)
+            // Like the export, a method with no column entry for this id is skipped.
+            if (method != null && method.GC != null && method.GC.Column != null
+                && m_id < method.GC.Column.Length && method.GC.Column[m_id] != null)
             {
                 tsGC.TraceEvent(System.Diagnostics.TraceEventType.Information, 1, "ImportFromContract<method>: LTM");
                 m_method = method.GC.Column[m_id];

@@ -64,6 +64,8 @@ namespace Agilent.Analytical.GC7890.GCModel
 			}
 		public override void ImportFromContract(Method method)
 			{
+			if (method == null || method.GC == null || method.GC.PCM == null)
+				return;
 			m_pcmMethod = method.GC.PCM[m_id];
 			}
 		public override void ApplyLabels(GCComponent.CPLabel cpLabel)
@@ -117,8 +119,8 @@ namespace Agilent.Analytical.GC7890.GCModel
 				PneumaticConnectionEnum cid = ConnectionId(i);
 				int column = GetConnectedColumn(cid);
 				// A channel that feeds a column reports the column number (zero-based index shown
-				// one-based); its ramp is reported with the column, so only channel A's
-				// temperature is added here.
+				// one-based); its ramp is reported with the column. Channel A's temperature is
+				// added either way, as in the text report.
 				if (column >= 0)
 					{
 					paramList.Add
@@ -130,9 +132,6 @@ namespace Agilent.Analytical.GC7890.GCModel
 								Value = string.Format(u18N.FMT_SUPPLIES_COLUMN, column + 1),
 								}
 						);
-					if (i == 0 && m_pcmMethod.ChannelA.Setpoints.Temperature  != null)
-						subSections
-							.Add(SectionType.MakeTemperatureSection(m_pcmMethod.ChannelA.Setpoints.Temperature));
 					}
 				else
 					{
@@ -143,6 +142,9 @@ namespace Agilent.Analytical.GC7890.GCModel
 
 					subSections.Add(SectionType.MakePneumaticSection(mode, ramp));
 					}
+				if (i == 0 && m_pcmMethod.ChannelA.Setpoints.Temperature  != null)
+					subSections
+						.Add(SectionType.MakeTemperatureSection(m_pcmMethod.ChannelA.Setpoints.Temperature));
 				ret.Section[i].Section = subSections.ToArray();
 				ret.Section[i].Parameter = paramList.ToArray();
 				}
@@ -526,7 +528,7 @@ namespace Agilent.Analytical.GC7890.GCModel
 			{
 			if (channel == 0)
 				return m_pcmMethod.ChannelA.Setpoints.Pressure;
-			return m_pcmMethod.ChannelB.Pressure.InitialValue;
+			return m_pcmMethod.ChannelB.Pressure == null ? 0.0 : m_pcmMethod.ChannelB.Pressure.InitialValue;
 			}
 		public override void SetRamp(RampControl ramp, int channel, ColumnFlowModeEnum mode)
 			{
@@ -538,11 +540,11 @@ namespace Agilent.Analytical.GC7890.GCModel
 			if (channel == 0)
 				{
 				m_pcmMethod.ChannelA.Setpoints.Pneumatics = ramp;
-				// Setting a ramp on channel A always forces ForwardPressure and copies the ramp's
-				// initial value into the pressure setpoint, so the two stay equal. ramp is
-				// dereferenced here, so channel A needs a non-null ramp.
-				m_pcmMethod.ChannelA.Setpoints.Mode = PressureControlModeID.ForwardPressure;
-				m_pcmMethod.ChannelA.Setpoints.Pressure = ramp.InitialValue;
+				// Channel A takes the flow or pressure mode asked for; a pressure ramp's initial
+				// value is copied into the pressure setpoint, so the two stay equal.
+				m_pcmMethod.ChannelA.Setpoints.Mode = Utility.IsFlowControl(mode) ? PressureControlModeID.ForwardFlow : PressureControlModeID.ForwardPressure;
+				if (ramp != null && !Utility.IsFlowControl(mode))
+					m_pcmMethod.ChannelA.Setpoints.Pressure = ramp.InitialValue;
 				}
 			else
 				m_pcmMethod.ChannelB.Pressure = ramp;
@@ -554,7 +556,8 @@ namespace Agilent.Analytical.GC7890.GCModel
 				// The setpoint and the ramp's initial value are both written to keep them in step,
 				// as SetRamp does.
 				m_pcmMethod.ChannelA.Setpoints.Pressure = pfv.Pin;
-				m_pcmMethod.ChannelA.Setpoints.Pneumatics.InitialValue = pfv.Pin;
+				if (m_pcmMethod.ChannelA.Setpoints.Pneumatics != null)
+					m_pcmMethod.ChannelA.Setpoints.Pneumatics.InitialValue = pfv.Pin;
 				}
 			else
 				m_pcmMethod.ChannelB.Pressure.InitialValue = pfv.Pin;

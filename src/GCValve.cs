@@ -126,10 +126,9 @@ namespace Agilent.Analytical.GC7890.GCModel {
 
 
 		public override void ImportFromContract(Method method) {
-			if (method != null && method.GC != null && method.GC.Valve != null) {
+			// As in the export, a valve index beyond the method's array is skipped.
+			if (method != null && method.GC != null && method.GC.Valve != null && m_id < method.GC.Valve.Length) {
 				tsGC.TraceEvent(TraceEventType.Information, 1, "ImportFromContract<method>: GCValve");
-				// The method array is indexed by this valve's id, so it must be long enough to
-				// hold that index.
 				m_method = method.GC.Valve[m_id];
 			} else {
 				tsGC.TraceEvent(TraceEventType.Information, 1, "ImportFromContract<method == null>: GCValve");

@@ -160,16 +160,22 @@ namespace Agilent.Analytical.GC7890.GCModel
         {
             SectionType s = new SectionType();
             // The shared context's method is swapped in only while the temporary GasChromatograph
-            // builds its report, then put back; if ReportParametersStructured throws, the swap is
-            // not undone and the context keeps the special method.
+            // builds its report, then put back, also when the report throws.
             var oldmethod = config.method;
             config.method = method.Method;
-            // The temporary instance reports the special method with the same configuration, so
-            // sleep, wake, conditioning and vent methods print in the same layout as the live
-            // method.
-            GasChromatograph c = new GasChromatograph(config);
-            ReportType r = c.ReportParametersStructured();
-            config.method = oldmethod;
+            ReportType r;
+            try
+            {
+                // The temporary instance reports the special method with the same configuration, so
+                // sleep, wake, conditioning and vent methods print in the same layout as the live
+                // method.
+                GasChromatograph c = new GasChromatograph(config);
+                r = c.ReportParametersStructured();
+            }
+            finally
+            {
+                config.method = oldmethod;
+            }
             // Parameters, sections and tables of the whole method report are lifted into one
             // section, so the special method appears nested under its own heading in the
             // configuration report.

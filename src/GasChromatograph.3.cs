@@ -168,14 +168,14 @@ namespace Agilent.Analytical.GC7890.GCModel
 		}
 
 		/// <summary>
-		/// Structured report of the signals; it returns null when there is no supplement. Unlike
+		/// Structured report of the signals; it returns null when there is no supplement or signal array. Unlike
 		/// SignalReport it has no catch, so an error reaches the caller.
 		/// </summary>
 		private SectionType SignalReportX()
 		{
 			SectionType secSIGNALS=null;
 
-			if (ContextualMethod.supplement != null)
+			if (ContextualMethod.supplement != null && ContextualMethod.supplement.signal != null)
 			{
 				secSIGNALS = new SectionType("SIGNALS");
 				List<ParameterType> pSIGNALS = new List<ParameterType>();

@@ -579,14 +579,15 @@ namespace Agilent.Analytical.GC7890.GCModel
 						method.GC.Oven.Setpoints.Temperature.InitialHoldTime = 0;
 						method.GC.Oven.Setpoints.Temperature.InitialValue = 0;
 
-						// Reading Temperature on aux zones 0 and 1 requires that those heaters
-						// were configured, because unconfigured zones never get a Temperature and
-						// this would throw NullReferenceException.
+						// Zone 0 holds the GC5975 heater. Unconfigured zones never get a
+						// Temperature, so zone 1 is set only when a heater was configured there.
 						method.GC.AuxThermalZone[0].Temperature.Ramp = null;
-						method.GC.AuxThermalZone[1].Temperature.Ramp = null;
-
 						method.GC.AuxThermalZone[0].Temperature.InitialValue = 195;
-						method.GC.AuxThermalZone[1].Temperature.InitialValue = 210;
+						if (method.GC.AuxThermalZone[1].Temperature != null)
+						{
+							method.GC.AuxThermalZone[1].Temperature.Ramp = null;
+							method.GC.AuxThermalZone[1].Temperature.InitialValue = 210;
+						}
 					}
 					else
 					{

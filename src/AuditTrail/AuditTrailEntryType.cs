@@ -520,7 +520,7 @@ namespace Agilent.Analytical.GC7890.GCModel.AuditTrail
                 // using the same gas - one is sure to be present
                 theGasName = string.Format(u18N.QQQ_xxxCollisionGas, GCLists.GasIds.Display(aInfo.Gas)); 
 
-                return CompareOnOffSetpoints(label + " " + u18N.QQQ_N2ArCollisionGas, aMethod.StateN2Ar, aMethod.FlowN2Ar, bMethod.StateN2Ar, bMethod.FlowN2Ar, UnitsTypes.VialUnitsML);
+                return CompareOnOffSetpoints(label + " " + theGasName, aMethod.StateN2Ar, aMethod.FlowN2Ar, bMethod.StateN2Ar, bMethod.FlowN2Ar, UnitsTypes.VialUnitsML);
 			}
 
 			// one gas not present - but which?

@@ -49,9 +49,12 @@ namespace Agilent.Analytical.GC7890.GCModel.Reporting
         {
             if (!addHeader) header = string.Empty;
             List<AuditTrailEntryType> entries = new List<AuditTrailEntryType>();
-            foreach (RowType row in this.Row)
+            if (this.Row != null)
             {
-                entries.AddRange(row.AddedRow(header + Name));
+                foreach (RowType row in this.Row)
+                {
+                    entries.AddRange(row.AddedRow(header + Name));
+                }
             }
             return entries;
         }
