@@ -191,6 +191,30 @@ namespace GCModel.Tests
         }
 
         [Fact]
+        public void CollisionGasChangeNamesTheConfiguredGas()
+        {
+            GCContextualMethod before = GasChromatograph.SynthesizeWSDLConfiguration();
+            GCContextualMethod after = Clone(before);
+            after.method.GC.QQQ.FlowN2Ar = 1.5;
+
+            Assert.Equal("Changed: QQQ Collision Cell EPC High Purity Helium Collision Gas changed from On 1.2 mL to On 1.5 mL",
+                Text(Trail(before, after)));
+        }
+
+        [Fact]
+        public void RampWhereThereWasNoneListsItsSteps()
+        {
+            GCContextualMethod before = GasChromatograph.SynthesizeWSDLConfiguration();
+            before.method.GC.PCM[0].ChannelA.Setpoints.Temperature = null;
+            GCContextualMethod after = Clone(before);
+            after.method.GC.PCM[0].ChannelA.Setpoints.Temperature = GasChromatograph.MakeRampControl(40, 1, OnOffState.On,
+                GasChromatograph.MakeRampSegment(60, 10, 2));
+
+            Assert.Equal("Added: PCM A Channel A[1] added: 10 °C/min to 60 °C for 2 min", Text(Trail(before, after)));
+            Assert.Equal("Deleted: PCM A Channel A[1] deleted", Text(Trail(after, before)));
+        }
+
+        [Fact]
         public void MethodIsConsistentWithItsOwnInstrumentAndNotWithOneMissingADetector()
         {
             GCContextualMethod made = Make();

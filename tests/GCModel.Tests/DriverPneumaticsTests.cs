@@ -320,5 +320,24 @@ namespace GCModel.Tests
             Assert.NotEqual(ThermalZoneID.Oven, back.HeaterID);
             Assert.Equal(info.HeaterID, back.HeaterID);
         }
+
+        [Fact]
+        public void PcmChannelATakesAFlowRampAndChannelsWithoutRamps()
+        {
+            GCPcmInlet pcm = Everything().PcmAt(0);
+            double pressure = pcm.GetPressure(0);
+            pcm.SetRamp(new RampControl { InitialValue = 5.0, State = OnOffState.On }, 0, ColumnFlowModeEnum.ConstantFlow);
+            ColumnFlowModeEnum mode = ColumnFlowModeEnum.None;
+            Assert.Equal(5.0, pcm.GetRamp(0, ref mode).InitialValue);
+            Assert.Equal(ColumnFlowModeEnum.ConstantFlow, mode);
+            Assert.Equal(pressure, pcm.GetPressure(0));
+
+            // Without a ramp nothing throws; channel B then has no pressure.
+            pcm.SetRamp(null, 0, ColumnFlowModeEnum.ConstantPressure);
+            pcm.UpdatePneumatics(new Pneumatics { Pin = 70000.0 }, 0);
+            Assert.Equal(70000.0, pcm.GetPressure(0));
+            pcm.SetRamp(null, 1, ColumnFlowModeEnum.ConstantPressure);
+            Assert.Equal(0.0, pcm.GetPressure(1));
+        }
     }
 }

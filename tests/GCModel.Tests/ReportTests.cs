@@ -50,6 +50,10 @@ namespace GCModel.Tests
             Assert.Equal(new[] { 40.0, 2.0, 10.0, 200.0, 3.0, 45.0 },
                 new[] { oven.InitialValue, oven.InitialHoldTime, oven.Ramp[0].Rate, oven.Ramp[0].Next, oven.Ramp[0].HoldTime, oven.PostRunValue });
             Assert.Equal(OnOffState.On, oven.State);
+            // A part exports on its own into a method without its array, the third aux heater too.
+            Method auxOnly = new Method { GC = new MethodGC() };
+            gc.AuxAt(2).ExportToContract(auxOnly);
+            Assert.Equal(33.0, auxOnly.GC.AuxThermalZone[2].Temperature.InitialValue);
 
             GCContextualMethod changed = GasChromatograph.SynthesizeWSDLConfiguration();
             changed.method.GC.Inlet[0].Setpoints.Temperature.InitialValue = 222.0;
@@ -60,6 +64,32 @@ namespace GCModel.Tests
             gc.GetDriverItem("inlet.fr.t.setpoint", out inletT);
             Assert.Equal(222.0, inletT);
             AssertLine(gc.ReportParameters(), "Equilibration Time", "7.5 min");
+        }
+
+        [Fact]
+        public void ImportKeepsWhatAMethodForASmallerInstrumentLacks()
+        {
+            GCContextualMethod context = GasChromatograph.SynthesizeWSDLConfiguration();
+            context.configuration.GCConfiguration.Variable.Column[1].HeaterID = ThermalZoneID.ThermalZoneIDZ1;
+            context.method.GC.Column[1].LTM = new ColumnMethodLTM { Temperature = new RampControl { InitialValue = 150, State = OnOffState.On } };
+            GasChromatograph gc = new GasChromatograph(context);
+            PCMModuleControl pcm = gc.PcmAt(0).PcmMethod;
+            string valves = string.Concat(gc.Valves.Select(v => v.ReportParameters()));
+            string apc = gc.ApcAt(1).ReportParameters();
+
+            // One column, one aux pressure module, two valves and no pressure control modules.
+            GCContextualMethod smaller = GasChromatograph.SynthesizeWSDLConfiguration();
+            MethodGC method = smaller.method.GC;
+            method.Column = method.Column.Take(1).ToArray();
+            method.AuxPressure = method.AuxPressure.Take(3).ToArray();
+            method.Valve = method.Valve.Take(2).ToArray();
+            method.PCM = null;
+            gc.ImportFromContract(smaller);
+
+            Assert.Same(pcm, gc.PcmAt(0).PcmMethod);
+            Assert.Equal(valves, string.Concat(gc.Valves.Select(v => v.ReportParameters())));
+            Assert.Equal(apc, gc.ApcAt(1).ReportParameters());
+            Assert.Equal(150.0, gc.LtmAt(1).TempAt(0.0));
         }
 
         [Fact]
@@ -143,6 +173,26 @@ namespace GCModel.Tests
             string report = new GasChromatograph(context).PcmAt(0).ReportParameters();
             Assert.Contains("40 °C for 1 min", report);
             Assert.Contains("10 °C/min to 60 °C for 2 min", report);
+        }
+
+        [Fact]
+        public void StructuredPcmReportHasChannelATemperatureWithoutAColumn()
+        {
+            GCContextualMethod context = GasChromatograph.SynthesizeWSDLConfiguration();
+            context.method.GC.PCM[0].ChannelA.Setpoints.Temperature = GasChromatograph.MakeRampControl(40, 1, OnOffState.On);
+            Assert.DoesNotContain(context.configuration.GCConfiguration.Variable.Column, c => c.InletConnection == PneumaticConnectionEnum.PCM1A);
+
+            SectionType channelA = new GasChromatograph(context).PcmAt(0).ReportParametersX().Section[0];
+            Assert.Contains(channelA.Section, s => s.ID == "TEMPERATURE");
+        }
+
+        [Fact]
+        public void AlsWithTowersButNoTrayIsReported()
+        {
+            GCContextualMethod context = GasChromatograph.SynthesizeWSDLConfiguration();
+            context.configuration.GCConfiguration.Fixed.ALS.Tray = null;
+            SectionType als = new GasChromatograph(context).ReportParametersStructured().Section.Single(s => s.ID == "ALS");
+            Assert.Contains(als.Section, s => s.ID == "FRONTINJ");
         }
 
         [Fact]

@@ -168,5 +168,18 @@ namespace GCModel.Tests
         {
             combo.SelectedItem = WrapEnum<T>.GetItem(combo.Items, value);
         }
+
+        [Fact]
+        public void CompactModelWithOneAuxHeaterIsA5975TAndAnInletWithoutConfigurationIsPlain()
+        {
+            // The RipTide flag selects the compact models.
+            GCContextualMethod context = GasChromatograph.SynthesizeWSDLConfiguration(new[] { DeviceTypeID.SplitSplitless }, new[] { DeviceTypeID.FID },
+                new[] { PositionID.GC5975, PositionID.NONE, PositionID.NONE }, new bool[3], new bool[3], false, false, false, true, false, false, false);
+
+            Assert.Equal("Agilent 5975T", context.configuration.ConnectionSettings.ModelName);
+            Assert.Equal(195.0, context.method.GC.AuxThermalZone[0].Temperature.InitialValue);
+            Assert.Null(new GasChromatograph(context).AuxAt(1));
+            Assert.Equal(DeviceTypeID.None, GCInlet.MakeGCInlet(0, null, null).TypeId);
+        }
     }
 }
