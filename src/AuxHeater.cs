@@ -258,7 +258,8 @@ namespace Agilent.Analytical.GC7890.GCModel
 
         public override void ImportFromContract(Method method)
         {
-            if (method != null && method.GC != null && method.GC.AuxThermalZone != null)
+            // As in the export, ids beyond the array are skipped.
+            if (method != null && method.GC != null && method.GC.AuxThermalZone != null && m_id < method.GC.AuxThermalZone.Length)
             {
                 tsGC.TraceEvent(TraceEventType.Information, 1, "ImportFromContract<method>: Aux Heater");
                 // The method's own object is stored by reference, so the hidden-heater overrides

@@ -311,9 +311,8 @@ namespace Agilent.Analytical.GC7890.GCModel
         }
         public override void ImportFromContract(Method method)
         {
-            // The Detector array is indexed by m_id with no bounds test, so the method must carry
-            // an entry for this detector's position.
-            if (method != null && method.GC.Detector != null)
+            // As in the export, a position beyond the Detector array is skipped.
+            if (method != null && method.GC.Detector != null && m_id < method.GC.Detector.Length)
             {
                 m_method = method.GC.Detector[m_id];
                 if (m_method.Setpoints != null)

@@ -186,7 +186,8 @@ namespace Agilent.Analytical.GC7890.GCModel
         //
         public override void ImportFromContract(Method method)
         {
-            if (method != null && method.GC.Inlet != null)
+            // As in the export, an inlet whose id is beyond the array length is skipped.
+            if (method != null && method.GC.Inlet != null && m_id < method.GC.Inlet.Length)
             {
                 m_inletControl = method.GC.Inlet[m_id];
             }

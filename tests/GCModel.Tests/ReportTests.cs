@@ -75,20 +75,26 @@ namespace GCModel.Tests
             GasChromatograph gc = new GasChromatograph(context);
             PCMModuleControl pcm = gc.PcmAt(0).PcmMethod;
             string valves = string.Concat(gc.Valves.Select(v => v.ReportParameters()));
-            string apc = gc.ApcAt(1).ReportParameters();
+            string others = gc.ApcAt(1).ReportParameters() + gc.Inlets[3].ReportParameters()
+                + gc.DetectorAt(6).ReportParameters() + gc.AuxAt(2).ReportParameters();
 
-            // One column, one aux pressure module, two valves and no pressure control modules.
+            // One column, one aux pressure module, two valves, inlets, detectors and aux heaters,
+            // and no pressure control modules.
             GCContextualMethod smaller = GasChromatograph.SynthesizeWSDLConfiguration();
             MethodGC method = smaller.method.GC;
             method.Column = method.Column.Take(1).ToArray();
             method.AuxPressure = method.AuxPressure.Take(3).ToArray();
             method.Valve = method.Valve.Take(2).ToArray();
+            method.Inlet = method.Inlet.Take(2).ToArray();
+            method.Detector = method.Detector.Take(2).ToArray();
+            method.AuxThermalZone = method.AuxThermalZone.Take(2).ToArray();
             method.PCM = null;
             gc.ImportFromContract(smaller);
 
             Assert.Same(pcm, gc.PcmAt(0).PcmMethod);
             Assert.Equal(valves, string.Concat(gc.Valves.Select(v => v.ReportParameters())));
-            Assert.Equal(apc, gc.ApcAt(1).ReportParameters());
+            Assert.Equal(others, gc.ApcAt(1).ReportParameters() + gc.Inlets[3].ReportParameters()
+                + gc.DetectorAt(6).ReportParameters() + gc.AuxAt(2).ReportParameters());
             Assert.Equal(150.0, gc.LtmAt(1).TempAt(0.0));
         }
 
