@@ -559,7 +559,7 @@ namespace Agilent.Analytical.GC7890.GCModel
 				if (m_pcmMethod.ChannelA.Setpoints.Pneumatics != null)
 					m_pcmMethod.ChannelA.Setpoints.Pneumatics.InitialValue = pfv.Pin;
 				}
-			else
+			else if (m_pcmMethod.ChannelB.Pressure != null)
 				m_pcmMethod.ChannelB.Pressure.InitialValue = pfv.Pin;
 			}
 		public static SignalSourceModuleID PCMSignalModuleId(int position)

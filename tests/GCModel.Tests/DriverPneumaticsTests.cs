@@ -337,6 +337,7 @@ namespace GCModel.Tests
             pcm.UpdatePneumatics(new Pneumatics { Pin = 70000.0 }, 0);
             Assert.Equal(70000.0, pcm.GetPressure(0));
             pcm.SetRamp(null, 1, ColumnFlowModeEnum.ConstantPressure);
+            pcm.UpdatePneumatics(new Pneumatics { Pin = 70000.0 }, 1);
             Assert.Equal(0.0, pcm.GetPressure(1));
         }
     }
