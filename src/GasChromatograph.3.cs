@@ -168,8 +168,8 @@ namespace Agilent.Analytical.GC7890.GCModel
 		}
 
 		/// <summary>
-		/// Structured report of the signals; it returns null when there is no supplement or signal array. Unlike
-		/// SignalReport it has no catch, so an error reaches the caller.
+		/// Structured report of the signals; it returns null when there is no supplement or no signal
+		/// array. Unlike SignalReport it has no catch, so an error reaches the caller.
 		/// </summary>
 		private SectionType SignalReportX()
 		{

@@ -123,6 +123,19 @@ namespace GCModel.Tests
             Assert.Equal(new[] { true, false, true }, Enumerable.Range(0, 3).Select(i => gc.AuxAt(i) != null));
         }
 
+        [Fact]
+        public void CompactModelWithOneAuxHeaterIsA5975TAndAnInletWithoutConfigurationIsPlain()
+        {
+            // The RipTide flag selects the compact models.
+            GCContextualMethod context = GasChromatograph.SynthesizeWSDLConfiguration(new[] { DeviceTypeID.SplitSplitless }, new[] { DeviceTypeID.FID },
+                new[] { PositionID.GC5975, PositionID.NONE, PositionID.NONE }, new bool[3], new bool[3], false, false, false, true, false, false, false);
+
+            Assert.Equal("Agilent 5975T", context.configuration.ConnectionSettings.ModelName);
+            Assert.Equal(195.0, context.method.GC.AuxThermalZone[0].Temperature.InitialValue);
+            Assert.Null(new GasChromatograph(context).AuxAt(1));
+            Assert.Equal(DeviceTypeID.None, GCInlet.MakeGCInlet(0, null, null).TypeId);
+        }
+
         /// <summary>
         /// Opens the modal dialog and, from a timer on the same thread, makes the choices and clicks
         /// the button (shown, as when Shift is held). A dialog still open after five seconds is closed.
@@ -167,19 +180,6 @@ namespace GCModel.Tests
         private static void Select<T>(ComboBox combo, T value) where T : struct
         {
             combo.SelectedItem = WrapEnum<T>.GetItem(combo.Items, value);
-        }
-
-        [Fact]
-        public void CompactModelWithOneAuxHeaterIsA5975TAndAnInletWithoutConfigurationIsPlain()
-        {
-            // The RipTide flag selects the compact models.
-            GCContextualMethod context = GasChromatograph.SynthesizeWSDLConfiguration(new[] { DeviceTypeID.SplitSplitless }, new[] { DeviceTypeID.FID },
-                new[] { PositionID.GC5975, PositionID.NONE, PositionID.NONE }, new bool[3], new bool[3], false, false, false, true, false, false, false);
-
-            Assert.Equal("Agilent 5975T", context.configuration.ConnectionSettings.ModelName);
-            Assert.Equal(195.0, context.method.GC.AuxThermalZone[0].Temperature.InitialValue);
-            Assert.Null(new GasChromatograph(context).AuxAt(1));
-            Assert.Equal(DeviceTypeID.None, GCInlet.MakeGCInlet(0, null, null).TypeId);
         }
     }
 }
