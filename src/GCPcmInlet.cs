@@ -553,10 +553,10 @@ namespace Agilent.Analytical.GC7890.GCModel
 			{
 			if (channel == 0)
 				{
-				// The setpoint and the ramp's initial value are both written to keep them in step,
-				// as SetRamp does.
+				// The setpoint and a pressure ramp's initial value are both written to keep them in
+				// step, as SetRamp does; a flow ramp keeps its flow.
 				m_pcmMethod.ChannelA.Setpoints.Pressure = pfv.Pin;
-				if (m_pcmMethod.ChannelA.Setpoints.Pneumatics != null)
+				if (m_pcmMethod.ChannelA.Setpoints.Pneumatics != null && m_pcmMethod.ChannelA.Setpoints.Mode != PressureControlModeID.ForwardFlow)
 					m_pcmMethod.ChannelA.Setpoints.Pneumatics.InitialValue = pfv.Pin;
 				}
 			else if (m_pcmMethod.ChannelB.Pressure != null)

@@ -331,11 +331,14 @@ namespace GCModel.Tests
             Assert.Equal(5.0, pcm.GetRamp(0, ref mode).InitialValue);
             Assert.Equal(ColumnFlowModeEnum.ConstantFlow, mode);
             Assert.Equal(pressure, pcm.GetPressure(0));
+            pcm.UpdatePneumatics(new Pneumatics { Pin = 70000.0 }, 0);
+            Assert.Equal(70000.0, pcm.GetPressure(0));
+            Assert.Equal(5.0, pcm.GetRamp(0, ref mode).InitialValue);
 
             // Without a ramp nothing throws; channel B then has no pressure.
             pcm.SetRamp(null, 0, ColumnFlowModeEnum.ConstantPressure);
-            pcm.UpdatePneumatics(new Pneumatics { Pin = 70000.0 }, 0);
-            Assert.Equal(70000.0, pcm.GetPressure(0));
+            pcm.UpdatePneumatics(new Pneumatics { Pin = 60000.0 }, 0);
+            Assert.Equal(60000.0, pcm.GetPressure(0));
             pcm.SetRamp(null, 1, ColumnFlowModeEnum.ConstantPressure);
             pcm.UpdatePneumatics(new Pneumatics { Pin = 70000.0 }, 1);
             Assert.Equal(0.0, pcm.GetPressure(1));
