@@ -119,17 +119,17 @@ namespace Agilent.Analytical.ColumnDB
         /// <summary>Joins manufacturer and part number into one name; the inverse of SplitName.</summary>
         public static string FormCombinedName(string manufacturer, string partNumber)
         {
-            string m = (manufacturer ?? string.Empty).Trim();
-            string p = (partNumber ?? string.Empty).Trim();
-            if (m.Length == 0)
+            string maker = (manufacturer ?? string.Empty).Trim();
+            string part = (partNumber ?? string.Empty).Trim();
+            if (maker.Length == 0)
             {
-                return p;
+                return part;
             }
-            if (p.Length == 0)
+            if (part.Length == 0)
             {
-                return m;
+                return maker;
             }
-            return m + Separator + p;
+            return maker + Separator + part;
         }
 
         /// <summary>
