@@ -92,8 +92,7 @@ namespace Agilent.Analytical.GC7890.GCModel {
 		static public GCValve MakeGCValve(int index,
 			GC_ConfigurationFixedValve fixedConfig,
 			VariableConfigurationValve variableConfig) {
-			GCValve valve = new GCValve(index, fixedConfig, variableConfig);
-			return valve;
+			return new GCValve(index, fixedConfig, variableConfig);
 		}
 
 		public override void ExportToContract(GC_Configuration config) {
@@ -105,7 +104,6 @@ namespace Agilent.Analytical.GC7890.GCModel {
 			if (method == null || method.GC == null) return;
 			// The first valve exported into a method creates the valve array sized for this model.
 			if (method.GC.Valve == null) {
-				Utility.IsGCModelNumber(Utility.GC78SeriesModelNumber.SAM);
 				method.GC.Valve = Utility.NewArray<ValveMethod>(MaxValves);
 			}
 
@@ -161,15 +159,15 @@ namespace Agilent.Analytical.GC7890.GCModel {
 			// Displayed valve numbers are one-based; index 0 shows as valve 1.
 			String valveN = u18N.VALVE + " " + Convert.ToString(m_id + 1);
 
-			String str = (string.IsNullOrEmpty(m_variableConfig.Name)) ? string.Empty : m_variableConfig.Name;
-			String str2 = (string.IsNullOrEmpty(that.m_variableConfig.Name)) ? string.Empty : that.m_variableConfig.Name;
+			String name = (string.IsNullOrEmpty(m_variableConfig.Name)) ? string.Empty : m_variableConfig.Name;
+			String otherName = (string.IsNullOrEmpty(that.m_variableConfig.Name)) ? string.Empty : that.m_variableConfig.Name;
 
-			GasChromatograph.ListAccumulate<AuditTrail.AuditTrailEntryType>(selist, AuditTrail.AuditTrailEntryType.CompareStringSetpoints(valveN + " " + u18N.NAME, str, str2));
+			GasChromatograph.ListAccumulate<AuditTrail.AuditTrailEntryType>(selist, AuditTrail.AuditTrailEntryType.CompareStringSetpoints(valveN + " " + u18N.NAME, name, otherName));
 
-			String val1 = GCLists.ValveTypeIds.Display(Type);
-			String val2 = GCLists.ValveTypeIds.Display(that.Type);
+			String typeName = GCLists.ValveTypeIds.Display(Type);
+			String otherTypeName = GCLists.ValveTypeIds.Display(that.Type);
 
-			GasChromatograph.ListAccumulate<AuditTrail.AuditTrailEntryType>(selist, AuditTrail.AuditTrailEntryType.CompareStringSetpoints(valveN + " " + u18N.TYPE, val1, val2));
+			GasChromatograph.ListAccumulate<AuditTrail.AuditTrailEntryType>(selist, AuditTrail.AuditTrailEntryType.CompareStringSetpoints(valveN + " " + u18N.TYPE, typeName, otherTypeName));
 
 			// The initial state is compared only when both valves have one, since the other types
 			// do not use it.
@@ -185,13 +183,13 @@ namespace Agilent.Analytical.GC7890.GCModel {
 				selist.Add(new AuditTrail.AuditTrailEntryType(OperationEnum.Deleted, String.Format(u18N.FMT_AUDIT_TRAIL_DELETED, valveN + " " + u18N.INJECT_TIME)));
 			}
 			if ((Type != ValveType.GSV) && (that.Type == ValveType.GSV)) {
-				var val9 = new ParameterType("GSV_LOOP_VOLUME", UnitsTypes.T_ML, that.m_variableConfig.LoopVolume);
-				var val10 = new ParameterType("LOAD_TIME", UnitsTypes.T_MIN, that.m_method.GasSamplingValve.LoadTime);
-				var val11 = new ParameterType("INJECT_TIME", UnitsTypes.T_MIN, that.m_method.GasSamplingValve.InjectTime);
+				var loopVolume = new ParameterType("GSV_LOOP_VOLUME", UnitsTypes.T_ML, that.m_variableConfig.LoopVolume);
+				var loadTime = new ParameterType("LOAD_TIME", UnitsTypes.T_MIN, that.m_method.GasSamplingValve.LoadTime);
+				var injectTime = new ParameterType("INJECT_TIME", UnitsTypes.T_MIN, that.m_method.GasSamplingValve.InjectTime);
 
-				selist.Add(new AuditTrail.AuditTrailEntryType(OperationEnum.Added, String.Format(u18N.FMT_AUDIT_TRAIL_ADDED, valveN + " " + u18N.GSV_LOOP_VOLUME, val9.Value + val9.Unit)));
-				selist.Add(new AuditTrail.AuditTrailEntryType(OperationEnum.Added, String.Format(u18N.FMT_AUDIT_TRAIL_ADDED, valveN + " " + u18N.LOAD_TIME, val10.Value + val10.Unit)));
-				selist.Add(new AuditTrail.AuditTrailEntryType(OperationEnum.Added, String.Format(u18N.FMT_AUDIT_TRAIL_ADDED, valveN + " " + u18N.INJECT_TIME, val11.Value + val10.Unit)));
+				selist.Add(new AuditTrail.AuditTrailEntryType(OperationEnum.Added, String.Format(u18N.FMT_AUDIT_TRAIL_ADDED, valveN + " " + u18N.GSV_LOOP_VOLUME, loopVolume.Value + loopVolume.Unit)));
+				selist.Add(new AuditTrail.AuditTrailEntryType(OperationEnum.Added, String.Format(u18N.FMT_AUDIT_TRAIL_ADDED, valveN + " " + u18N.LOAD_TIME, loadTime.Value + loadTime.Unit)));
+				selist.Add(new AuditTrail.AuditTrailEntryType(OperationEnum.Added, String.Format(u18N.FMT_AUDIT_TRAIL_ADDED, valveN + " " + u18N.INJECT_TIME, injectTime.Value + loadTime.Unit)));
 			}
 			// Both valves are GSVs here, so the three values are compared directly.
 			if ((Type == ValveType.GSV) & (that.Type == ValveType.GSV)) {
@@ -213,21 +211,21 @@ namespace Agilent.Analytical.GC7890.GCModel {
 			}
 
 			if ((Type != ValveType.MPV) && (that.Type == ValveType.MPV)) {
-				var val12 = new ParameterType(
+				var bcdInput = new ParameterType(
 					"VALVE_BCD_INPUT",
 					null,
 					that.m_variableConfig.BCDInverted ? u18N.INVERTED : u18N.NOT_INVERTED);
-				var val13 = new ParameterType("VALVE_STEPTIME", u18N.second, that.m_variableConfig.StepTime.ToString());
+				var stepTime = new ParameterType("VALVE_STEPTIME", u18N.second, that.m_variableConfig.StepTime.ToString());
 
-				selist.Add(new AuditTrail.AuditTrailEntryType(OperationEnum.Added, String.Format(u18N.FMT_AUDIT_TRAIL_ADDED, valveN + " " + u18N.VALVE_BCD_INPUT, val12.Value + val12.Unit)));
-				selist.Add(new AuditTrail.AuditTrailEntryType(OperationEnum.Added, String.Format(u18N.FMT_AUDIT_TRAIL_ADDED, valveN + " " + u18N.VALVE_STEPTIME, val13.Value + val13.Unit)));
+				selist.Add(new AuditTrail.AuditTrailEntryType(OperationEnum.Added, String.Format(u18N.FMT_AUDIT_TRAIL_ADDED, valveN + " " + u18N.VALVE_BCD_INPUT, bcdInput.Value + bcdInput.Unit)));
+				selist.Add(new AuditTrail.AuditTrailEntryType(OperationEnum.Added, String.Format(u18N.FMT_AUDIT_TRAIL_ADDED, valveN + " " + u18N.VALVE_STEPTIME, stepTime.Value + stepTime.Unit)));
 			}
 
 			if ((Type == ValveType.MPV) && (that.Type == ValveType.MPV)) {
 				// Step times are compared as formatted text with their unit, so only a change in
 				// the printed value is logged.
-				var val14 = new ParameterType("VALVE_STEPTIME", u18N.second, m_variableConfig.StepTime.ToString());
-				var val15 = new ParameterType("VALVE_STEPTIME", u18N.second, that.m_variableConfig.StepTime.ToString());
+				var stepTime = new ParameterType("VALVE_STEPTIME", u18N.second, m_variableConfig.StepTime.ToString());
+				var otherStepTime = new ParameterType("VALVE_STEPTIME", u18N.second, that.m_variableConfig.StepTime.ToString());
 
 				GasChromatograph.ListAccumulate<AuditTrail.AuditTrailEntryType>(selist, AuditTrail.AuditTrailEntryType.CompareStringSetpoints(
 					valveN + " " + u18N.VALVE_BCD_INPUT,
@@ -236,57 +234,57 @@ namespace Agilent.Analytical.GC7890.GCModel {
 
 				GasChromatograph.ListAccumulate<AuditTrail.AuditTrailEntryType>(selist, AuditTrail.AuditTrailEntryType.CompareStringSetpoints(
 					valveN + " " + u18N.VALVE_STEPTIME,
-					val14.Value + val14.Unit,
-					val15.Value + val15.Unit));
+					stepTime.Value + stepTime.Unit,
+					otherStepTime.Value + otherStepTime.Unit));
 			}
 
 			return selist;
 		}
 
 		public override SectionType ReportParametersX() {
-			SectionType left = null;
+			SectionType section = null;
 
 			// Let's keep this simple
-			if (null == m_method || Type == ValveType.IT) return left;
+			if (null == m_method || Type == ValveType.IT) return section;
 
-			left = new SectionType();
-			List<ParameterType> list = new List<ParameterType>();
+			section = new SectionType();
+			List<ParameterType> parameters = new List<ParameterType>();
 
-			left.ID = ("VALVE" + Convert.ToString(m_id + 1));
-			left.Name = (u18N.VALVE + " " + Convert.ToString(m_id + 1));
+			section.ID = ("VALVE" + Convert.ToString(m_id + 1));
+			section.Name = (u18N.VALVE + " " + Convert.ToString(m_id + 1));
 			if (!String.IsNullOrEmpty(m_variableConfig.Name)) {
-				list.Add(new ParameterType("NAME", null, m_variableConfig.Name));
+				parameters.Add(new ParameterType("NAME", null, m_variableConfig.Name));
 			}
 
 			// Types with an initial state show it as an on/off parameter named after the type; the
 			// others show only the type name.
 			if (HasInitialState()) {
-				list.Add(ParameterType.ParameterOnOff(GCLists.ValveTypeIds.Display(Type), m_method.InitialState, -1.0, UnitsTypes.T_NONE));
+				parameters.Add(ParameterType.ParameterOnOff(GCLists.ValveTypeIds.Display(Type), m_method.InitialState, -1.0, UnitsTypes.T_NONE));
 			} else {
-				list.Add(new ParameterType(u18N.TYPE, string.Empty, GCLists.ValveTypeIds.Display(Type)));
+				parameters.Add(new ParameterType(u18N.TYPE, string.Empty, GCLists.ValveTypeIds.Display(Type)));
 			}
 			switch (Type) {
 				case ValveType.GSV: {
-						list.Add(new ParameterType("GSV_LOOP_VOLUME", UnitsTypes.T_ML, m_variableConfig.LoopVolume));
-						list.Add(new ParameterType("LOAD_TIME", UnitsTypes.T_MIN, m_method.GasSamplingValve.LoadTime));
-						list.Add(new ParameterType("INJECT_TIME", UnitsTypes.T_MIN, m_method.GasSamplingValve.InjectTime));
+						parameters.Add(new ParameterType("GSV_LOOP_VOLUME", UnitsTypes.T_ML, m_variableConfig.LoopVolume));
+						parameters.Add(new ParameterType("LOAD_TIME", UnitsTypes.T_MIN, m_method.GasSamplingValve.LoadTime));
+						parameters.Add(new ParameterType("INJECT_TIME", UnitsTypes.T_MIN, m_method.GasSamplingValve.InjectTime));
 					}
 					break;
 				case ValveType.MPV: {
-						list.Add(new ParameterType(
+						parameters.Add(new ParameterType(
 							"VALVE_BCD_INPUT",
 							null,
 							m_variableConfig.BCDInverted ? u18N.INVERTED : u18N.NOT_INVERTED));
-						list.Add(new ParameterType("VALVE_STEPTIME",
+						parameters.Add(new ParameterType("VALVE_STEPTIME",
 							u18N.second,
 							m_variableConfig.StepTime.ToString()));
 					}
 					break;
 			}
 
-			left.Parameter = list.ToArray();
+			section.Parameter = parameters.ToArray();
 
-			return left;
+			return section;
 		}
 
 
