@@ -106,7 +106,7 @@ namespace Agilent.Analytical.GC7890.GCModel
             // Don't bother to compare Oven Temperature Ramps for the 7820A since
             // it does not have any oven.  We want to avoid any confusion on
             // the part of the user when audit differences do occur for the 7820A.
-            bool is_7820 = !Utility.IsGCModelNumber(Utility.GC78SeriesModelNumber.GC7820);
+            bool isNot7820 = !Utility.IsGCModelNumber(Utility.GC78SeriesModelNumber.GC7820);
 
             List<AuditTrailEntryType> lstAudits = new List<AuditTrailEntryType>();
 
@@ -116,7 +116,7 @@ namespace Agilent.Analytical.GC7890.GCModel
                 m_method.DeterminesReadiness,
                 otherOven.m_method.DeterminesReadiness));
 
-            if (is_7820)
+            if (isNot7820)
             {
                 GasChromatograph.ListAccumulate(lstAudits, AuditTrailEntryType.CompareDoubleSetpoints(
                     u18N.OVEN + " " + u18N.EQUIL_TIME,
@@ -136,7 +136,7 @@ namespace Agilent.Analytical.GC7890.GCModel
                 (m_config.SlowFan ? u18N.CR_Enabled : u18N.CR_Disabled),
                 (otherOven.m_config.SlowFan ? u18N.CR_Enabled : u18N.CR_Disabled)));
             
-            if (is_7820)
+            if (isNot7820)
             {
                 lstAudits.AddRange(this.CompareCryoParameters(otherOven));
 
@@ -680,7 +680,7 @@ namespace Agilent.Analytical.GC7890.GCModel
                         {
                             case "state":
                                 // The on/off state is returned as 1 for on and 0 for off.
-                                driverItem = m_method.Setpoints.Temperature.State == OnOffState.OnOffState_On ? (double)1 : (double)0;
+                                driverItem = m_method.Setpoints.Temperature.State == OnOffState.OnOffState_On ? 1.0 : 0.0;
                                 break;
 
                             case "setpoint":
