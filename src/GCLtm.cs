@@ -208,8 +208,7 @@ namespace Agilent.Analytical.GC7890.GCModel
             // A signal tree is built only for that GC model. All other models get null.
             if (Utility.IsGCModelNumber(Utility.GC78SeriesModelNumber.GC_78_Series_FID))
             {
-                SignalSourceModuleID ssID = SignalSourceModuleID.LTMZoneTemperature;
-                return GasChromatograph.CreateZoneHeaterTree(u18N.LTM, ssID, 0);
+                return GasChromatograph.CreateZoneHeaterTree(u18N.LTM, SignalSourceModuleID.LTMZoneTemperature, 0);
             }
             else
                 return null;
@@ -264,7 +263,7 @@ namespace Agilent.Analytical.GC7890.GCModel
                 {
                     case "state":
                         // The on/off state is encoded as 1 for on and 0 for off.
-                        return m_method.LTM.Temperature.State == OnOffState.on ? (double)1 : (double)0;
+                        return m_method.LTM.Temperature.State == OnOffState.on ? 1.0 : 0.0;
                     case "setpoint":
                         // The setpoint is the ramp's initial temperature.
                         return m_method.LTM.Temperature.InitialValue;
@@ -325,11 +324,11 @@ namespace Agilent.Analytical.GC7890.GCModel
         }
 
 
-        internal IEnumerable<AuditTrailEntryType> CompareLtm(string columnName, GCLtm bLtm)
+        internal IEnumerable<AuditTrailEntryType> CompareLtm(string columnName, GCLtm otherLtm)
         {
             List<AuditTrailEntryType> result = new List<AuditTrailEntryType>();
             // If either side has no method, an empty list is returned.
-            if (m_method != null && bLtm.m_method != null)
+            if (m_method != null && otherLtm.m_method != null)
             {
                 string section = string.Format("{0} {1}", columnName, u18N.LTM);
 
@@ -337,7 +336,7 @@ namespace Agilent.Analytical.GC7890.GCModel
                 GasChromatograph.ListAccumulate<AuditTrailEntryType>(result, AuditTrailEntryType.CompareIntSetpoints(
                     section,
                     m_id + 1,
-                    bLtm.m_id + 1));
+                    otherLtm.m_id + 1));
 
                 // Compares override on/off together with the effective maximum temperature, so a
                 // change to either is logged.
@@ -345,12 +344,12 @@ namespace Agilent.Analytical.GC7890.GCModel
                     string.Format("{0} {1}", section, u18N.MaxTempOverride),
                     IsMaxTempOverridden,
                     ProgMaxTempUsed,
-                    bLtm.IsMaxTempOverridden,
-                    bLtm.ProgMaxTempUsed, 
+                    otherLtm.IsMaxTempOverridden,
+                    otherLtm.ProgMaxTempUsed, 
                     Agilent.Analytical.UIShared.UnitsTypes.eUT_DEGREE_CELSIUS));
 
                 // The temperature ramps are compared last, under the same section label.
-                result.AddRange(CompareTemperatureRamps(section, m_method.LTM.Temperature, bLtm.m_method.LTM.Temperature));
+                result.AddRange(CompareTemperatureRamps(section, m_method.LTM.Temperature, otherLtm.m_method.LTM.Temperature));
             }
             return result;
         }
