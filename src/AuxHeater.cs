@@ -420,34 +420,33 @@ namespace Agilent.Analytical.GC7890.GCModel
 
         private string LocationDisplayNoType(int theLocation)
         {
-            string row = string.Empty;
+            string location = string.Empty;
             if (theLocation == 0)
-                row = u18N.THERMAL_AUX_1;
+                location = u18N.THERMAL_AUX_1;
             else if (theLocation == 1)
-                row = u18N.THERMAL_AUX_2;
+                location = u18N.THERMAL_AUX_2;
             else if (theLocation == 2)
-                row = u18N.THERMAL_AUX_3;
-            return row;
+                location = u18N.THERMAL_AUX_3;
+            return location;
         }
 
         private string TypeStr { get { return GCLists.PositionIds.Display(m_variableConfig.Type); } }
 
         private string LocationDisplay(int theLocation)
         {
-            string row = string.Empty;
+            string location = string.Empty;
             string type = string.Empty;
             if (theLocation == 0)
-                row = u18N.THERMAL_AUX_1;
+                location = u18N.THERMAL_AUX_1;
             else if (theLocation == 1)
-                row = u18N.THERMAL_AUX_2;
+                location = u18N.THERMAL_AUX_2;
             else if (theLocation == 2)
-                row = u18N.THERMAL_AUX_3;
-            PositionID pos = m_variableConfig.Type;
-            type = GCLists.PositionIds.Display(pos);
+                location = u18N.THERMAL_AUX_3;
+            type = GCLists.PositionIds.Display(m_variableConfig.Type);
             if (Utility.IsGCModelNumber(Utility.GC78SeriesModelNumber.GC5977))
                 return string.Format("{0}", type);
 
-            return string.Format("{0} ({1})", row, type);
+            return string.Format("{0} ({1})", location, type);
 
         }
 
@@ -473,7 +472,7 @@ namespace Agilent.Analytical.GC7890.GCModel
 
                 // Report section ids are one-based, for example id 0 gives "THERMAL_AUX1"; the
                 // configuration report below uses the zero-based id.
-                section.ID = "THERMAL_AUX" + Convert.ToString(m_id + 1); ;
+                section.ID = "THERMAL_AUX" + Convert.ToString(m_id + 1);
                 section.Name = LocationDisplay();
 
                 ParameterType readiness = ReportDeterminesReadinessX(m_auxHMethod.DeterminesReadiness);
@@ -563,7 +562,6 @@ namespace Agilent.Analytical.GC7890.GCModel
             if (m_fixedConfig != null && m_fixedConfig.ConfiguredForGC)
             {
                 SectionType section = new SectionType();
-                List<ParameterType> parameters = new List<ParameterType>();
 
                 // Zero-based, for example id 0 gives "THERMAL_AUX0".
                 section.ID = "THERMAL_AUX" + m_id;
