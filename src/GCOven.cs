@@ -255,32 +255,32 @@ namespace Agilent.Analytical.GC7890.GCModel
                 // Check the new setting
                 if (m_method.Setpoints.UseCryo != OnOffState.OnOffState_On)
                 {
-                    var Params = new List<ParameterType>();
+                    var parameters = new List<ParameterType>();
 
-                    Params.Add(
+                    parameters.Add(
                         new ParameterType(
                             "CRYO_USE_TEMP",
                             UnitsTypes.Temperature,
                             other.m_method.Setpoints.UseTemp));
 
-                    Params.Add(
+                    parameters.Add(
                         ParameterType.ParameterOnOff(
                             "QUICKCOOL",
                             other.m_method.Setpoints.QuickCool));
 
-                    Params.Add(
+                    parameters.Add(
                         ParameterType.ParameterOnOff(
                             "FAULT_DETECTION",
                             other.m_method.Setpoints.FaultDetection));
 
-                    Params.Add(
+                    parameters.Add(
                         ParameterType.ParameterOnOff(
                             "TIMEOUT_DETECTION",
                             other.m_method.Setpoints.TimeoutDetection,
                             other.m_method.Setpoints.Timeout,
                             UnitsTypes.Time));
 
-                    foreach (var prm in Params)
+                    foreach (var prm in parameters)
                     {
                         lstAudits.Add(new AuditTrailEntryType(
                             OperationEnum.Added,
@@ -432,20 +432,20 @@ namespace Agilent.Analytical.GC7890.GCModel
         public override SectionType GCConfigurationParametersX()
         {
             // Null is returned when no configuration has been imported.
-            SectionType oven_type = null;
+            SectionType oven_sec = null;
 
             if (m_config != null)
             {
-                oven_type = new SectionType();
-                oven_type.ID = "OVEN";
-                oven_type.Name = u18N.OVEN;
-                oven_type.Parameter = new ParameterType[] {
+                oven_sec = new SectionType();
+                oven_sec.ID = "OVEN";
+                oven_sec.Name = u18N.OVEN;
+                oven_sec.Parameter = new ParameterType[] {
                     new ParameterType("CR_Voltage", GCLists.ACVoltageIds.Display(m_config.Voltage)),
                     new ParameterType("CR_Type", GCLists.OvenTypeIds.Display(m_config.Type))
                 };
             }
 
-            return oven_type;
+            return oven_sec;
         }
 
         public override GTreeNode<SignalSourceInfo> CreateSignalTree()
