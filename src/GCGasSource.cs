@@ -87,10 +87,10 @@ namespace Agilent.Analytical.GC7890.GCModel
                 return;
 
             // Get the updated pneumatics for that configuration from the firmware
-            Pneumatics pfv = m_theGC.GCColumns.GetPneumatics( column, 0.0, pressure, 'P' );
+            Pneumatics pneumatics = m_theGC.GCColumns.GetPneumatics( column, 0.0, pressure, 'P' );
 
             // Update the driver so the device and display is updated
-            m_theGC.GCColumns.ColumnMethod[column].Setpoints.Flow.InitialValue = pfv.Flow;
+            m_theGC.GCColumns.ColumnMethod[column].Setpoints.Flow.InitialValue = pneumatics.Flow;
         }
 
         // Returns the actual flow of the column tha tis connected to this supply channel
@@ -103,8 +103,8 @@ namespace Agilent.Analytical.GC7890.GCModel
                 return 0.0;
 
             // Query the flow from the server
-            Pneumatics pfv = theGC.GCColumns.GetPneumatics( column, 0.0, 0.0, ' ' );
-            return pfv.Flow;
+            Pneumatics pneumatics = theGC.GCColumns.GetPneumatics( column, 0.0, 0.0, ' ' );
+            return pneumatics.Flow;
         }
 
         /// <summary>
@@ -305,11 +305,11 @@ namespace Agilent.Analytical.GC7890.GCModel
         public virtual double GetPressureAt(int channel, double atTime)
         {
             ColumnFlowModeEnum mode = ColumnFlowModeEnum.PressureMode;
-            RampControl rc = this.GetRamp(channel, ref mode);
+            RampControl ramp = this.GetRamp(channel, ref mode);
             if (mode != ColumnFlowModeEnum.PressureMode && mode != ColumnFlowModeEnum.RampedPressure && mode != ColumnFlowModeEnum.FlowModePneumaticsOff)
                 return 0.0;
 
-                return this.theGC.ValueAt(rc, atTime);
+                return this.theGC.ValueAt(ramp, atTime);
 
         }
 
