@@ -229,8 +229,8 @@ namespace Agilent.Analytical.GC7890.GCModel
             // returned.
             if (columnId < 0) return default(GasID);
             PneumaticConnectionEnum inID = theGC.GCColumns.ColumnConfiguration[columnId].InletConnection;
-            GCGasSource gcgs = theGC.Source(inID);
-            if (gcgs != null) return gcgs.GetColumnGas(inID);
+            GCGasSource source = theGC.Source(inID);
+            if (source != null) return source.GetColumnGas(inID);
             return default(GasID);
         }
         public override PneumaticConnectionEnum ConnectionId(int channel)
@@ -320,9 +320,9 @@ namespace Agilent.Analytical.GC7890.GCModel
                     // The column compensation Specified flags are forced from the firmware
                     // revision, so ColComp1 and ColComp2 count as set only on firmware 1.9 or
                     // later. The reports below skip them otherwise.
-                    bool colflow = this.theGC.IsFwAtLeastRev(1, 9);
-                    m_method.Setpoints.ColComp1Specified = colflow;
-                    m_method.Setpoints.ColComp2Specified = colflow;
+                    bool colCompSupported = this.theGC.IsFwAtLeastRev(1, 9);
+                    m_method.Setpoints.ColComp1Specified = colCompSupported;
+                    m_method.Setpoints.ColComp2Specified = colCompSupported;
                 }
             }
         }
@@ -630,8 +630,8 @@ namespace Agilent.Analytical.GC7890.GCModel
                 {
                     default:
                         entries = new SectionType();
-                        entries.ID = "DETECTOR " + (m_id + 1).ToString(); ;
-                        entries.Name = u18N.DETECTOR + " " + (m_id + 1).ToString(); ;
+                        entries.ID = "DETECTOR " + (m_id + 1).ToString();
+                        entries.Name = u18N.DETECTOR + " " + (m_id + 1).ToString();
                         break;
                     case 0:
                         entries = new SectionType("FRONT_DETECTOR");
@@ -713,7 +713,7 @@ namespace Agilent.Analytical.GC7890.GCModel
         public void MergeToDetectorSignalList(List<SignalEventItem> signalList)
         {
             // A null detector type or a position above 3 adds no signals.
-            if (TypeId == DeviceTypeID.DeviceTypeNull || (int)Id > 3) return;
+            if (TypeId == DeviceTypeID.DeviceTypeNull || Id > 3) return;
             GCDetector o = null; // other detector
 
             switch (Id)
@@ -759,7 +759,7 @@ namespace Agilent.Analytical.GC7890.GCModel
         public virtual List<GTreeNode<SignalSourceInfo>> CreateDetectorSignalTree()
         {
             // Null is returned, not an empty list, for a null type or a position above 3.
-            if (TypeId == DeviceTypeID.DeviceTypeNull || (int)Id > 3) return null;
+            if (TypeId == DeviceTypeID.DeviceTypeNull || Id > 3) return null;
             List<GTreeNode<SignalSourceInfo>> signalItems = new List<GTreeNode<SignalSourceInfo>>();
             GCDetector o = null; // other detector
 
@@ -978,11 +978,11 @@ namespace Agilent.Analytical.GC7890.GCModel
             int count = 0;
             // When the Gases bit is set in IgnoreConfigDiffs, fuel, makeup and utility gas
             // differences are still written to the report but add nothing to the count.
-            bool flowOK = (GasChromatograph.IgnoreConfigDiffs & GasChromatograph.EUseMethod.Gases) != 0;
+            bool ignoreGasDiffs = (GasChromatograph.IgnoreConfigDiffs & GasChromatograph.EUseMethod.Gases) != 0;
             for (int i = 0; i < methConfigF.Detector.Length; i++)
             {
                 int detCount = 0;
-                StringBuilder r = new StringBuilder();
+                StringBuilder detReport = new StringBuilder();
                 try
                 {
                     // A detector counts as present only if it has exactly two signals, signal 0 is
@@ -1004,7 +1004,7 @@ namespace Agilent.Analytical.GC7890.GCModel
                     // one outweighs any number of gas-type differences.
                     if (detPresentInMethod != detPresentInGC)
                     {
-                        r.AppendLine(string.Format(u18N.FMT_CONSISTENCY_CHECK_PARAMS,
+                        detReport.AppendLine(string.Format(u18N.FMT_CONSISTENCY_CHECK_PARAMS,
                             u18N.PRESENT, detPresentInMethod ? u18N.YES : u18N.NO, detPresentInGC ? u18N.YES : u18N.NO, null));
                         detCount += GasChromatograph.CantChange;
                     }
@@ -1021,30 +1021,30 @@ namespace Agilent.Analytical.GC7890.GCModel
                             if (methConfigF.Detector[i].Signal[0].TypeID != gcConfigF.Detector[i].Signal[0].TypeID)
                             {
                                 tsGC.TraceEvent(System.Diagnostics.TraceEventType.Information, 1, "...CheckDetectorConsistency, Detector TypeID not consistent");
-                                r.AppendLine(string.Format(u18N.FMT_CONSISTENCY_CHECK_PARAMS,
+                                detReport.AppendLine(string.Format(u18N.FMT_CONSISTENCY_CHECK_PARAMS,
                                     u18N.TYPE, GCLists.DeviceTypeIds.Display(methConfigF.Detector[i].Signal[0].TypeID), GCLists.DeviceTypeIds.Display(gcConfigF.Detector[i].Signal[0].TypeID), null));
                                 detCount += GasChromatograph.CantChange;
                             }
                             if (methConfigV.Detector[i].FuelGas != gcConfigV.Detector[i].FuelGas)
                             {
                                 tsGC.TraceEvent(System.Diagnostics.TraceEventType.Information, 1, "...CheckDetectorConsistency, Detector Fuel Gas Type not consistent");
-                                r.AppendLine(string.Format(u18N.FMT_CONSISTENCY_CHECK_PARAMS,
+                                detReport.AppendLine(string.Format(u18N.FMT_CONSISTENCY_CHECK_PARAMS,
                                     u18N.RTE_DETFUEL, GCLists.GasIds.Display(methConfigV.Detector[i].FuelGas), GCLists.GasIds.Display(gcConfigV.Detector[i].FuelGas), null));
-                                if (!flowOK) ++detCount;
+                                if (!ignoreGasDiffs) ++detCount;
                             }
                             if (methConfigV.Detector[i].MakeupGas != gcConfigV.Detector[i].MakeupGas)
                             {
                                 tsGC.TraceEvent(System.Diagnostics.TraceEventType.Information, 1, "...CheckDetectorConsistency, Detector Makeup Gas Type not consistent");
-                                r.AppendLine(string.Format(u18N.FMT_CONSISTENCY_CHECK_PARAMS,
+                                detReport.AppendLine(string.Format(u18N.FMT_CONSISTENCY_CHECK_PARAMS,
                                     u18N.RTE_DETMAKEUP, GCLists.GasIds.Display(methConfigV.Detector[i].MakeupGas), GCLists.GasIds.Display(gcConfigV.Detector[i].MakeupGas), null));
-                                if (!flowOK) ++detCount;
+                                if (!ignoreGasDiffs) ++detCount;
                             }
                             if (methConfigV.Detector[i].UtilityGas != gcConfigV.Detector[i].UtilityGas)
                             {
                                 tsGC.TraceEvent(System.Diagnostics.TraceEventType.Information, 1, "...CheckDetectorConsistency, Detector Utility Gas Type not consistent");
-                                r.AppendLine(string.Format(u18N.FMT_CONSISTENCY_CHECK_PARAMS,
+                                detReport.AppendLine(string.Format(u18N.FMT_CONSISTENCY_CHECK_PARAMS,
                                     u18N.RTE_DETUTILITY, GCLists.GasIds.Display(methConfigV.Detector[i].UtilityGas), GCLists.GasIds.Display(gcConfigV.Detector[i].UtilityGas), null));
-                                if (!flowOK) ++detCount;
+                                if (!ignoreGasDiffs) ++detCount;
                             }
                        }
                     }
@@ -1057,7 +1057,7 @@ namespace Agilent.Analytical.GC7890.GCModel
                     if (x is NullReferenceException || x is IndexOutOfRangeException)
                     {
                         ++detCount;
-                        r.AppendLine(x.Message);
+                        detReport.AppendLine(x.Message);
                     }
                     else
                     {
@@ -1066,11 +1066,11 @@ namespace Agilent.Analytical.GC7890.GCModel
                 }
                 // The per-detector text, with its "Detector n" header (1-based), goes into the
                 // report only when that detector has something counted. Gas differences that were
-                // ignored through flowOK therefore never appear on their own.
+                // ignored through ignoreGasDiffs therefore never appear on their own.
                 if (detCount > 0)
                 {
-                    r.Insert(0, u18N.DETECTOR + " " + (i + 1).ToString() + Environment.NewLine);
-                    report.AppendLine(r.ToString());
+                    detReport.Insert(0, u18N.DETECTOR + " " + (i + 1).ToString() + Environment.NewLine);
+                    report.AppendLine(detReport.ToString());
                 }
                 // The return value is the weighted sum over all detector slots of the method
                 // configuration. Zero means the method fits this instrument.
