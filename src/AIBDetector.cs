@@ -93,18 +93,18 @@ namespace Agilent.Analytical.GC7890.GCModel
         /// <returns>comparison</returns>
         public override IEnumerable<AuditTrailEntryType> CompareMoreDetectorParams(GCDetector o)
         {
-            var rc = new List<AuditTrailEntryType>();
+            var entries = new List<AuditTrailEntryType>();
             // Only another AIB detector is compared; any other detector type yields an empty list
             // rather than an error.
             if (o is AIBDetector)
             {
-                AIBDetector ss = o as AIBDetector;
-                GasChromatograph.ListAccumulate(rc, AuditTrailEntryType.CompareOnOffSetpoints(
+                AIBDetector aib = o as AIBDetector;
+                GasChromatograph.ListAccumulate(entries, AuditTrailEntryType.CompareOnOffSetpoints(
                     NameX() + " " + u18N.ELECTROMETER, 
                     m_method.Setpoints.Electronics, 
-                    ss.m_method.Setpoints.Electronics));
+                    aib.m_method.Setpoints.Electronics));
             }
-            return rc;        
+            return entries;        
         }
 
         /// <summary>
