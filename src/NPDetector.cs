@@ -83,26 +83,26 @@ namespace Agilent.Analytical.GC7890.GCModel
 
         public override IEnumerable<AuditTrailEntryType> CompareMoreDetectorParams(GCDetector o)
         {
-            var strResult = new List<AuditTrailEntryType>();
+            var entries = new List<AuditTrailEntryType>();
             // Detectors of another type give an empty list, not even the base comparison.
             if (o is NPDetector)
             {
-                strResult.AddRange(base.CompareMoreDetectorParams(o));
+                entries.AddRange(base.CompareMoreDetectorParams(o));
                 var other = o as NPDetector;
                 // Bead on/off is held in the Flame setpoint, which this detector reuses for the
                 // bead.
-                GasChromatograph.ListAccumulate(strResult, AuditTrailEntryType.CompareOnOffSetpoints(this.NameX() + " " + u18N.BEAD, m_method.Setpoints.Flame, other.m_method.Setpoints.Flame));
-                strResult.AddRange(this.CompareNPDSoftConfigParameters(other));
+                GasChromatograph.ListAccumulate(entries, AuditTrailEntryType.CompareOnOffSetpoints(this.NameX() + " " + u18N.BEAD, m_method.Setpoints.Flame, other.m_method.Setpoints.Flame));
+                entries.AddRange(this.CompareNPDSoftConfigParameters(other));
             }
-            return strResult;
+            return entries;
         }
 
         public override Reporting.ParameterType[] MoreDetectorParamsX()
         {
-            var DetParams = new List<Reporting.ParameterType>();
-            DetParams.AddRange(base.MoreDetectorParamsX());
-            DetParams.Add(Reporting.ParameterType.ParameterOnOff(u18N.BEAD, m_method.Setpoints.Flame, -1));
-            return DetParams.ToArray();
+            var detParams = new List<Reporting.ParameterType>();
+            detParams.AddRange(base.MoreDetectorParamsX());
+            detParams.Add(Reporting.ParameterType.ParameterOnOff(u18N.BEAD, m_method.Setpoints.Flame, -1));
+            return detParams.ToArray();
         }
 
         /// <summary>
@@ -148,9 +148,9 @@ namespace Agilent.Analytical.GC7890.GCModel
             return param.ToArray();
         }
 
-        private IEnumerable<AuditTrailEntryType> CompareNPDSoftConfigParameters(NPDetector a)
+        private IEnumerable<AuditTrailEntryType> CompareNPDSoftConfigParameters(NPDetector other)
         {
-            var strResult = new List<AuditTrailEntryType>();
+            var entries = new List<AuditTrailEntryType>();
             // Only this side is checked for null; the other detector's configuration is read
             // without a check.
             if (m_variableConfig != null)
@@ -163,18 +163,18 @@ namespace Agilent.Analytical.GC7890.GCModel
                 qpInfo.DisplayMultiplier = 0.001;
                 qpInfo.DisplayUnits = u18N.VOLTS;
                 // Max Bead Voltage (V)		0		500
-                GasChromatograph.ListAccumulate(strResult, AuditTrailEntryType.CompareStringSetpoints(this.NameX() + " " + u18N.MAXIMUM_BEAD_VOLTAGE, qpInfo.FormatDisplay(m_variableConfig.MaxBeadVoltage, true), qpInfo.FormatDisplay(a.m_variableConfig.MaxBeadVoltage, true)));
+                GasChromatograph.ListAccumulate(entries, AuditTrailEntryType.CompareStringSetpoints(this.NameX() + " " + u18N.MAXIMUM_BEAD_VOLTAGE, qpInfo.FormatDisplay(m_variableConfig.MaxBeadVoltage, true), qpInfo.FormatDisplay(other.m_variableConfig.MaxBeadVoltage, true)));
 
                 // BLOS Bead                      No           Yes
-                GasChromatograph.ListAccumulate(strResult, AuditTrailEntryType.CompareBoolSetpoints(this.NameX() + " " + u18N.BLOS_BEAD, m_variableConfig.BlosBead, a.m_variableConfig.BlosBead));
+                GasChromatograph.ListAccumulate(entries, AuditTrailEntryType.CompareBoolSetpoints(this.NameX() + " " + u18N.BLOS_BEAD, m_variableConfig.BlosBead, other.m_variableConfig.BlosBead));
                 // Dry  Bead                      No           Yes
-                GasChromatograph.ListAccumulate(strResult, AuditTrailEntryType.CompareBoolSetpoints(this.NameX() + " " + u18N.DRY_BEAD, m_variableConfig.DryBead, a.m_variableConfig.DryBead));
+                GasChromatograph.ListAccumulate(entries, AuditTrailEntryType.CompareBoolSetpoints(this.NameX() + " " + u18N.DRY_BEAD, m_variableConfig.DryBead, other.m_variableConfig.DryBead));
 
                 // Auto Adjust                     No           No
-                GasChromatograph.ListAccumulate(strResult, AuditTrailEntryType.CompareBoolSetpoints(this.NameX() + " " + u18N.AUTO_ADJUST_BEAD, m_variableConfig.AutoAdjust, a.m_variableConfig.AutoAdjust));
+                GasChromatograph.ListAccumulate(entries, AuditTrailEntryType.CompareBoolSetpoints(this.NameX() + " " + u18N.AUTO_ADJUST_BEAD, m_variableConfig.AutoAdjust, other.m_variableConfig.AutoAdjust));
             }
 
-            return strResult;
+            return entries;
         }
 
 
@@ -185,7 +185,7 @@ namespace Agilent.Analytical.GC7890.GCModel
             // The base section gets the bead options appended only when it has a parameter array;
             // a null section is returned as is, and a section with a null array comes back with an
             // empty one.
-            var section = base.GCConfigurationParametersX(); ;
+            var section = base.GCConfigurationParametersX();
 
             if (section != null)
             {
