@@ -79,43 +79,43 @@ namespace Agilent.Analytical.GC7890.GCModel
 
 		public override Reporting.ParameterType[] MoreDetectorParamsX()
 		{
-			var rlOut = new List<Reporting.ParameterType>();
-			rlOut.Add(Reporting.ParameterType.ParameterOnOff("REF_FLOW",
+			var entries = new List<Reporting.ParameterType>();
+			entries.Add(Reporting.ParameterType.ParameterOnOff("REF_FLOW",
 				m_method.Setpoints.Utility, m_method.Setpoints.UtilityFlow, UnitsTypes.mLperMin));
-			rlOut.AddRange(ReportMakeupFlowX());
-			rlOut.Add(Reporting.ParameterType.ParameterOnOff("NEG_POLARITY", 
+			entries.AddRange(ReportMakeupFlowX());
+			entries.Add(Reporting.ParameterType.ParameterOnOff("NEG_POLARITY", 
                 (m_method.Setpoints.State == DetectorMethodSetpointsState.on_negative) ? OnOffState.on : OnOffState.off,
 				-1.0, default(UnitsTypes)));
-			rlOut.Add(Reporting.ParameterType.ParameterOnOff("FILAMENT", m_method.Setpoints.Electronics, -1.0, default(UnitsTypes)));
-			return rlOut.ToArray();
+			entries.Add(Reporting.ParameterType.ParameterOnOff("FILAMENT", m_method.Setpoints.Electronics, -1.0, default(UnitsTypes)));
+			return entries.ToArray();
 		}
 		#endregion
 		#region Audit Trail Members
 		public override IEnumerable<AuditTrail.AuditTrailEntryType> CompareMoreDetectorParams(GCDetector o)
 		{
-			var op = new List<AuditTrail.AuditTrailEntryType>();
+			var entries = new List<AuditTrail.AuditTrailEntryType>();
 
 			// Extra parameters are compared only against another TCD. Any other detector type
 			// gives an empty list here.
 			if (o is TCDetector)
 			{
 				TCDetector tcd = o as TCDetector;
-				GasChromatograph.ListAccumulate(op,
+				GasChromatograph.ListAccumulate(entries,
 					AuditTrail.AuditTrailEntryType.CompareOnOffSetpoints(this.NameX() + " " + u18N.REF_FLOW,
 						m_method.Setpoints.Utility, m_method.Setpoints.UtilityFlow,
 						tcd.m_method.Setpoints.Utility, tcd.m_method.Setpoints.UtilityFlow,
 						UnitsTypes.mLperMin));
-				op.AddRange(CompareMakeupFlow(o));
-				op.AddRange(CompareCarrierFlowCorrection(o));
-				GasChromatograph.ListAccumulate(op,
+				entries.AddRange(CompareMakeupFlow(o));
+				entries.AddRange(CompareCarrierFlowCorrection(o));
+				GasChromatograph.ListAccumulate(entries,
 					AuditTrail.AuditTrailEntryType.CompareOnOffSetpoints(this.NameX() + " " + u18N.NEG_POLARITY,
 						(m_method.Setpoints.State == DetectorMethodSetpointsState.on_negative) ? OnOffState.on : OnOffState.off,
 						(tcd.m_method.Setpoints.State == DetectorMethodSetpointsState.on_negative) ? OnOffState.on : OnOffState.off));
-				GasChromatograph.ListAccumulate(op,
+				GasChromatograph.ListAccumulate(entries,
 					AuditTrail.AuditTrailEntryType.CompareOnOffSetpoints(this.NameX() + " " + u18N.FILAMENT,
 						m_method.Setpoints.Electronics, tcd.m_method.Setpoints.Electronics));
 			}
-			return op;
+			return entries;
 		}
 		#endregion
 		public override double MaxMakeupFlow
