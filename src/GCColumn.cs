@@ -44,23 +44,23 @@ namespace Agilent.Analytical.GC7890.GCModel
       // double.MinValue doubles as the "nothing found yet" marker for the loop. It is returned
       // as-is when no column maps to a known source.
       double result = double.MinValue;
-      int columnIndex = 1;
-      int longColumnIndex = m_config.Length;
+      int firstColumn = 1;
+      int lastColumn = m_config.Length;
       if ( idParts.Length > 1 )
       {
         // idParts[1] is a one-based column number. A value that does not parse becomes 0, which
         // falls below the range and returns 0.
-        int dexterity = Utility.TryParseDefault(idParts[1], 0);
-        if ( (dexterity < columnIndex) || (dexterity > longColumnIndex) ) {
+        int requestedColumn = Utility.TryParseDefault(idParts[1], 0);
+        if ( (requestedColumn < firstColumn) || (requestedColumn > lastColumn) ) {
           return 0;
         } else {
-          columnIndex = longColumnIndex = dexterity;
+          firstColumn = lastColumn = requestedColumn;
         }
       }
       // Scans from the first requested column, or only the requested one, and stops at the first
       // value found. A capillary column with valid pneumatics wins; otherwise the initial pressure
       // setpoint of the source feeding its inlet is used.
-      for (int i = columnIndex-1; result == double.MinValue && i < longColumnIndex; i++)
+      for (int i = firstColumn-1; result == double.MinValue && i < lastColumn; i++)
       {
         if ( IsColumnDefined(i) )
         {
@@ -140,19 +140,19 @@ namespace Agilent.Analytical.GC7890.GCModel
       if ( m_config == null ||  m_method == null || (m_config.Length != m_method.Length) ) {
         return ;
       }
-      int columnIndex = 1;
-      int longColumnIndex = m_config.Length;
+      int firstColumn = 1;
+      int lastColumn = m_config.Length;
       if ( idParts.Length > 1 )
       {
-        int dexterity = Utility.TryParseDefault(idParts[1], 0);
-        if ( (dexterity < columnIndex) || (dexterity > longColumnIndex) ) {
+        int requestedColumn = Utility.TryParseDefault(idParts[1], 0);
+        if ( (requestedColumn < firstColumn) || (requestedColumn > lastColumn) ) {
           return ;
         } else {
-          columnIndex = longColumnIndex = dexterity;
+          firstColumn = lastColumn = requestedColumn;
         }
       }
       bool valid = true;
-      for (int i = columnIndex-1; i < longColumnIndex; i++)
+      for (int i = firstColumn-1; i < lastColumn; i++)
       {
         if ( IsColumnDefined(i) )
         {
@@ -395,7 +395,7 @@ namespace Agilent.Analytical.GC7890.GCModel
     /// </summary>
     public double MaximumColumnMinTemp()
     {
-      double gcMinTemp = theGC.OvenMinTemperature;;
+      double gcMinTemp = theGC.OvenMinTemperature;
       for(int columnId = 0; columnId < MAX_GCCOLUMNS; columnId++) {
         if ( IsColumnDefined(columnId) && m_config[columnId].HeaterID == ThermalZoneID.OVEN) {
           gcMinTemp = Math.Max(gcMinTemp, GCColumn.MinTemp( m_config[columnId]));
@@ -1006,7 +1006,7 @@ namespace Agilent.Analytical.GC7890.GCModel
       columnParameters.Name = string.Format("{0} #{1}", u18N.COLUMN, columnNumber + 1);
 
       List<ParameterType> columnSettings = new List<ParameterType>();
-      columnSettings.AddRange(this.FormatColumNewX(m_config[columnNumber]));
+      columnSettings.AddRange(this.FormatColumnX(m_config[columnNumber]));
       columnSettings.AddRange(GCColumn.FormatConnectionsX(m_config[columnNumber], this.theGC));
       ColumnFlowModeEnum mode = ColumnFlowModeEnum.None;
       RampControl ramp = GetRamp(columnNumber, ref mode);
@@ -1143,60 +1143,60 @@ namespace Agilent.Analytical.GC7890.GCModel
     {
       return FormatColumn(info, showMainHeater, false);
     }
-    private IEnumerable<ParameterType> FormatColumNewX(GC_ColumnInfo gC_ColumnInfo)
+    private IEnumerable<ParameterType> FormatColumnX(GC_ColumnInfo info)
     {
       List<ParameterType> result = new List<ParameterType>();
-      if (gC_ColumnInfo == null)
+      if (info == null)
         return result;
-      ParameterType newLink = new ParameterType();
-      newLink.ID = "INFO";
-      newLink.Value = string.Empty;
-      string sn = FixStringField(gC_ColumnInfo.SerialNumber);
-      newLink.Name = FixStringField(gC_ColumnInfo.Name);
-      if (newLink.Name.Length == 0)
+      ParameterType item = new ParameterType();
+      item.ID = "INFO";
+      item.Value = string.Empty;
+      string sn = FixStringField(info.SerialNumber);
+      item.Name = FixStringField(info.Name);
+      if (item.Name.Length == 0)
       {
-        newLink.Name = sn;
+        item.Name = sn;
       }
       else if (sn.Length > 0)
       {
-        newLink.Name += ": " + sn;
+        item.Name += ": " + sn;
       }
-      result.Add(newLink);
-      string type = FixStringField(gC_ColumnInfo.Type);
+      result.Add(item);
+      string type = FixStringField(info.Type);
       if (type.Length > 0)
       {
-        newLink = new ParameterType();
-        newLink.ID = "DESCRIPTION";
-        newLink.Name = type;
-        newLink.Value = string.Empty;
-        result.Add(newLink);
+        item = new ParameterType();
+        item.ID = "DESCRIPTION";
+        item.Name = type;
+        item.Value = string.Empty;
+        result.Add(item);
       }
 
       StringBuilder geometry = new StringBuilder();
       // The temperature range text ends with ": ", so the dimensions follow it on the same line.
-      geometry.AppendFormat(this.TemperatureRange(gC_ColumnInfo));
+      geometry.AppendFormat(this.TemperatureRange(info));
 
-      newLink = new ParameterType();
-      newLink.ID = "DIMENSIONS";
-      newLink.Value = string.Empty;
-      if (GCColumn.IsDefinedColumnCapillary(gC_ColumnInfo))
+      item = new ParameterType();
+      item.ID = "DIMENSIONS";
+      item.Value = string.Empty;
+      if (GCColumn.IsDefinedColumnCapillary(info))
       {
         geometry.AppendFormat("{0} x {1} x {2}",
-          Units.RawToFormat(gC_ColumnInfo.NominalLength, UnitsTypes.Length, true),
-          Units.RawToFormat(gC_ColumnInfo.NominalDiameter, UnitsTypes.MicroLength, true),
-          Units.RawToFormat(gC_ColumnInfo.FilmThickness, UnitsTypes.MicroLength, true));
-        newLink.Name = geometry.ToString();
-        result.Add(newLink);
-        result.AddRange(DescribeSegmentsX(gC_ColumnInfo));
+          Units.RawToFormat(info.NominalLength, UnitsTypes.Length, true),
+          Units.RawToFormat(info.NominalDiameter, UnitsTypes.MicroLength, true),
+          Units.RawToFormat(info.FilmThickness, UnitsTypes.MicroLength, true));
+        item.Name = geometry.ToString();
+        result.Add(item);
+        result.AddRange(DescribeSegmentsX(info));
       }
       else
       {
         geometry.Append(u18N.PACKED);
-        newLink.Name = geometry.ToString();
-        result.Add(newLink);
+        item.Name = geometry.ToString();
+        result.Add(item);
       }
 
-      GasChromatograph.ListAccumulate(result, ReportColumnLockedInfo(gC_ColumnInfo));
+      GasChromatograph.ListAccumulate(result, ReportColumnLockedInfo(info));
 
       return result;
     }
