@@ -632,35 +632,35 @@ namespace Agilent.Analytical.GC7890.GCModel
     }
     /// <summary>
     /// Builds the compound flow path in order: optional in-segment, then the main column, then
-    /// optional out-segment and segment 2. nCopps records the main column's position, so velocity
+    /// optional out-segment and segment 2. mainIndex records the main column's position, so velocity
     /// and holdup describe the main column. For example, with only an in-segment present, copps
-    /// holds [in, main] and nCopps is 1.
+    /// holds [in, main] and mainIndex is 1.
     /// </summary>
     private void CalculateCompoundColumn(char whichVariable, ref Pneumatics PFV, GC_ColumnInfo info)
     {
       PFV.Valid = false;
       Agilent.Analytical.UIShared.FlowEngine.COPP[] copps = new Agilent.Analytical.UIShared.FlowEngine.COPP[4];
-      int mainId = 0;
-      if ( IsValidCopp(PFV, info.InSegment, ref copps[mainId]) )
-        ++mainId;
+      int pieceCount = 0;
+      if ( IsValidCopp(PFV, info.InSegment, ref copps[pieceCount]) )
+        ++pieceCount;
 
-      int nCopps = mainId;
-      copps[mainId].L = FlowEngine.ColumnLength(info);
-      copps[mainId].D = FlowEngine.ColumnDiameter(info);
-      copps[mainId].t = info.FilmThickness;
-      copps[mainId].T = PFV.Temperature;
-      copps[mainId].gas = PFV.gas;
-      ++mainId;
+      int mainIndex = pieceCount;
+      copps[pieceCount].L = FlowEngine.ColumnLength(info);
+      copps[pieceCount].D = FlowEngine.ColumnDiameter(info);
+      copps[pieceCount].t = info.FilmThickness;
+      copps[pieceCount].T = PFV.Temperature;
+      copps[pieceCount].gas = PFV.gas;
+      ++pieceCount;
 
-      if ( IsValidCopp(PFV, info.OutSegment, ref copps[mainId]) )
-        ++mainId;
+      if ( IsValidCopp(PFV, info.OutSegment, ref copps[pieceCount]) )
+        ++pieceCount;
 
-      if ( IsValidCopp(PFV, info.Segment2, ref copps[mainId]) )
-        ++mainId;
+      if ( IsValidCopp(PFV, info.Segment2, ref copps[pieceCount]) )
+        ++pieceCount;
  
       // The array is allocated for the maximum of four pieces and trimmed to the pieces actually
       // present.
-      Array.Resize( ref copps, mainId );
+      Array.Resize( ref copps, pieceCount );
 
       double[] cardinalPressures = null;
       double[] segmentVelocities = null;
@@ -670,12 +670,12 @@ namespace Agilent.Analytical.GC7890.GCModel
       {
         case 'F':
           PFV.Pin = Agilent.Analytical.UIShared.FlowEngine.CompoundColumnPressure(PFV.Flow, PFV.Pout, PFV.gas, copps, ref cardinalPressures, ref segmentVelocities, ref blockage);
-          PFV.Velocity = segmentVelocities[nCopps];
+          PFV.Velocity = segmentVelocities[mainIndex];
           PFV.Holdup = HoldupVelocity(PFV.Velocity, info );
           break;
         case 'P':
           PFV.Flow = Agilent.Analytical.UIShared.FlowEngine.CompoundColumnFlow(PFV.Pin, PFV.Pout, PFV.gas, copps, ref cardinalPressures, ref segmentVelocities, ref blockage);
-          PFV.Velocity = segmentVelocities[nCopps];
+          PFV.Velocity = segmentVelocities[mainIndex];
           PFV.Holdup = HoldupVelocity(PFV.Velocity, info );
           break;
         case 'H':
@@ -689,7 +689,7 @@ namespace Agilent.Analytical.GC7890.GCModel
           double totalHoldup = PFV.Holdup;
           for ( int pass = 0; pass < 100; pass++ ) {
             PFV.Flow = Agilent.Analytical.UIShared.FlowEngine.CompoundColumnHoldup(totalHoldup, PFV.Pout, PFV.gas, copps, ref cardinalPressures, ref segmentVelocities);
-            double ratio = segmentVelocities[nCopps] / PFV.Velocity;
+            double ratio = segmentVelocities[mainIndex] / PFV.Velocity;
             if ( !(Math.Abs(ratio - 1) > 1e-12) )
               break;
             totalHoldup *= ratio;
