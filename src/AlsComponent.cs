@@ -53,7 +53,7 @@ namespace Agilent.Analytical.GC7890.GCModel
             BackSyringe = syringes[1];
             if (BackSyringe != null && BackSyringe.Id > 0 && BackSyringe.Volume > 0)
             {
-                AlsVariableConfiguration.BackInjector.SyringeVolume = (double)BackSyringe.Volume;
+                AlsVariableConfiguration.BackInjector.SyringeVolume = BackSyringe.Volume;
                 AlsVariableConfiguration.BackInjector.SyringeVolumeSpecified = true;
             }
         }
@@ -1472,11 +1472,11 @@ namespace Agilent.Analytical.GC7890.GCModel
                             case -1:
                                 // Capacity is tray positions or turret sample count, and 0 when
                                 // that device is absent.
-                                return (m_alsConfig.Tray.Present ? (double)m_alsConfig.Tray.Positions : 0.0);
+                                return (m_alsConfig.Tray.Present ? m_alsConfig.Tray.Positions : 0.0);
                             case 0:
-                                return (m_alsConfig.FrontInjector.Present ? (double)m_alsConfig.FrontInjector.TurretMaxSamples : 0.0);
+                                return (m_alsConfig.FrontInjector.Present ? m_alsConfig.FrontInjector.TurretMaxSamples : 0.0);
                             case 1:
-                                return (m_alsConfig.BackInjector.Present ? (double)m_alsConfig.BackInjector.TurretMaxSamples : 0.0);
+                                return (m_alsConfig.BackInjector.Present ? m_alsConfig.BackInjector.TurretMaxSamples : 0.0);
                             default:
                                 return double.MinValue;
                         }
