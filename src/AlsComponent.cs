@@ -326,18 +326,18 @@ namespace Agilent.Analytical.GC7890.GCModel
             }
             // With no tray or towers configured, a fixed two-tower, 42-position configuration is
             // built for the simulator.
-            ALSInfo config_FIN = new ALSInfo();
-            config_FIN.Controller = new ALSControllerInfo();
-            config_FIN.Controller.Model = "AlsControllerModel";
-            config_FIN.Controller.FirmwareRev = "AlsControllerVer";
-            config_FIN.Controller.ManufacturingID = "Man42";
+            ALSInfo simConfig = new ALSInfo();
+            simConfig.Controller = new ALSControllerInfo();
+            simConfig.Controller.Model = "AlsControllerModel";
+            simConfig.Controller.FirmwareRev = "AlsControllerVer";
+            simConfig.Controller.ManufacturingID = "Man42";
 
-            config_FIN.FrontInjector = GasChromatograph.MakeAlsInjector(0, false);
-            config_FIN.BackInjector = GasChromatograph.MakeAlsInjector(1, false);
-            config_FIN.Tray = new ALSTrayInfo();
-            config_FIN.Tray.Positions = 42;
+            simConfig.FrontInjector = GasChromatograph.MakeAlsInjector(0, false);
+            simConfig.BackInjector = GasChromatograph.MakeAlsInjector(1, false);
+            simConfig.Tray = new ALSTrayInfo();
+            simConfig.Tray.Positions = 42;
 
-            m_alsConfig = config_FIN;
+            m_alsConfig = simConfig;
             ALSVariableInfo vInfo = new ALSVariableInfo();
             vInfo.FrontInjector = new ALSInjectorVariableInfo();
             vInfo.FrontInjector.SyringeVolumeSpecified = true;
@@ -1402,7 +1402,7 @@ namespace Agilent.Analytical.GC7890.GCModel
         {
             ALSInjectorVariableInfo injInfo;
             ALSInjectorControl injMethod;
-            double syringeVol, casize;
+            double syringeVol, sampleVolume;
 
             try
             {
@@ -1422,15 +1422,15 @@ namespace Agilent.Analytical.GC7890.GCModel
                 // Method volumes are stored as a percentage of the syringe, so 50 on a 10 uL
                 // syringe gives 5 uL; the result is then multiplied by the large-volume repetition
                 // count, so 3 reps gives 15 uL.
-                casize = syringeVol * injMethod.Sample[0].Volume / 100.0;
+                sampleVolume = syringeVol * injMethod.Sample[0].Volume / 100.0;
                 double reps = (injMethod.Injection != null ? injMethod.Injection.LargeVolumeReps : 1.0);
-                casize *= reps;
+                sampleVolume *= reps;
             }
             catch (NullReferenceException x)
             {
                 throw new NullReferenceException("uLSampleVolume: Called with invalid configuration or method", x);
             }
-            return casize;
+            return sampleVolume;
         }
 
         public double GetDriverItem(string[] idItems)
