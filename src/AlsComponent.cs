@@ -793,7 +793,7 @@ namespace Agilent.Analytical.GC7890.GCModel
             }
 
             bool ptvSolventVentMode;
-            bool usingSpotFrontTower;
+            bool usingSpotTower;
             // A missing tray or tower object counts as not present.
             if (m_alsConfig.Tray?.Present != true && m_alsConfig.FrontInjector?.Present != true && m_alsConfig.BackInjector?.Present != true)
             {
@@ -825,11 +825,11 @@ namespace Agilent.Analytical.GC7890.GCModel
 
                 if (this.HasSpotFrontTower())
                 {
-                    usingSpotFrontTower = true;
+                    usingSpotTower = true;
                 }
                 else
                 {
-                    usingSpotFrontTower = false;
+                    usingSpotTower = false;
                 }
                 // With only one ALS installable, the section is named plain "Injector" instead of
                 // front or back.
@@ -852,7 +852,7 @@ namespace Agilent.Analytical.GC7890.GCModel
                 
                 // The single & evaluates both sides; this is a large carriage only when the
                 // carriage value is both specified and equal to 1.
-                parms1.AddRange(Format_Inj_ParamsX(m_alsMethod.FrontInjector, m_alsVarConfig.FrontInjector, ptvSolventVentMode, usingSpotFrontTower, m_alsConfig.FrontInjector.SyringeCarriageSpecified & m_alsConfig.FrontInjector.SyringeCarriage == 1));
+                parms1.AddRange(Format_Inj_ParamsX(m_alsMethod.FrontInjector, m_alsVarConfig.FrontInjector, ptvSolventVentMode, usingSpotTower, m_alsConfig.FrontInjector.SyringeCarriageSpecified & m_alsConfig.FrontInjector.SyringeCarriage == 1));
                 s1.Parameter = parms1.ToArray();
                 ss.Add(s1);
             }
@@ -876,11 +876,11 @@ namespace Agilent.Analytical.GC7890.GCModel
                 // into the extended-parameter switch.
                 if (this.HasSpotBackTower())
                 {
-                    usingSpotFrontTower = true;
+                    usingSpotTower = true;
                 }
                 else
                 {
-                    usingSpotFrontTower = false;
+                    usingSpotTower = false;
                 }
 
                 if (InstallableLimit == 1)
@@ -897,7 +897,7 @@ namespace Agilent.Analytical.GC7890.GCModel
                     parms1.Add(TrimSyringe(BackSyringe));
                 }
                 
-                parms1.AddRange(Format_Inj_ParamsX(m_alsMethod.BackInjector, m_alsVarConfig.BackInjector, ptvSolventVentMode, usingSpotFrontTower, m_alsConfig.BackInjector.SyringeCarriageSpecified & m_alsConfig.BackInjector.SyringeCarriage == 1));
+                parms1.AddRange(Format_Inj_ParamsX(m_alsMethod.BackInjector, m_alsVarConfig.BackInjector, ptvSolventVentMode, usingSpotTower, m_alsConfig.BackInjector.SyringeCarriageSpecified & m_alsConfig.BackInjector.SyringeCarriage == 1));
                 s1.Parameter = parms1.ToArray();
                 ss.Add(s1);
             }
@@ -1021,7 +1021,7 @@ namespace Agilent.Analytical.GC7890.GCModel
                 if (m_alsMethod != null)
                 {
                     bool ptvSolventVentMode;
-                    bool usingSpotFrontTower = false;
+                    bool usingSpotTower = false;
                     if ((m_alsVarConfig.FrontInjector != null) &&
                         (m_alsMethod.FrontInjector != null) &&
                         (m_alsMethod.FrontInjector.Sample[0] != null))
@@ -1036,11 +1036,11 @@ namespace Agilent.Analytical.GC7890.GCModel
                         }
                         if (this.HasSpotFrontTower())
                         {
-                            usingSpotFrontTower = true;
+                            usingSpotTower = true;
                         }
                         else
                         {
-                            usingSpotFrontTower = false;
+                            usingSpotTower = false;
                         }
                         if (InstallableLimit == 1)
                         {
@@ -1051,7 +1051,7 @@ namespace Agilent.Analytical.GC7890.GCModel
                             sb.AppendLine(u18N.FRONT_INJ);
                         }
                         sb.AppendLine(GCComponent.Format_One_Param(u18N.SYRINGE_SIZE, m_alsVarConfig.FrontInjector.SyringeVolume, u18N.microLiters));
-                        sb.AppendLine(Format_Inj_Params(m_alsMethod.FrontInjector, m_alsVarConfig.FrontInjector.SyringeVolume, ptvSolventVentMode, usingSpotFrontTower, m_alsConfig.FrontInjector.SyringeCarriageSpecified & m_alsConfig.FrontInjector.SyringeCarriage == 1));
+                        sb.AppendLine(Format_Inj_Params(m_alsMethod.FrontInjector, m_alsVarConfig.FrontInjector.SyringeVolume, ptvSolventVentMode, usingSpotTower, m_alsConfig.FrontInjector.SyringeCarriageSpecified & m_alsConfig.FrontInjector.SyringeCarriage == 1));
                     }
                     
 
@@ -1069,11 +1069,11 @@ namespace Agilent.Analytical.GC7890.GCModel
                         }
                         if (this.HasSpotBackTower())
                         {
-                            usingSpotFrontTower = true;
+                            usingSpotTower = true;
                         }
                         else
                         {
-                            usingSpotFrontTower = false;
+                            usingSpotTower = false;
                         }
                         if (InstallableLimit == 1)
                         {
@@ -1084,7 +1084,7 @@ namespace Agilent.Analytical.GC7890.GCModel
                             sb.AppendLine(u18N.BACK_INJ);
                         }
                         sb.AppendLine(GCComponent.Format_One_Param(u18N.SYRINGE_SIZE, m_alsVarConfig.BackInjector.SyringeVolume, u18N.microLiters));
-                        sb.AppendLine(Format_Inj_Params(m_alsMethod.BackInjector, m_alsVarConfig.BackInjector.SyringeVolume, ptvSolventVentMode, usingSpotFrontTower, m_alsConfig.BackInjector.SyringeCarriageSpecified & m_alsConfig.BackInjector.SyringeCarriage == 1));
+                        sb.AppendLine(Format_Inj_Params(m_alsMethod.BackInjector, m_alsVarConfig.BackInjector.SyringeVolume, ptvSolventVentMode, usingSpotTower, m_alsConfig.BackInjector.SyringeCarriageSpecified & m_alsConfig.BackInjector.SyringeCarriage == 1));
                     }
 
                     if ((m_alsVarConfig != null) &&
