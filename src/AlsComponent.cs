@@ -396,9 +396,9 @@ namespace Agilent.Analytical.GC7890.GCModel
 
             // Syringe consumables are left out of both sides, so the audit trail compares only
             // method and configuration values.
-            var Myself = this.ReportParametersX(false);
-            var That = alsOther.ReportParametersX(false);
-            return AuditTrailEntryType.CompareSectionTypes(Myself, That, false);
+            var mine = this.ReportParametersX(false);
+            var theirs = alsOther.ReportParametersX(false);
+            return AuditTrailEntryType.CompareSectionTypes(mine, theirs, false);
         }
 
         private IEnumerable<ParameterType> Format_Inj_ParamsX(ALSInjectorControl AlsInjInfo, ALSInjectorVariableInfo alsInjVar, bool ptvSolventVentMode, bool bExtendedParms, bool bLargeSyringeCarriageInstalled)
@@ -743,23 +743,23 @@ namespace Agilent.Analytical.GC7890.GCModel
             return parms;
         }
 
-        private string Format_Overlap_Params(MethodSupplement m_methodSupplement)
+        private string Format_Overlap_Params(MethodSupplement methodSupplement)
         {
             StringBuilder sb = new StringBuilder();
 
             try
             {
-                if (m_methodSupplement.overlappedInjectionMode == MethodSupplement.OverlappedInjectionMode.Disabled)
+                if (methodSupplement.overlappedInjectionMode == MethodSupplement.OverlappedInjectionMode.Disabled)
                 {
                     sb.AppendLine(u18N.SAMPLE_OVERLAP_NOT_ENABLED);
                 }
-                else if (m_methodSupplement.overlappedInjectionMode == MethodSupplement.OverlappedInjectionMode.Immediate)
+                else if (methodSupplement.overlappedInjectionMode == MethodSupplement.OverlappedInjectionMode.Immediate)
                 {
                     sb.AppendLine(u18N.SAMPLE_OVERLAP_IMMEDIATE);
                 }
                 else
                 {
-                    double delay = m_methodSupplement.overlappedInjectionDelay;
+                    double delay = methodSupplement.overlappedInjectionDelay;
                     if (delay <= 0)
                     {
                         sb.AppendLine(GCComponent.Format_One_Param(u18N.SAMPLE_OVERLAP_BEFORE, -delay, u18N.minute));
