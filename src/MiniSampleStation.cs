@@ -131,7 +131,7 @@ namespace Agilent.Analytical.GC7890.GCModel
                 OnOffState purgeState = BooleanToOnOffState(m_method.Setpoints.EnablePurge);
                 OnOffState cleanState = BooleanToOnOffState(m_method.Setpoints.EnableClean);
                 OnOffState leakDetectState = BooleanToOnOffState(m_method.Setpoints.EnableLeakDetection);
-                OnOffState przState = BooleanToOnOffState(m_method.Setpoints.EnablePressurize);
+                OnOffState pressurizeState = BooleanToOnOffState(m_method.Setpoints.EnablePressurize);
 
                 sb.AppendLine(u18N.MiniSampleStation);
 
@@ -165,7 +165,7 @@ namespace Agilent.Analytical.GC7890.GCModel
                         sb.AppendLine(Format_One_Param(u18N.MSS_PurgingTime, this.m_method.Setpoints.PurgeTime, u18N.minute));
                     }
 
-                    sb.AppendLine(FormatOnOffValEx(u18N.MSS_Pressurizing, przState, -1d, UnitsTypes.Enumerated, false));
+                    sb.AppendLine(FormatOnOffValEx(u18N.MSS_Pressurizing, pressurizeState, -1d, UnitsTypes.Enumerated, false));
                     // Pressurize time is listed even when pressurizing is off, unlike the flow and
                     // time lines for sampling, purging and cleaning.
                     sb.AppendLine(Format_One_Param(u18N.MSS_PressurizingTime, this.m_method.Setpoints.PressurizeTime, u18N.minute));
