@@ -33,7 +33,7 @@ namespace Agilent.Analytical.GC7890.GCModel
         /// <summary>
         /// constructor
         /// </summary>
-        /// <param name="id">identifies what ga is this</param>
+        /// <param name="id">identifies which gas this is</param>
         /// <param name="fixedConfig">base config read from HW</param>
         /// <param name="variableConfig">configuration details</param>
         public QQQEpc(
