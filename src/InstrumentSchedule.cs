@@ -24,7 +24,7 @@ namespace Agilent.Analytical.GC7890.GCModel
         public static PowerScheduleType DetermineType(PowerOptionDay[] schedule)
         {
             // find the days of interest
-            if ((schedule != null) && (schedule.Length == 7))
+            if ((schedule != null) && (schedule.Length == daysInWeek))
             {
                 // The named days below are dereferenced without null checks, so all seven days
                 // must be present in the schedule.
@@ -41,7 +41,7 @@ namespace Agilent.Analytical.GC7890.GCModel
                 // Compares by position, so the array must hold one entry per day in Sunday-first
                 // order. This test must come before the seven-day test, because an all-off week
                 // also has seven equal days.
-                for (int j = 0; j < 7; j++)
+                for (int j = 0; j < daysInWeek; j++)
                 {
                     if (schedule[j].WakesToday || schedule[j].SleepsToday)
                     {
@@ -58,7 +58,7 @@ namespace Agilent.Analytical.GC7890.GCModel
                 // Seven equal days count as a seven-day plan only when the days both wake and
                 // sleep. Equal days with just one of the two flags fall through to the later
                 // tests.
-                for (int j = 1; j < 7; j++)
+                for (int j = 1; j < daysInWeek; j++)
                 {
                     if (!(DaysEqual(schedule[j], schedule[j - 1])) || !(sunday.WakesToday && sunday.SleepsToday))
                     {
@@ -116,10 +116,10 @@ namespace Agilent.Analytical.GC7890.GCModel
         }
 
 
-        public static IS[] UIScheduleToWSDLSchedule(IEnumerable<PowerOptionDay> week2, WakeOptions options, IEnumerable<IS> NonUISchedule)
+        public static IS[] UIScheduleToWSDLSchedule(IEnumerable<PowerOptionDay> days, WakeOptions options, IEnumerable<IS> NonUISchedule)
         {
 
-            PowerOptionDay[] week = week2.ToArray();
+            PowerOptionDay[] week = days.ToArray();
             List<IS> schedule = new List<IS>();
             // The service week starts on Monday while the UI array starts on Sunday, so day i maps
             // to (i + 6) % 7. For example, a Monday wake at 07:30 gives 0 * 1440 + 450 = 450, and
@@ -132,7 +132,7 @@ namespace Agilent.Analytical.GC7890.GCModel
                     sleep.Action = InstrumentScheduleOperationType.SLEEP;
                     // Convert.ToInt32 rounds the minutes (half to even), so seconds do not survive
                     // the round trip.
-                    sleep.Time = minutesOfDay * ((i + 6) % 7) + Convert.ToInt32(week[i].SleepTime.TotalMinutes);
+                    sleep.Time = minutesOfDay * ((i + 6) % daysInWeek) + Convert.ToInt32(week[i].SleepTime.TotalMinutes);
                     schedule.Add(sleep);
                 }
                 if (week[i].WakesToday)
@@ -142,7 +142,7 @@ namespace Agilent.Analytical.GC7890.GCModel
                     wake.RunConditioningMethod = options.RunConditioning;
                     wake.WakeToActive = options.WakeToActive;
 
-                    wake.Time = minutesOfDay * ((i + 6) % 7) + Convert.ToInt32(week[i].WakeTime.TotalMinutes);
+                    wake.Time = minutesOfDay * ((i + 6) % daysInWeek) + Convert.ToInt32(week[i].WakeTime.TotalMinutes);
                     schedule.Add(wake);
                 }
             }
