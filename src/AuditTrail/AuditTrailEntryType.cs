@@ -51,11 +51,11 @@ namespace Agilent.Analytical.GC7890.GCModel.AuditTrail
 		{
             if ((!CompareDoubles(a, b)) || (!CompareDoubles(aTime, bTime)))
 			{
-                string theX = string.Format("{1} ({0}) {2}", u18N.POST_RUN, Units.RawToFormat(aTime, UnitsTypes.Mins, true), Units.RawToFormat(a, valUnit, true));
+                string aText = string.Format("{1} ({0}) {2}", u18N.POST_RUN, Units.RawToFormat(aTime, UnitsTypes.Mins, true), Units.RawToFormat(a, valUnit, true));
 
-                string theY = string.Format("{1} ({0}) {2}", u18N.POST_RUN, Units.RawToFormat(bTime, UnitsTypes.Mins, true), Units.RawToFormat(b, valUnit, true));
+                string bText = string.Format("{1} ({0}) {2}", u18N.POST_RUN, Units.RawToFormat(bTime, UnitsTypes.Mins, true), Units.RawToFormat(b, valUnit, true));
 
-			    return new AuditTrailEntryType(OperationEnum.Changed, string.Format(u18N.FMT_AUDIT_TRAIL_CHANGED, label, theX, theY));
+			    return new AuditTrailEntryType(OperationEnum.Changed, string.Format(u18N.FMT_AUDIT_TRAIL_CHANGED, label, aText, bText));
 			}
 
 		    return null;
@@ -65,11 +65,11 @@ namespace Agilent.Analytical.GC7890.GCModel.AuditTrail
 		{
             if ((!CompareDoubles(aInitialValue, bInitialValue)) || (!CompareDoubles(aInitialTime, bInitialTime)))
 			{
-                string theX = string.Format(u18N.FMT_RAMP_INIT_EX, Units.RawToFormat(aInitialValue, valUnit, true), Units.RawToFormat(aInitialTime, timeUnit, true));
+                string aText = string.Format(u18N.FMT_RAMP_INIT_EX, Units.RawToFormat(aInitialValue, valUnit, true), Units.RawToFormat(aInitialTime, timeUnit, true));
 
-                string theY = string.Format(u18N.FMT_RAMP_INIT_EX, Units.RawToFormat(bInitialValue, valUnit, true), Units.RawToFormat(bInitialTime, timeUnit, true));
+                string bText = string.Format(u18N.FMT_RAMP_INIT_EX, Units.RawToFormat(bInitialValue, valUnit, true), Units.RawToFormat(bInitialTime, timeUnit, true));
 
-			    return new AuditTrailEntryType(OperationEnum.Changed, string.Format(u18N.FMT_AUDIT_TRAIL_CHANGED, label, theX, theY));
+			    return new AuditTrailEntryType(OperationEnum.Changed, string.Format(u18N.FMT_AUDIT_TRAIL_CHANGED, label, aText, bText));
 			}
 
 		    return null;
@@ -130,41 +130,41 @@ namespace Agilent.Analytical.GC7890.GCModel.AuditTrail
 
 		    if (a.Section != null && b.Section != null)
 			{
-                SectionType i;
+                SectionType match;
 
                 foreach (var sect in a.Section)
 			    {
-                    i = null;
+                    match = null;
 
                     foreach (var sectj in b.Section)
 			        {
 			            if (string.CompareOrdinal(sect.ID, sectj.ID) == 0)
 						{
-					        i = sectj;
+					        match = sectj;
 					        break;
 						}
 					}
 
-                    changes.AddRange(CompareSectionTypes(sect, i, addHeader, header));
+                    changes.AddRange(CompareSectionTypes(sect, match, addHeader, header));
 			    }
 
 			    // If there are items in b.Section that are not in a.Section then these must be additions to our method
                 foreach (var sectj in b.Section)
 			    {
-                    i = null;
+                    match = null;
 
                     foreach (var sect in a.Section)
 			        {
 			            if (string.CompareOrdinal(sect.ID, sectj.ID) == 0)
 						{
-					        i = sect;
+					        match = sect;
 					        break;
 						}
 					}
 			        
-			        if (i == null)
+			        if (match == null)
 					{
-                        changes.AddRange(CompareSectionTypes(i, sectj, addHeader, header));
+                        changes.AddRange(CompareSectionTypes(match, sectj, addHeader, header));
 					}
 				}
 			}
@@ -349,13 +349,13 @@ namespace Agilent.Analytical.GC7890.GCModel.AuditTrail
 		    return changes;
 		}
 
-        private static IEnumerable<AuditTrailEntryType> CompareRows(RowType a, RowType b, string p)
+        private static IEnumerable<AuditTrailEntryType> CompareRows(RowType a, RowType b, string label)
 		{
             var changes = new List<AuditTrailEntryType>();
 
             for (var i = 0; i < a.Parameter.Length && i < b.Parameter.Length; i++)
 			{
-                GasChromatograph.ListAccumulate(changes, CompareParameterTypes(a.Parameter[i], b.Parameter[i], p + "[" + (a.RowIndex + 1).ToString(CultureInfo.InvariantCulture) + "]"));
+                GasChromatograph.ListAccumulate(changes, CompareParameterTypes(a.Parameter[i], b.Parameter[i], label + "[" + (a.RowIndex + 1).ToString(CultureInfo.InvariantCulture) + "]"));
 			}
 
 		    return changes;
@@ -556,8 +556,8 @@ namespace Agilent.Analytical.GC7890.GCModel.AuditTrail
                 if (bVal != -1.0)
 				{
                     // -1 means we don't care about the state (don't print it).
-                    var temp3 = Units.RawToFormat(bVal, units, true);
-                    bStr.Append(" " + temp3);
+                    var valueText = Units.RawToFormat(bVal, units, true);
+                    bStr.Append(" " + valueText);
 				}
 			}
 
@@ -569,8 +569,8 @@ namespace Agilent.Analytical.GC7890.GCModel.AuditTrail
                 if (aVal != -1.0)
 				{
                     // -1 means we don't care about the state (don't print it).
-                    var temp3 = Units.RawToFormat(aVal, units, true);
-                    aStr.Append(" " + temp3);
+                    var valueText = Units.RawToFormat(aVal, units, true);
+                    aStr.Append(" " + valueText);
 				}
 			}
 
@@ -582,15 +582,15 @@ namespace Agilent.Analytical.GC7890.GCModel.AuditTrail
                 if (aVal != -1.0)
 				{
 					// -1 means we don't care about the state (don't print it).
-                    var temp3 = Units.RawToFormat(aVal, units, true);
-                    aStr.Append(" " + temp3);
+                    var valueText = Units.RawToFormat(aVal, units, true);
+                    aStr.Append(" " + valueText);
 				}
 
                 if (bVal != -1.0)
 				{
 					// -1 means we don't care about the state (don't print it).
-                    var temp3 = Units.RawToFormat(bVal, units, true);
-                    bStr.Append(" " + temp3);
+                    var valueText = Units.RawToFormat(bVal, units, true);
+                    bStr.Append(" " + valueText);
 				}
 			}
 
