@@ -35,10 +35,10 @@ namespace Agilent.Analytical.GC7890.GCModel.Reporting
         }
 
         
-        internal static RowType CreateSignalEventRow(int i, SignalTimeTableRow entry, double hz, GasChromatograph theGC)
+        internal static RowType CreateSignalEventRow(int rowIndex, SignalTimeTableRow entry, double hz, GasChromatograph theGC)
         {
              RowType  row = new RowType();
-             row.RowIndex = i;
+             row.RowIndex = rowIndex;
             ParameterType p1 = new ParameterType("TIME", u18N.minute, Math.Round((entry.Time / (60 * hz)) , 3).ToString());
             ParameterType p2 = new ParameterType("EVENT", null, theGC.SignalEventDisplay(entry.Event));
             row.Parameter = new ParameterType[2] { p1, p2};
@@ -48,13 +48,13 @@ namespace Agilent.Analytical.GC7890.GCModel.Reporting
 
         public IEnumerable<AuditTrailEntryType> AddedRow(string tableName)
         {
-            List<AuditTrailEntryType> tmp = new List<AuditTrailEntryType>();
-            string row = tableName + "[" + (this.RowIndex + 1).ToString() + "]";
+            List<AuditTrailEntryType> entries = new List<AuditTrailEntryType>();
+            string location = tableName + "[" + (this.RowIndex + 1).ToString() + "]";
             foreach (ParameterType param in this.Parameter)
             {
-                tmp.Add(param.ParameterAdded(row));
+                entries.Add(param.ParameterAdded(location));
             }
-            return tmp;
+            return entries;
         }
         public string ToFormattedString(string tableName)
         {

@@ -29,20 +29,20 @@ namespace Agilent.Analytical.GC7890.GCModel.Reporting
         public TableType(RampControl ramp, QPInfo valueUnits, QPInfo rateUnits) : this()
         {
             //create one row for each ramp step
-            List<RowType> pts = new List<RowType>();
+            List<RowType> rows = new List<RowType>();
             int i = 0;
-            foreach (RampSpec aramp in ramp.Ramp)
+            foreach (RampSpec spec in ramp.Ramp)
             {
-                pts.Add(new RowType() {
+                rows.Add(new RowType() {
                     RowIndex = i++,
                     Parameter = new ParameterType[] {
-                        new ParameterType() { ID = "RATE", Name = u18N.RATE, Unit = rateUnits.DisplayUnits, Value = rateUnits.FormatDisplay( aramp.Rate, false ) },
-                        new ParameterType() { ID = "NEXT", Name = u18N.VALUE, Unit = valueUnits.DisplayUnits, Value = valueUnits.FormatDisplay(aramp.Next, false) },
-                        new ParameterType() { ID = "HOLD", Name = u18N.HOLD_TIME, Unit = Agilent.Analytical.UIShared.Units.TimeUnits.DisplayUnits, Value = Agilent.Analytical.UIShared.Units.TimeUnits.FormatDisplay (aramp.HoldTime, false)  }
+                        new ParameterType() { ID = "RATE", Name = u18N.RATE, Unit = rateUnits.DisplayUnits, Value = rateUnits.FormatDisplay( spec.Rate, false ) },
+                        new ParameterType() { ID = "NEXT", Name = u18N.VALUE, Unit = valueUnits.DisplayUnits, Value = valueUnits.FormatDisplay(spec.Next, false) },
+                        new ParameterType() { ID = "HOLD", Name = u18N.HOLD_TIME, Unit = Agilent.Analytical.UIShared.Units.TimeUnits.DisplayUnits, Value = Agilent.Analytical.UIShared.Units.TimeUnits.FormatDisplay (spec.HoldTime, false)  }
                     }
                 });
             }
-            this.Row = pts.ToArray();
+            this.Row = rows.ToArray();
         }
 
         public IEnumerable<AuditTrailEntryType> AddedTable(bool addHeader = false, string header=null)
