@@ -59,7 +59,7 @@ namespace Agilent.Analytical.GC7890.GCModel
                         // SixPortThreePosition. The valve combos fill slots from 9 on, so with
                         // m_maxValves = 8 the array holds 17 entries. Reordering these lines
                         // changes which accessory each slot stands for.
-                        ValveType[] valves = new ValveType[dlg.m_maxValves+9] ;
+                        ValveType[] valves = new ValveType[dlg.m_maxValves+(int)ESynthFlags.OptionCount] ;
                         valves[0] = dlg.optValveBox.Checked ? ValveType.GC_Classic : ValveType.SixPortThreePosition;
                         valves[1] = dlg.optGCxGC.Checked ? ValveType.GC_Classic : ValveType.SixPortThreePosition;
                         valves[2] = dlg.chkSpot.Checked ? ValveType.GC_Classic : ValveType.SixPortThreePosition;
@@ -71,7 +71,7 @@ namespace Agilent.Analytical.GC7890.GCModel
                         valves[8] = dlg.chkH2Sensor.Checked ? ValveType.GC_Classic : ValveType.SixPortThreePosition;
                         for(int i=0; i < dlg.m_maxValves; i++)
                         {
-                            valves[i+9] = ((WrapEnum<ValveType>)dlg.m_cboValves[i].SelectedItem).Value;
+                            valves[i+(int)ESynthFlags.OptionCount] = ((WrapEnum<ValveType>)dlg.m_cboValves[i].SelectedItem).Value;
                         }
                         PositionID[] taux = new PositionID[dlg.m_maxTAuxes];
                         for(int i=0;i<dlg.m_maxTAuxes; i++)
