@@ -255,15 +255,15 @@ namespace Agilent.Analytical.GC7890.GCModel
 
                 // The label is padded to REPORT_COLUMN1_WIDTH (45) columns, with half-width
                 // Unicode taken into account, so values line up in the second column.
-                string strBuilder = Utility.CompensateForUnicodeHalfWidth(Param, REPORT_COLUMN1_WIDTH);
-                strBuilder += onOffStr;
+                string line = Utility.CompensateForUnicodeHalfWidth(Param, REPORT_COLUMN1_WIDTH);
+                line += onOffStr;
                 // A value of -1 is the marker for "no value", so only the On/Off word is printed.
                 // Values are also suppressed whenever the state is Off.
                 if (onOffStr == u18N.ON && value != -1)//if this is on and a value is present - or if its not a value type param.
                 {
-                    strBuilder += "    " + value + " " + unit;
+                    line += "    " + value + " " + unit;
                 }
-                return strBuilder;
+                return line;
             }
             catch
             {
@@ -312,18 +312,18 @@ namespace Agilent.Analytical.GC7890.GCModel
 
         public static string Format_One_Param(string label, object value, string unit = null)
         {
-            string StrBldr = null;
+            string line = null;
             try
             {
-                StrBldr = Utility.CompensateForUnicodeHalfWidth(label, REPORT_COLUMN1_WIDTH);
+                line = Utility.CompensateForUnicodeHalfWidth(label, REPORT_COLUMN1_WIDTH);
                 // A null value throws here. The catch then returns whatever was built so far,
                 // which is the padded label.
-                StrBldr += value.ToString();
+                line += value.ToString();
                 if (unit != null)
-                    StrBldr += " " + unit;
+                    line += " " + unit;
             }
             catch { }
-            return StrBldr;
+            return line;
         }
 
         public string fmtPneumaticRamp(ColumnFlowModeEnum mode, RampControl ramp)
@@ -613,16 +613,16 @@ namespace Agilent.Analytical.GC7890.GCModel
                 else
                     onOffStr = u18N.OFF;
 
-                string strBuilder = Utility.CompensateForUnicodeHalfWidth(Param, REPORT_COLUMN1_WIDTH);
-                strBuilder += onOffStr;
+                string line = Utility.CompensateForUnicodeHalfWidth(Param, REPORT_COLUMN1_WIDTH);
+                line += onOffStr;
 
                 if (onOffStr == u18N.ON && value != -1)//if this is on and a value is present - or if its not a value type param.
                 {
                     // if the parameter value is OFF, the value shouldn't be displayed.
                     String valStr = Units.RawToFormat(value, unit, displayUnit);
-                    strBuilder += "    " + valStr;
+                    line += "    " + valStr;
                 }
-                return strBuilder;
+                return line;
             }
             catch
             {
@@ -632,38 +632,38 @@ namespace Agilent.Analytical.GC7890.GCModel
 
         public static string Format_One_ParamEx(string label, double value, UnitsTypes unit, bool displayUnit)
         {
-            string StrBldr = null;
+            string line = null;
             string strValue = null;
             try
             {
                 // The unit is never included in strValue. It is appended separately below only
                 // when displayUnit is set.
                 strValue = Units.RawToFormat(value, unit, false);
-                StrBldr = Utility.CompensateForUnicodeHalfWidth(label, REPORT_COLUMN1_WIDTH);
-                StrBldr += strValue.ToString();
+                line = Utility.CompensateForUnicodeHalfWidth(label, REPORT_COLUMN1_WIDTH);
+                line += strValue.ToString();
                 if(displayUnit)
-                    StrBldr += " " + Units.DisplayUnits(unit);
+                    line += " " + Units.DisplayUnits(unit);
             }
             catch { }
-            return StrBldr;
+            return line;
         }
 
         public static string Format_One_Param_XML(ParameterType param, bool displayUnit)
         {
-            string StrBldr = null;
+            string line = null;
             string strValue = null;
             try
             {
                 strValue = param.Value;
-                StrBldr = Utility.CompensateForUnicodeHalfWidth(param.Name, REPORT_COLUMN1_WIDTH);
+                line = Utility.CompensateForUnicodeHalfWidth(param.Name, REPORT_COLUMN1_WIDTH);
                 // A null param or a null Value makes this return null or only the padded name,
                 // because the exception is swallowed.
-                StrBldr += strValue.ToString();
+                line += strValue.ToString();
                 if (displayUnit)
-                    StrBldr += " " + param.Unit;
+                    line += " " + param.Unit;
             }
             catch { }
-            return StrBldr;
+            return line;
         }
 
         public virtual IEnumerable<AuditTrailEntryType> GetAuditTrail(GCComponent other)
