@@ -285,7 +285,7 @@ namespace Agilent.Analytical.GC7890.GCModel
                 // Report names exist only for ids 0 and 1, and other ids leave the name unset.
                 switch (m_id)
                 {
-                    // Replace name with the column model name.
+                    // Replace name with the inlet's report name.
                     case 0:
                         result.name = "FrontInlet";
                         break;
@@ -293,7 +293,7 @@ namespace Agilent.Analytical.GC7890.GCModel
                         result.name = "BackInlet";
                         break;
                 }
-                // Replace type attribute with column model type.
+                // Replace type attribute with the inlet's device type.
                 result.Type = TypeId.ToString();
                 return result;
             }
@@ -771,7 +771,7 @@ namespace Agilent.Analytical.GC7890.GCModel
             {
                 return list;
             }
-            GCInlet other2 = other as GCInlet;
+            GCInlet otherInlet = other as GCInlet;
             string first;
             if (m_id == 0)
             {
@@ -788,15 +788,15 @@ namespace Agilent.Analytical.GC7890.GCModel
             }
             // When the inlet type changed, only the description change is logged, followed by all
             // of the other inlet's settings as added. Detailed comparison is skipped.
-            if (m_type != other2.m_type)
+            if (m_type != otherInlet.m_type)
             {
-                GasChromatograph.ListAccumulate(list, AuditTrailEntryType.CompareStringSetpoints(first, ShortDesc(), other2.ShortDesc()));
-                list.AddRange(other2.ReportAddedAuditTrail());
+                GasChromatograph.ListAccumulate(list, AuditTrailEntryType.CompareStringSetpoints(first, ShortDesc(), otherInlet.ShortDesc()));
+                list.AddRange(otherInlet.ReportAddedAuditTrail());
                 return list;
             }
-            GasChromatograph.ListAccumulate(list, AuditTrailEntryType.CompareStringSetpoints(ConnectionX() + " " + u18N.GAS, GCLists.GasIds.Display(Gas(0)), GCLists.GasIds.Display(other2.Gas(0))));
-            GasChromatograph.ListAccumulate(list, AuditTrailEntryType.CompareStringSetpoints(ConnectionX() + " " + u18N.MODE, FormatInletMode(), other2.FormatInletMode()));
-            GasChromatograph.ListAccumulate(list, AuditTrailEntryType.CompareBoolSetpoints(ConnectionX() + " " + u18N.DETERMINES_READINESS, m_inletControl.DeterminesReadiness, other2.m_inletControl.DeterminesReadiness));
+            GasChromatograph.ListAccumulate(list, AuditTrailEntryType.CompareStringSetpoints(ConnectionX() + " " + u18N.GAS, GCLists.GasIds.Display(Gas(0)), GCLists.GasIds.Display(otherInlet.Gas(0))));
+            GasChromatograph.ListAccumulate(list, AuditTrailEntryType.CompareStringSetpoints(ConnectionX() + " " + u18N.MODE, FormatInletMode(), otherInlet.FormatInletMode()));
+            GasChromatograph.ListAccumulate(list, AuditTrailEntryType.CompareBoolSetpoints(ConnectionX() + " " + u18N.DETERMINES_READINESS, m_inletControl.DeterminesReadiness, otherInlet.m_inletControl.DeterminesReadiness));
             list.AddRange(ComparedCommonInletParams(other as GCInlet));
             return list;
         }
@@ -927,12 +927,12 @@ namespace Agilent.Analytical.GC7890.GCModel
                 }
                 List<ParameterType> plist = new List<ParameterType>();
                 plist.Add(new ParameterType("TYPE", GCLists.DeviceTypeIds.Display(TypeId)));
-                string str = u18N.CR_Present;
+                string cryo = u18N.CR_Present;
                 if (!m_fixedConfig.CryoPresent)
                 {
-                    str = u18N.CR_NotPresent;
+                    cryo = u18N.CR_NotPresent;
                 }
-                plist.Add(new ParameterType("CRYO", str));
+                plist.Add(new ParameterType("CRYO", cryo));
                 switch (m_type)
                 {
                     case DeviceTypeID.Split:
@@ -991,11 +991,11 @@ namespace Agilent.Analytical.GC7890.GCModel
         public override RampControl GetRamp(int channel, ref ColumnFlowModeEnum mode)
         {
             RampControl result = null;
-            ColumnFlowModeEnum m = GetControlMode(channel);
+            ColumnFlowModeEnum controlMode = GetControlMode(channel);
 
             if (Utility.IsFlowControl(GetControlMode(channel)))
             {
-                mode = m;
+                mode = controlMode;
                 // If assigned to a column then the flow comes from that column method.
                 int col_id = GetConnectedColumn(ConnectionId(channel));
                 if (col_id >= 0)
@@ -1445,16 +1445,16 @@ namespace Agilent.Analytical.GC7890.GCModel
                 {
                     return double.MinValue;
                 }
-                int id;
+                int column;
                 switch (idItems[2])
                 { 
                     case "column":
                         // The connected column is reported 1-based (column 0 reads as 1). With no
                         // connected column, the method falls through to double.MinValue.
-                        id = GetConnectedColumn(ConnectionId(0));
-                        if (id >= 0)
+                        column = GetConnectedColumn(ConnectionId(0));
+                        if (column >= 0)
                         {
-                            return (1 + id);
+                            return (1 + column);
                         }
                         break;
                     case "splitratio":
@@ -1599,9 +1599,9 @@ namespace Agilent.Analytical.GC7890.GCModel
                 if (methConfigF.Inlet[i].ConfiguredForGC != gcConfigF.Inlet[i].ConfiguredForGC)
                 {
                     tsGC.TraceEvent(TraceEventType.Information, 1, "...CheckInletConsistency, Inlet ConfiguredForGC not consistent");
-                    string gcConfigPresence = methConfigF.Inlet[i].ConfiguredForGC ? u18N.YES : u18N.NO;
+                    string methodPresence = methConfigF.Inlet[i].ConfiguredForGC ? u18N.YES : u18N.NO;
                     string gcPresence = gcConfigF.Inlet[i].ConfiguredForGC ? u18N.YES : u18N.NO;
-                    message.AppendLine(string.Format(u18N.FMT_CONSISTENCY_CHECK_PARAMS, u18N.PRESENT, gcConfigPresence, gcPresence, null));
+                    message.AppendLine(string.Format(u18N.FMT_CONSISTENCY_CHECK_PARAMS, u18N.PRESENT, methodPresence, gcPresence, null));
                     channelErrorCount += GasChromatograph.CantChange;
                 }
                 // Type, gas and cryo are compared only when the method says the inlet is present.
@@ -1663,14 +1663,14 @@ namespace Agilent.Analytical.GC7890.GCModel
         /// Split and Split10to1 count as the same type for consistency. Every other pair must match
         /// exactly.
         /// </summary>
-        private static bool AreInletTypesDifferent(DeviceTypeID InletIdA, DeviceTypeID InletIdB)
+        private static bool AreInletTypesDifferent(DeviceTypeID typeA, DeviceTypeID typeB)
         {
-            if (   (InletIdA == DeviceTypeID.Split || InletIdA == DeviceTypeID.Split10to1)
-                && (InletIdB == DeviceTypeID.Split || InletIdB == DeviceTypeID.Split10to1))
+            if (   (typeA == DeviceTypeID.Split || typeA == DeviceTypeID.Split10to1)
+                && (typeB == DeviceTypeID.Split || typeB == DeviceTypeID.Split10to1))
             {
                 return false;
             }
-            if (InletIdA != InletIdB)
+            if (typeA != typeB)
             {
                 return true;
             }
