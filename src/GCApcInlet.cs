@@ -120,8 +120,8 @@ namespace Agilent.Analytical.GC7890.GCModel
 					sb.AppendLine(Description(i));
 				}
 
-				bool readness = m_auxMethod[i].DeterminesReadiness;
-				GCComponent.ReportDeterminesReadiness(readness, ref sb);
+				bool determinesReadiness = m_auxMethod[i].DeterminesReadiness;
+				GCComponent.ReportDeterminesReadiness(determinesReadiness, ref sb);
 
 				if (column < 0)
 				{
@@ -391,14 +391,14 @@ namespace Agilent.Analytical.GC7890.GCModel
 			GC_ConfigurationFixed gcConfigF, VariableConfiguration gcConfigV,
 			StringBuilder report)
 		{
-			int retvalue = 0, modulechars;
+			int errorCount = 0, moduleErrors;
 			// When gas differences are set to be ignored, gas mismatches still appear in the
 			// report but add nothing to the returned count.
 			bool bIgnore = (GasChromatograph.IgnoreConfigDiffs & GasChromatograph.EUseMethod.Gases) != 0;
 
 			for (int i = 0; i < 3; ++i)
 			{
-				modulechars = 0;
+				moduleErrors = 0;
 				StringBuilder temprpt = new StringBuilder();
 				if (methConfigF.APC[i].ConfiguredForGC != gcConfigF.APC[i].ConfiguredForGC)
 				{
@@ -412,7 +412,7 @@ namespace Agilent.Analytical.GC7890.GCModel
 					// CantChange is added for a presence mismatch because software cannot add or
 					// remove a module. The return value sums these weights together with one for
 					// each counted gas mismatch.
-					modulechars += GasChromatograph.CantChange; // can't make a module present (with flow path) from software
+					moduleErrors += GasChromatograph.CantChange; // can't make a module present (with flow path) from software
 				}
 				// Gases are checked only when the method expects the module, even if the
 				// instrument has it.
@@ -429,20 +429,20 @@ namespace Agilent.Analytical.GC7890.GCModel
 								, GCLists.GasIds.Display(methConfigV.APC[i].Channel[ch].Gas)
 								, GCLists.GasIds.Display(gcConfigV.APC[i].Channel[ch].Gas)
 								));
-							if (!bIgnore) modulechars += 1; // will change the carrier gas if (!bIgnore)
+							if (!bIgnore) moduleErrors += 1; // will change the carrier gas if (!bIgnore)
 						}
 					}
 				}
 				// A module's text goes into the report only if it added to the count. Ignored gas
 				// mismatches are therefore dropped from the report.
-				if (modulechars > 0)
+				if (moduleErrors > 0)
 				{
 					temprpt.Insert(0, u18N.PRESSURE + " " + u18N.AUX + " " + (i + 1).ToString() + Environment.NewLine);
 					report.AppendLine(temprpt.ToString());
 				}
-				retvalue += modulechars;
+				errorCount += moduleErrors;
 			}
-			return retvalue;
+			return errorCount;
 		}
 		public static TraceSource tsGC = new TraceSource("GC7890:", SourceLevels.Verbose);
 		#endregion
@@ -451,10 +451,10 @@ namespace Agilent.Analytical.GC7890.GCModel
 			base.GetActuals(channel, status, out p, out f);
 
 			// and now, get more
-			int nInlet = Id;
+			int module = Id;
 			// This replaces the pressure that the base class returned with the APC channel's
 			// actual reading. The flow value from the base class is kept.
-			p = status.status.APC[nInlet].Channel[channel].Actual;
+			p = status.status.APC[module].Channel[channel].Actual;
 		}
 	}
 }
