@@ -70,17 +70,17 @@ namespace Agilent.Analytical.GC7890.GCModel
 			}
 		public override void ApplyLabels(GCComponent.CPLabel cpLabel)
 			{
-			string s = null;
+			string label = null;
 			for (int i = 0; i < NumberOfChannels; i++)
 				{
-				// Channel label index: 59 + 2*(module + 3*channel). Module 1, channel 1 gives 59 +
-				// 2*(1+3) = 67; channel A of modules 0..2 uses 59, 61, 63 and channel B uses 65,
-				// 67, 69.
-				int x = 59 + 2 * ((m_id) + 3 * i);
-				s = cpLabel.Get(x);
+				// Channel label key: PcmA (59) + 2*(module + 3*channel). Module 1, channel 1 gives
+				// 59 + 2*(1+3) = 67; channel A of modules 0..2 uses 59, 61, 63 (PcmA..PcmC) and
+				// channel B uses 65, 67, 69 (PcmAAux..PcmCAux).
+				int labelKey = (int)CPF_LABEL_ID.PcmA + 2 * ((m_id) + 3 * i);
+				label = cpLabel.Get(labelKey);
 				// An empty or missing label keeps the default connection name.
-				if (!string.IsNullOrEmpty(s))
-					m_channelNames[i] = s;
+				if (!string.IsNullOrEmpty(label))
+					m_channelNames[i] = label;
 				}
 			}
 		public override string ToString()
@@ -169,21 +169,21 @@ namespace Agilent.Analytical.GC7890.GCModel
 					(ret,
 						Agilent.Analytical.GC7890.GCModel.AuditTrail.AuditTrailEntryType
 							.CompareStringSetpoints(path, Description(i), pcm.Description(i)));
-				string id1 = string.Empty;
-				string id2 = string.Empty;
+				string suppliedColumn = string.Empty;
+				string suppliedColumn2 = string.Empty;
 				PneumaticConnectionEnum cid = ConnectionId(i);
 				int column = GetConnectedColumn(cid);
 				PneumaticConnectionEnum cid2 = pcm.ConnectionId(i);
 				int column2 = pcm.GetConnectedColumn(cid2);
 
-				id1 = (column < 0) ? string.Empty
+				suppliedColumn = (column < 0) ? string.Empty
 					: string.Format(u18N.FMT_SUPPLIES_COLUMN,column + 1);
-				id2 = (column2 < 0) ? string.Empty
+				suppliedColumn2 = (column2 < 0) ? string.Empty
 					: string.Format(u18N.FMT_SUPPLIES_COLUMN,column2 + 1);
 				GasChromatograph.ListAccumulate
 					(ret,
 						Agilent.Analytical.GC7890.GCModel.AuditTrail.AuditTrailEntryType
-							.CompareStringSetpoints(path, id1, id2));
+							.CompareStringSetpoints(path, suppliedColumn, suppliedColumn2));
 				GasChromatograph.ListAccumulate
 					(ret,
 						Agilent.Analytical.GC7890.GCModel.AuditTrail.AuditTrailEntryType
@@ -329,15 +329,14 @@ namespace Agilent.Analytical.GC7890.GCModel
 			if (ssmid == SignalSourceModuleID.ssmNoSignalSource)
 				return null;
 
-			string strVerbose = GCLists.SignalModuleIds.Display(ssmid);
-			return strVerbose;
+			return GCLists.SignalModuleIds.Display(ssmid);
 			}
 		private string FormatChannelBMode( )
 			{
 			string strChannelB = "";			
-			PressureControlModeID PressureMode = this.m_PcmInfo.ChannelB.ControlMode;
+			PressureControlModeID pressureMode = this.m_PcmInfo.ChannelB.ControlMode;
 
-			switch( (PressureControlModeID) PressureMode )
+			switch( pressureMode )
 				{
 				case PressureControlModeID.BackPressure:
 					strChannelB = u18N.BACK_PRESSURE;
