@@ -148,12 +148,12 @@ namespace Agilent.Analytical.GC7890.GCModel
             // Without inlet control there are no setpoints to report, so null is returned instead
             // of a section.
             if (m_inletControl == null) { return null; }
-            Reporting.SectionType stc = new Reporting.SectionType();
+            Reporting.SectionType section = new Reporting.SectionType();
             // The section ID combines the prefix with the 1-based inlet number, for example "INLET1" for id 0.
-            stc.ID = "INLET" + (m_id + 1).ToString();
-            stc.Name = Description(0);
+            section.ID = "INLET" + (m_id + 1).ToString();
+            section.Name = Description(0);
             List<Reporting.ParameterType> pTypeList = new List<Reporting.ParameterType>();
-            GasChromatograph.ListAccumulate(pTypeList, GCComponent.ReportDeterminesReadinessX(((WSclient.ReadinessControl)m_inletControl).DeterminesReadiness));
+            GasChromatograph.ListAccumulate(pTypeList, GCComponent.ReportDeterminesReadinessX(m_inletControl.DeterminesReadiness));
             // Plain and FSI purged-packed types report the heater only when HasHeater is true. All
             // other device types always qualify.
             if ( (m_type != WSclient.DeviceTypeID.PurgedPacked 
@@ -192,8 +192,8 @@ namespace Agilent.Analytical.GC7890.GCModel
                 }
             }
             GasChromatograph.ListAccumulate(pTypeList, ReportLinerInfo());
-            stc.Parameter = pTypeList.ToArray();
-            return stc;
+            section.Parameter = pTypeList.ToArray();
+            return section;
         }
         public override WSclient.InletMetadataType Metadata() { return WSMetadata.Supplier.Current.Inlet.PP; }
     }

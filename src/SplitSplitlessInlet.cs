@@ -47,7 +47,7 @@ namespace Agilent.Analytical.GC7890.GCModel
         {
             // The real type must be kept before the generic one overwrites it, or Metadata would
             // lose the variant.
-            m_realType = ((PoP_DeviceInfo)m_fixedConfig).TypeID;
+            m_realType = m_fixedConfig.TypeID;
             m_type = DeviceTypeID.SSInlet;
             return m_type;
         }
