@@ -125,9 +125,9 @@ namespace Agilent.Analytical.GC7890.GCModel
                     GasChromatograph.ListAccumulate(res, AuditTrailEntryType.CompareDoubleSetpoints(u18N.VENT_FLOW, m_inletControl.Setpoints.Operation.VentFlow, ptv2Other.m_inletControl.Setpoints.Operation.VentFlow, UnitsTypes.UNITS_FLOW_ML_PER_MIN));
                     // Vent pressure and vent time are combined into one string before comparing,
                     // so a change to either produces a single entry for the pair.
-                    string p = new ParameterType("VENT_PRESSURE", m_inletControl.Setpoints.Operation.VentPressure, UnitsTypes.UNITS_PSI, u18N.UNTIL, m_inletControl.Setpoints.Operation.VentTime, UnitsTypes.UNITS_MINUTES).Value;
-                    string po = new ParameterType("VENT_PRESSURE", ptv2Other.m_inletControl.Setpoints.Operation.VentPressure, UnitsTypes.UNITS_PSI, u18N.UNTIL, ptv2Other.m_inletControl.Setpoints.Operation.VentTime, UnitsTypes.UNITS_MINUTES).Value;
-                    GasChromatograph.ListAccumulate(res, AuditTrailEntryType.CompareStringSetpoints(u18N.VENT_PRESSURE, p, po));
+                    string ventPressure = new ParameterType("VENT_PRESSURE", m_inletControl.Setpoints.Operation.VentPressure, UnitsTypes.UNITS_PSI, u18N.UNTIL, m_inletControl.Setpoints.Operation.VentTime, UnitsTypes.UNITS_MINUTES).Value;
+                    string otherVentPressure = new ParameterType("VENT_PRESSURE", ptv2Other.m_inletControl.Setpoints.Operation.VentPressure, UnitsTypes.UNITS_PSI, u18N.UNTIL, ptv2Other.m_inletControl.Setpoints.Operation.VentTime, UnitsTypes.UNITS_MINUTES).Value;
+                    GasChromatograph.ListAccumulate(res, AuditTrailEntryType.CompareStringSetpoints(u18N.VENT_PRESSURE, ventPressure, otherVentPressure));
                 }
                 // Splitter and cryo comparisons run for any inlet of this type, regardless of mode
                 // or heater.
@@ -144,34 +144,34 @@ namespace Agilent.Analytical.GC7890.GCModel
         /// </summary>
         public override SectionType ReportParametersX()
         {
-            SectionType res = base.ReportParametersX();
-            if (res != null && m_inletControl != null)
+            SectionType section = base.ReportParametersX();
+            if (section != null && m_inletControl != null)
             {
-                List<ParameterType> sets = new List<ParameterType>(res.Parameter);
+                List<ParameterType> parameters = new List<ParameterType>(section.Parameter);
                 if (HasHeater)
                 {
                     // Replaces any subsections set by the base with only the temperature ramp
                     // section.
-                    res.Section = new SectionType[] { SectionType.MakeTemperatureSection(m_inletControl.Setpoints.Temperature) };
+                    section.Section = new SectionType[] { SectionType.MakeTemperatureSection(m_inletControl.Setpoints.Temperature) };
                 }
                 if (m_inletControl.Setpoints.PostRun != null)
                 {
-                    sets.AddRange(m_theGC.FormatPostRunAdditionalX(m_inletControl.Setpoints.PostRun.TotalFlow, UnitsTypes.UNITS_ML_PER_MIN, u18N.POST_RUN_TOTAL_FLOW, false));
+                    parameters.AddRange(m_theGC.FormatPostRunAdditionalX(m_inletControl.Setpoints.PostRun.TotalFlow, UnitsTypes.UNITS_ML_PER_MIN, u18N.POST_RUN_TOTAL_FLOW, false));
                 }
-                sets.AddRange(ReportSplitterParametersX());
+                parameters.AddRange(ReportSplitterParametersX());
                 if (m_inletControl.Setpoints.Operation.Mode == InletMethodSetpointsOperationMode.VentFill2)
                 {
-                    sets.Add(new ParameterType("VENT_FLOW", UnitsTypes.UNITS_FLOW_ML_PER_MIN, m_inletControl.Setpoints.Operation.VentFlow));
-                    sets.Add(new ParameterType("VENT_PRESSURE", m_inletControl.Setpoints.Operation.VentPressure, UnitsTypes.UNITS_PSI, u18N.UNTIL, m_inletControl.Setpoints.Operation.VentTime, UnitsTypes.UNITS_MINUTES));
+                    parameters.Add(new ParameterType("VENT_FLOW", UnitsTypes.UNITS_FLOW_ML_PER_MIN, m_inletControl.Setpoints.Operation.VentFlow));
+                    parameters.Add(new ParameterType("VENT_PRESSURE", m_inletControl.Setpoints.Operation.VentPressure, UnitsTypes.UNITS_PSI, u18N.UNTIL, m_inletControl.Setpoints.Operation.VentTime, UnitsTypes.UNITS_MINUTES));
                 }
                 // The parameter order here mirrors the text report: post-run, splitter, vent,
                 // cryo, then liner.
-                sets.AddRange(ReportCryoParametersX());
-                GasChromatograph.ListAccumulate(sets, ReportLinerInfo());
+                parameters.AddRange(ReportCryoParametersX());
+                GasChromatograph.ListAccumulate(parameters, ReportLinerInfo());
                 // The list is written back only at the end, so the base parameters stay first.
-                res.Parameter = sets.ToArray();
+                section.Parameter = parameters.ToArray();
             }
-            return res;
+            return section;
         }
 
         /// <summary>

@@ -177,26 +177,26 @@ namespace Agilent.Analytical.GC7890.GCModel
       /// </summary>
       public override SectionType ReportParametersX()
       {
-          SectionType insert = base.ReportParametersX();
-          if (insert != null && m_inletControl != null)
+          SectionType section = base.ReportParametersX();
+          if (section != null && m_inletControl != null)
           {
-              var pdata = new List<ParameterType>(insert.Parameter);
+              var parameters = new List<ParameterType>(section.Parameter);
               if (HasHeater)
               {
                   // Replaces any subsections the base section had with the single temperature
                   // section.
-                  insert.Section = new SectionType[] { SectionType.MakeTemperatureSection(m_inletControl.Setpoints.Temperature) };
+                  section.Section = new SectionType[] { SectionType.MakeTemperatureSection(m_inletControl.Setpoints.Temperature) };
               }
 
-              pdata.AddRange(ReportSplitterParametersX());
+              parameters.AddRange(ReportSplitterParametersX());
 
               // Vent entries appear only in Vent mode, matching the audit trail comparison.
               if (m_inletControl.Setpoints.Operation.Mode == InletMethodSetpointsOperationMode.Vent)
               {
-                  pdata.Add(new ParameterType("VENT_FLOW",
+                  parameters.Add(new ParameterType("VENT_FLOW",
                                               UnitsTypes.Flow,
                                               m_inletControl.Setpoints.Operation.VentFlow));
-                  pdata.Add(new ParameterType("VENT_PRESSURE",
+                  parameters.Add(new ParameterType("VENT_PRESSURE",
                                               m_inletControl.Setpoints.Operation.VentPressure,
                                               UnitsTypes.Pressure,
                                               u18N.UNTIL,
@@ -205,14 +205,14 @@ namespace Agilent.Analytical.GC7890.GCModel
               }
              // Order of entries is base parameters, splitter, vent, cryo, then liner information,
              // and the report shows them in that order.
-             pdata.AddRange(ReportCryoParametersX());
-             GasChromatograph.ListAccumulate(pdata, ReportLinerInfo());
+             parameters.AddRange(ReportCryoParametersX());
+             GasChromatograph.ListAccumulate(parameters, ReportLinerInfo());
              // The accumulated list is written back as an array, replacing the base parameter
              // array.
-             insert.Parameter = pdata.ToArray();
+             section.Parameter = parameters.ToArray();
           }
 
-          return insert;
+          return section;
       }
 
       /// <summary>

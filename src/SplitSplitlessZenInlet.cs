@@ -124,18 +124,18 @@ namespace Agilent.Analytical.GC7890.GCModel
         {
             // The base may return null. Splitter and liner entries are added only when both the
             // section and the inlet control exist.
-            SectionType s = base.ReportParametersX();
+            SectionType section = base.ReportParametersX();
             // Inlet parameter reporting.
-            if (s != null && m_inletControl != null)
+            if (section != null && m_inletControl != null)
             {
                 // Parameter is an array, so the entries are rebuilt in a list and written back as
                 // a new array below.
-                List<ParameterType> parameters = new List<ParameterType>(s.Parameter);
+                List<ParameterType> parameters = new List<ParameterType>(section.Parameter);
                 parameters.AddRange(ReportSplitterParametersX());
                 GasChromatograph.ListAccumulate(parameters, ReportLinerInfo());
-                s.Parameter = parameters.ToArray();
+                section.Parameter = parameters.ToArray();
             }
-            return s;
+            return section;
         }
 
         public override string ReportParameters()
