@@ -156,18 +156,18 @@ namespace Agilent.Analytical.GC7890.GCModel
         /// </summary>
         private IEnumerable<ParameterType> FormatAndPrintInletModeX()
         {
-            List<ParameterType> p = new List<ParameterType>();
+            List<ParameterType> parameters = new List<ParameterType>();
             if (m_inletControl.Setpoints.ControlMode == PneumaticControlMode.Flow)
             {
-                p.Add (new ParameterType("CONTROL_MODE", null, u18N.FLOW));
-                p.Add (ParameterType.ParameterOnOff("TOTAL_FLOW", m_inletControl.Setpoints.TotalFlowState, m_inletControl.Setpoints.TotalFlow, UnitsTypes.Flow));
+                parameters.Add (new ParameterType("CONTROL_MODE", null, u18N.FLOW));
+                parameters.Add (ParameterType.ParameterOnOff("TOTAL_FLOW", m_inletControl.Setpoints.TotalFlowState, m_inletControl.Setpoints.TotalFlow, UnitsTypes.Flow));
             }
             else if (m_inletControl.Setpoints.ControlMode == PneumaticControlMode.Pressure)
             {
-                p.Add (new ParameterType("CONTROL_MODE", null, u18N.PRESSURE));
-                p.Add (ParameterType.ParameterOnOff("PRESSURE", m_inletControl.Setpoints.TotalFlowState, m_inletControl.Setpoints.Pressure.InitialValue, UnitsTypes.Pressure));
+                parameters.Add (new ParameterType("CONTROL_MODE", null, u18N.PRESSURE));
+                parameters.Add (ParameterType.ParameterOnOff("PRESSURE", m_inletControl.Setpoints.TotalFlowState, m_inletControl.Setpoints.Pressure.InitialValue, UnitsTypes.Pressure));
             }
-            return p;
+            return parameters;
         }
 
         /// <summary>
@@ -200,41 +200,41 @@ namespace Agilent.Analytical.GC7890.GCModel
         /// </summary>
         public override SectionType ReportParametersX()
         {
-            SectionType s = null;
+            SectionType section = null;
             if (m_inletControl != null)
             {
-                s = new SectionType();
+                section = new SectionType();
 
                 // Collect the inlet parameters
                 List<ParameterType> parameters = new List<ParameterType>();
                 string prefix = string.Empty;
                 // Only ids 0 and 1 get a front or back prefix and their own section ID. Any other
                 // id leaves the prefix empty and gets the 1-based inlet ID, e.g. "INLET3" for id 2.
-                s.ID = "INLET" + (m_id + 1);
+                section.ID = "INLET" + (m_id + 1);
                 if (m_id == 0)
                 { // Front inlet
                     prefix = u18N.FRONT_INLET + " ";
-                    s.ID = "FRONT_INLET";
+                    section.ID = "FRONT_INLET";
                 }
                 else if (m_id == 1)
                 { // Back inlet
                     prefix = u18N.BACK_INLET + " ";
-                    s.ID = "BACK_INLET";
+                    section.ID = "BACK_INLET";
                 }
                 // For example, id 0 gives the front inlet label followed by the inlet type.
-                s.Name = prefix + GCLists.DeviceTypeIds.Display(m_type);
+                section.Name = prefix + GCLists.DeviceTypeIds.Display(m_type);
 
                 parameters.AddRange(FormatAndPrintInletModeX());
                 parameters.AddRange(ReportCryoParametersX());
 
                 // Collect the sections.
-                s.Section = new SectionType[] { SectionType.MakeTemperatureSection(m_inletControl.Setpoints.Temperature) };
+                section.Section = new SectionType[] { SectionType.MakeTemperatureSection(m_inletControl.Setpoints.Temperature) };
 
                 // Now save everything.
-                s.Parameter = parameters.ToArray();
+                section.Parameter = parameters.ToArray();
 
             }
-            return s;
+            return section;
         }
 
         public override IEnumerable<AuditTrailEntryType> GetAuditTrail(GCComponent other)
@@ -244,15 +244,15 @@ namespace Agilent.Analytical.GC7890.GCModel
             if (!(other is PCMInlet))
                 return base.GetAuditTrail(other);
 
-            PCMInlet o = (other as PCMInlet);
+            PCMInlet otherPcm = (other as PCMInlet);
             // Entries are added in a fixed order: heater, control mode, temperature ramp, cryo.
             List<AuditTrailEntryType> auditTrail = new List<AuditTrailEntryType>();
             GasChromatograph.ListAccumulate(auditTrail, AuditTrailEntryType.CompareOnOffSetpoints(ConnectionX() + " " + u18N.HEATER,
                 m_inletControl.Setpoints.Temperature.State, m_inletControl.Setpoints.Temperature.InitialValue,
-                o.m_inletControl.Setpoints.Temperature.State, o.m_inletControl.Setpoints.Temperature.InitialValue, UnitsTypes.Temperature));
-            auditTrail.AddRange(CompareInletModes(o));
-            auditTrail.AddRange(CompareTemperatureRamps(ConnectionX() + " " + u18N.TEMPERATURE, m_inletControl.Setpoints.Temperature, o.m_inletControl.Setpoints.Temperature));
-            auditTrail.AddRange(CompareCryoParameters(o));
+                otherPcm.m_inletControl.Setpoints.Temperature.State, otherPcm.m_inletControl.Setpoints.Temperature.InitialValue, UnitsTypes.Temperature));
+            auditTrail.AddRange(CompareInletModes(otherPcm));
+            auditTrail.AddRange(CompareTemperatureRamps(ConnectionX() + " " + u18N.TEMPERATURE, m_inletControl.Setpoints.Temperature, otherPcm.m_inletControl.Setpoints.Temperature));
+            auditTrail.AddRange(CompareCryoParameters(otherPcm));
             return auditTrail;
         }
 
@@ -363,8 +363,8 @@ namespace Agilent.Analytical.GC7890.GCModel
             {
                 // A stored value of -1.5 reads back as 0.0. The setter stores the value as given,
                 // without clamping.
-                double TotalFlow = m_inletControl.Setpoints.TotalFlow;
-                return TotalFlow > 0.0 ? TotalFlow : 0.0;
+                double totalFlow = m_inletControl.Setpoints.TotalFlow;
+                return totalFlow > 0.0 ? totalFlow : 0.0;
             }
             set { m_inletControl.Setpoints.TotalFlow = value; }
         }
