@@ -19,12 +19,12 @@ namespace Agilent.Analytical.GC7890.GCModel
         /// </summary>
         private IEnumerable<GTreeNode<Client.SignalSourceInfo>> CreateHydrogenSensorSignals()
         {
-            List<GTreeNode<Client.SignalSourceInfo>> zapped = new List<GTreeNode<Client.SignalSourceInfo>>();
+            List<GTreeNode<Client.SignalSourceInfo>> groups = new List<GTreeNode<Client.SignalSourceInfo>>();
 
-            GTreeNode<Client.SignalSourceInfo> list = new GTreeNode<Client.SignalSourceInfo>();
-            list.Text = GCLists.SignalModuleIds.Display(Client.SignalSourceModuleID._GC_HYDROGEN_SENSOR);
-            list.Branches = new List<GTreeNode<Client.SignalSourceInfo>>();
-            list.Branches.Add(new GTreeNode<Client.SignalSourceInfo>
+            GTreeNode<Client.SignalSourceInfo> sensor = new GTreeNode<Client.SignalSourceInfo>();
+            sensor.Text = GCLists.SignalModuleIds.Display(Client.SignalSourceModuleID._GC_HYDROGEN_SENSOR);
+            sensor.Branches = new List<GTreeNode<Client.SignalSourceInfo>>();
+            sensor.Branches.Add(new GTreeNode<Client.SignalSourceInfo>
             {
                 Text = GCLists.SignalIds.Display(Client.SignalSourceSignalID._GC_FLOW),
                 Item = new Client.SignalSourceInfo
@@ -35,7 +35,7 @@ namespace Agilent.Analytical.GC7890.GCModel
                     P3 = 0
                 }
             });
-            list.Branches.Add(new GTreeNode<Client.SignalSourceInfo>
+            sensor.Branches.Add(new GTreeNode<Client.SignalSourceInfo>
             {
                 Text = GCLists.SignalIds.Display(Client.SignalSourceSignalID._SS_VALVE_MODE),
                 Item = new Client.SignalSourceInfo
@@ -46,7 +46,7 @@ namespace Agilent.Analytical.GC7890.GCModel
                     P3 = 0
                 }
             });
-            list.Branches.Add(new GTreeNode<Client.SignalSourceInfo>
+            sensor.Branches.Add(new GTreeNode<Client.SignalSourceInfo>
             {
                 Text = GCLists.SignalIds.Display(Client.SignalSourceSignalID._GC_SST_FLOW),
                 Item = new Client.SignalSourceInfo
@@ -57,9 +57,9 @@ namespace Agilent.Analytical.GC7890.GCModel
                     P3 = 0
                 }
             });
-            zapped.Add(list);
+            groups.Add(sensor);
 
-            return zapped;
+            return groups;
         }
 
         /// <summary>
@@ -69,7 +69,7 @@ namespace Agilent.Analytical.GC7890.GCModel
         /// </summary>
         private IEnumerable<GTreeNode<Client.SignalSourceInfo>> CreateHeadspaceSignals(Client.HeadspaceConfiguration headspaceConfiguration)
         {
-            List<GTreeNode<Client.SignalSourceInfo>> zapped = new List<GTreeNode<Client.SignalSourceInfo>>();
+            List<GTreeNode<Client.SignalSourceInfo>> groups = new List<GTreeNode<Client.SignalSourceInfo>>();
 
             // front
             if (
@@ -79,7 +79,7 @@ namespace Agilent.Analytical.GC7890.GCModel
                 )
             {
                 // accumulate the headspace data
-                ListAccumulate(zapped, CreateHeadspaceSignals(headspaceConfiguration.Front, 0));
+                ListAccumulate(groups, CreateHeadspaceSignals(headspaceConfiguration.Front, 0));
             }
 
             // back
@@ -90,10 +90,10 @@ namespace Agilent.Analytical.GC7890.GCModel
                 )
             {
                 // accumulate the headspace data
-                ListAccumulate(zapped, CreateHeadspaceSignals(headspaceConfiguration.Back, 1));
+                ListAccumulate(groups, CreateHeadspaceSignals(headspaceConfiguration.Back, 1));
             }
 
-            return zapped;
+            return groups;
         }
 
         /// <summary>
@@ -126,13 +126,13 @@ namespace Agilent.Analytical.GC7890.GCModel
                     }
             }
 
-            GTreeNode<Client.SignalSourceInfo> list = new GTreeNode<Client.SignalSourceInfo>();
-            list.Text = GCLists.SignalModuleIds.Display(module);
-            list.Branches = new List<GTreeNode<Client.SignalSourceInfo>>();
+            GTreeNode<Client.SignalSourceInfo> group = new GTreeNode<Client.SignalSourceInfo>();
+            group.Text = GCLists.SignalModuleIds.Display(module);
+            group.Branches = new List<GTreeNode<Client.SignalSourceInfo>>();
 
             // Flow is read from gas library 1 and pressure from gas library 0. Both use the
             // setpoint signal.
-            list.Branches.Add(new GTreeNode<Client.SignalSourceInfo>
+            group.Branches.Add(new GTreeNode<Client.SignalSourceInfo>
             {
                 Text = u18N.FLOW,
                 Item = new Client.SignalSourceInfo
@@ -144,7 +144,7 @@ namespace Agilent.Analytical.GC7890.GCModel
                 },
                 Branches = null
             });
-            list.Branches.Add(new GTreeNode<Client.SignalSourceInfo>
+            group.Branches.Add(new GTreeNode<Client.SignalSourceInfo>
             {
                 Text = u18N.PRESSURE,
                 Item = new Client.SignalSourceInfo
@@ -157,7 +157,7 @@ namespace Agilent.Analytical.GC7890.GCModel
                 Branches = null
             });
 
-            return list;
+            return group;
         }
 
         public void GetSupportedSignals(List<Client.SignalSourceInfo> signals)
@@ -201,7 +201,7 @@ namespace Agilent.Analytical.GC7890.GCModel
         /// </summary>
         private ToolStripItemCollection GatherMenuItems(List<GTreeNode<Client.SignalSourceInfo>> branch, ToolStrip owner, EventHandler clickHandler)
         {
-            ToolStripItemCollection zapped = new ToolStripItemCollection(owner, new ToolStripItem[] { });
+            ToolStripItemCollection items = new ToolStripItemCollection(owner, new ToolStripItem[] { });
 
             foreach (GTreeNode<Client.SignalSourceInfo> leaf in branch)
             {
@@ -224,10 +224,10 @@ namespace Agilent.Analytical.GC7890.GCModel
                     }
                 }
                 item.Tag = leaf.Item;
-                zapped.Add(item);
+                items.Add(item);
             }
 
-            return zapped;
+            return items;
         }
 
         /// <summary>
@@ -237,9 +237,9 @@ namespace Agilent.Analytical.GC7890.GCModel
         public static GTreeNode<Client.SignalSourceInfo> CreateZoneHeaterTree(
             string text, Client.SignalSourceModuleID p0, Client.SignalSourceSubSystemID p1, uint p3 = 0)
         {
-            List<GTreeNode<Client.SignalSourceInfo>> zapped = new List<GTreeNode<Client.SignalSourceInfo>>();
+            List<GTreeNode<Client.SignalSourceInfo>> signals = new List<GTreeNode<Client.SignalSourceInfo>>();
 
-            zapped.Add(new GTreeNode<Client.SignalSourceInfo>
+            signals.Add(new GTreeNode<Client.SignalSourceInfo>
             {
                 Text = GCLists.SignalIds.Display(Client.SignalSourceSignalID._SETPOINT),
                 Item = new Client.SignalSourceInfo
@@ -250,7 +250,7 @@ namespace Agilent.Analytical.GC7890.GCModel
                     P3 = p3
                 }
             });
-            zapped.Add(new GTreeNode<Client.SignalSourceInfo>
+            signals.Add(new GTreeNode<Client.SignalSourceInfo>
             {
                 Text = GCLists.SignalIds.Display(Client.SignalSourceSignalID._CURRENT),
                 Item = new Client.SignalSourceInfo
@@ -261,7 +261,7 @@ namespace Agilent.Analytical.GC7890.GCModel
                     P3 = p3
                 }
             });
-            zapped.Add(new GTreeNode<Client.SignalSourceInfo>
+            signals.Add(new GTreeNode<Client.SignalSourceInfo>
             {
                 Text = GCLists.SignalIds.Display(Client.SignalSourceSignalID._DRIVE),
                 Item = new Client.SignalSourceInfo
@@ -272,7 +272,7 @@ namespace Agilent.Analytical.GC7890.GCModel
                     P3 = p3
                 }
             });
-            zapped.Add(new GTreeNode<Client.SignalSourceInfo>
+            signals.Add(new GTreeNode<Client.SignalSourceInfo>
             {
                 Text = GCLists.SignalIds.Display(Client.SignalSourceSignalID._TEMPERATURE),
                 Item = new Client.SignalSourceInfo
@@ -287,7 +287,7 @@ namespace Agilent.Analytical.GC7890.GCModel
             return new GTreeNode<Client.SignalSourceInfo>
             {
                 Text = text,
-                Branches = zapped
+                Branches = signals
             };
         }
 
@@ -330,7 +330,7 @@ namespace Agilent.Analytical.GC7890.GCModel
                 return null;
             }
 
-            List<GTreeNode<Client.SignalSourceInfo>> zapped = new List<GTreeNode<Client.SignalSourceInfo>>();
+            List<GTreeNode<Client.SignalSourceInfo>> heaters = new List<GTreeNode<Client.SignalSourceInfo>>();
 
             GTreeNode<Client.SignalSourceInfo> item;
             if (m_context.configuration.GCConfiguration.Fixed.ValveBox.Heater[0].ConfiguredForGC)
@@ -340,7 +340,7 @@ namespace Agilent.Analytical.GC7890.GCModel
                 item = CreateZoneHeaterTree(u18N.HEATER + " 1", Client.SignalSourceModuleID._VALVEB0_HEATER0, 0);
                 if (item != null)
                 {
-                    zapped.Add(item);
+                    heaters.Add(item);
                 }
             }
             if (m_context.configuration.GCConfiguration.Fixed.ValveBox.Heater[1].ConfiguredForGC)
@@ -348,14 +348,14 @@ namespace Agilent.Analytical.GC7890.GCModel
                 item = CreateZoneHeaterTree(u18N.HEATER + " 2", Client.SignalSourceModuleID._VALVEB0_HEATER1, 0);
                 if (item != null)
                 {
-                    zapped.Add(item);
+                    heaters.Add(item);
                 }
             }
 
             return new GTreeNode<Client.SignalSourceInfo>
             {
                 Text = u18N.VALVE_BOX,
-                Branches = zapped
+                Branches = heaters
             };
         }
         #endregion
@@ -367,10 +367,10 @@ namespace Agilent.Analytical.GC7890.GCModel
         public static GTreeNode<Client.SignalSourceInfo> CreatePneumaticsTree(
             string text, Client.SignalSourceModuleID p0, Client.SignalSourceSubSystemID p1, uint p3)
         {
-            List<GTreeNode<Client.SignalSourceInfo>> zapped = new List<GTreeNode<Client.SignalSourceInfo>>();
+            List<GTreeNode<Client.SignalSourceInfo>> signals = new List<GTreeNode<Client.SignalSourceInfo>>();
 
             // Flow & Pressure
-            zapped.Add(new GTreeNode<Client.SignalSourceInfo>
+            signals.Add(new GTreeNode<Client.SignalSourceInfo>
             {
                 Text = GCLists.SignalIds.Display(Client.SignalSourceSignalID._SETPOINT),
                 Item = new Client.SignalSourceInfo
@@ -381,7 +381,7 @@ namespace Agilent.Analytical.GC7890.GCModel
                     P3 = p3
                 }
             });
-            zapped.Add(new GTreeNode<Client.SignalSourceInfo>
+            signals.Add(new GTreeNode<Client.SignalSourceInfo>
             {
                 Text = GCLists.SignalIds.Display(Client.SignalSourceSignalID._CURRENT),
                 Item = new Client.SignalSourceInfo
@@ -393,7 +393,7 @@ namespace Agilent.Analytical.GC7890.GCModel
                 }
             });
 
-            zapped.Add(new GTreeNode<Client.SignalSourceInfo>
+            signals.Add(new GTreeNode<Client.SignalSourceInfo>
             {
                 Text = GCLists.SignalIds.Display(Client.SignalSourceSignalID._GC_FLOW),
                 Item = new Client.SignalSourceInfo
@@ -404,7 +404,7 @@ namespace Agilent.Analytical.GC7890.GCModel
                     P3 = p3
                 }
             });
-            zapped.Add(new GTreeNode<Client.SignalSourceInfo>
+            signals.Add(new GTreeNode<Client.SignalSourceInfo>
             {
                 Text = GCLists.SignalIds.Display(Client.SignalSourceSignalID._GC_PRESSURE),
                 Item = new Client.SignalSourceInfo
@@ -415,7 +415,7 @@ namespace Agilent.Analytical.GC7890.GCModel
                     P3 = p3
                 }
             });
-            zapped.Add(new GTreeNode<Client.SignalSourceInfo>
+            signals.Add(new GTreeNode<Client.SignalSourceInfo>
             {
                 Text = GCLists.SignalIds.Display(Client.SignalSourceSignalID._TEMPERATURE),
                 Item = new Client.SignalSourceInfo
@@ -430,7 +430,7 @@ namespace Agilent.Analytical.GC7890.GCModel
             return new GTreeNode<Client.SignalSourceInfo>
             {
                 Text = text,
-                Branches = zapped
+                Branches = signals
             };
         }
 
@@ -440,11 +440,11 @@ namespace Agilent.Analytical.GC7890.GCModel
         public static GTreeNode<Client.SignalSourceInfo> CreateFlowTree(
             string text, Client.SignalSourceModuleID p0, uint p3)
         {
-            List<GTreeNode<Client.SignalSourceInfo>> zapped = new List<GTreeNode<Client.SignalSourceInfo>>();
+            List<GTreeNode<Client.SignalSourceInfo>> signals = new List<GTreeNode<Client.SignalSourceInfo>>();
 
             // Flow Only
 
-            zapped.Add(new GTreeNode<Client.SignalSourceInfo>
+            signals.Add(new GTreeNode<Client.SignalSourceInfo>
             {
                 Text = GCLists.SignalIds.Display(Client.SignalSourceSignalID._SETPOINT),
                 Item = new Client.SignalSourceInfo
@@ -455,7 +455,7 @@ namespace Agilent.Analytical.GC7890.GCModel
                     P3 = p3
                 }
             });
-            zapped.Add(new GTreeNode<Client.SignalSourceInfo>
+            signals.Add(new GTreeNode<Client.SignalSourceInfo>
             {
                 Text = GCLists.SignalIds.Display(Client.SignalSourceSignalID._CURRENT),
                 Item = new Client.SignalSourceInfo
@@ -470,7 +470,7 @@ namespace Agilent.Analytical.GC7890.GCModel
             return new GTreeNode<Client.SignalSourceInfo>
             {
                 Text = text,
-                Branches = zapped
+                Branches = signals
             };
         }
         #endregion
@@ -522,9 +522,9 @@ namespace Agilent.Analytical.GC7890.GCModel
         /// </summary>
         public GCApcInlet ApcAt(int position)
         {
-            GCApcInlet zapped = null;
-            m_APCs.TryGetValue(position, out zapped);
-            return zapped;
+            GCApcInlet apc = null;
+            m_APCs.TryGetValue(position, out apc);
+            return apc;
         }
 
         /// <summary>
@@ -557,9 +557,9 @@ namespace Agilent.Analytical.GC7890.GCModel
 
         public GCPcmInlet PcmAt(int position)
         {
-            GCPcmInlet zapped = null;
-            m_PCMs.TryGetValue(position, out zapped);
-            return zapped;
+            GCPcmInlet pcm = null;
+            m_PCMs.TryGetValue(position, out pcm);
+            return pcm;
         }
 
         /// <summary>
@@ -592,9 +592,9 @@ namespace Agilent.Analytical.GC7890.GCModel
 
         public AuxHeater AuxAt(int position)
         {
-            AuxHeater zapped = null;
-            m_auxHs.TryGetValue(position, out zapped);
-            return zapped;
+            AuxHeater heater = null;
+            m_auxHs.TryGetValue(position, out heater);
+            return heater;
         }
 
         /// <summary>
@@ -635,21 +635,21 @@ namespace Agilent.Analytical.GC7890.GCModel
         /// </summary>
         public GCLtm LtmAt(string id)
         {
-            GCLtm zapped = null;
-            int temp;
-            if (int.TryParse(id, out temp))
+            GCLtm ltm = null;
+            int number;
+            if (int.TryParse(id, out number))
             {
-                return LtmAt(--temp);
+                return LtmAt(--number);
             }
 
-            return zapped;
+            return ltm;
         }
 
         public GCLtm LtmAt(int index)
         {
-            GCLtm zapped = null;
-            m_Ltms.TryGetValue(index, out zapped);
-            return zapped;
+            GCLtm ltm = null;
+            m_Ltms.TryGetValue(index, out ltm);
+            return ltm;
         }
 
         /// <summary>
