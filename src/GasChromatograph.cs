@@ -227,20 +227,20 @@ namespace Agilent.Analytical.GC7890.GCModel
 					if (i >= config.Variable.AuxHeater.Length)
 						break;
 
-					HeaterFixedInfo fixdHeater = config.Fixed.AuxHeater[i];
+					HeaterFixedInfo fixedHeater = config.Fixed.AuxHeater[i];
 
 					if (null == config.Variable.AuxHeater[i])
 					{
 						config.Variable.AuxHeater[i] = new HeaterVariableInfo();
 						config.Variable.AuxHeater[i].Name = "AuxH#" + i.ToString();
 					}
-					if (null != fixdHeater &&
-						true == fixdHeater.ConfiguredForGC &&
+					if (null != fixedHeater &&
+						true == fixedHeater.ConfiguredForGC &&
 						null != config.Variable.AuxHeater)
 					{
-						AuxHeater auh = new AuxHeater(i, fixdHeater, config.Variable.AuxHeater[i]);
-						m_parts.Add(auh);
-						m_auxHs.Add(i, auh);
+						AuxHeater heater = new AuxHeater(i, fixedHeater, config.Variable.AuxHeater[i]);
+						m_parts.Add(heater);
+						m_auxHs.Add(i, heater);
 
 					}
 				}
@@ -488,19 +488,19 @@ namespace Agilent.Analytical.GC7890.GCModel
 			}
 			// Parts export after the arrays are attached, so they fill their own slots in those
 			// shared arrays.
-			MethodGC theGC = new MethodGC();
+			MethodGC methodGC = new MethodGC();
 
 			// ShallowCopy
-			theGC.AuxPressure = thisMethod.GC.AuxPressure;
-			theGC.AuxThermalZone = thisMethod.GC.AuxThermalZone;
-			theGC.Column = thisMethod.GC.Column;
-			theGC.Detector = thisMethod.GC.Detector;
-			theGC.Valve = thisMethod.GC.Valve;
-			theGC.Inlet = thisMethod.GC.Inlet;
-			theGC.PCM = thisMethod.GC.PCM;
+			methodGC.AuxPressure = thisMethod.GC.AuxPressure;
+			methodGC.AuxThermalZone = thisMethod.GC.AuxThermalZone;
+			methodGC.Column = thisMethod.GC.Column;
+			methodGC.Detector = thisMethod.GC.Detector;
+			methodGC.Valve = thisMethod.GC.Valve;
+			methodGC.Inlet = thisMethod.GC.Inlet;
+			methodGC.PCM = thisMethod.GC.PCM;
 
 			method.Sampler = thisMethod.Sampler;
-			method.GC = theGC;
+			method.GC = methodGC;
 
 			foreach (GCComponent part in m_parts)
 			{
@@ -516,19 +516,19 @@ namespace Agilent.Analytical.GC7890.GCModel
 				// the rest up to maxVolatileRuntimeEvents are volatile, extras dropped. E.g. with
 				// limits 10 and 5 and 18 events: 10 persistent, 5 volatile, 3 lost.
 				int n = (null == m_runtimeEvents) ? 0 : m_runtimeEvents.Length;
-				int x = Math.Min(maxPersistentRuntimeEvents, n);
+				int persistent = Math.Min(maxPersistentRuntimeEvents, n);
 				// With no persistent slot used, no volatile events are written either, and the
 				// method's existing event arrays are left untouched.
-				if (0 < x)
+				if (0 < persistent)
 				{
-					method.GC.PersistentRuntimeEvents = new RuntimeEvent[x];
-					Array.Copy(m_runtimeEvents, method.GC.PersistentRuntimeEvents, x);
-					n -= x;
+					method.GC.PersistentRuntimeEvents = new RuntimeEvent[persistent];
+					Array.Copy(m_runtimeEvents, method.GC.PersistentRuntimeEvents, persistent);
+					n -= persistent;
 					if (0 < n)
 					{
 						n = Math.Min(n, maxVolatileRuntimeEvents);
 						method.GC.VolatileRuntimeEvents = new RuntimeEvent[n];
-						Array.Copy(m_runtimeEvents, x, method.GC.VolatileRuntimeEvents, 0, n);
+						Array.Copy(m_runtimeEvents, persistent, method.GC.VolatileRuntimeEvents, 0, n);
 					}
 				}
 			}
@@ -663,31 +663,31 @@ namespace Agilent.Analytical.GC7890.GCModel
 		public ArrayOfAuditTrailEntryType GetAuditTrail(GasChromatograph other)
 		{
 			ArrayOfAuditTrailEntryType rval = new ArrayOfAuditTrailEntryType();
-			List<AuditTrailEntryType> ntgS = new List<AuditTrailEntryType>();
+			List<AuditTrailEntryType> entries = new List<AuditTrailEntryType>();
 
-			ListAccumulate(ntgS,
+			ListAccumulate(entries,
 			AuditTrailEntryType.CompareStringSetpoints(u18N.PRESSURE_UNITS,
 						DisplayPressureUnit, other.DisplayPressureUnit));
 
-			ntgS.AddRange(CompareComponents(u18N.OVEN, this.m_oven, other.m_oven));
-			ntgS.AddRange(CompareComponents(u18N.COLUMN, this.m_columns, other.m_columns));
-			ntgS.AddRange(CompareComponents(u18N.QQQ, this.m_qqq, other.m_qqq));
-			ntgS.AddRange(CompareComponents(u18N.ALS, this.m_Als, other.m_Als));
-			ntgS.AddRange(CompareComponents(u18N.MiniSampleStation, this.m_Mss, other.m_Mss));
-			ntgS.AddRange(CompareComponentDictionaries(u18N.INLET, m_inlets, other.m_inlets));
-			ntgS.AddRange(CompareComponentDictionaries(u18N.DETECTOR, m_detectors, other.m_detectors));
-			ntgS.AddRange(CompareComponentDictionaries(u18N.VALVES, m_valves, other.m_valves));
-			ntgS.AddRange(CompareComponentDictionaries(u18N.AUX_HEATERS, m_auxHs, other.m_auxHs));
-			ntgS.AddRange(CompareComponentDictionaries(u18N.APC, m_APCs, other.m_APCs));
-			ntgS.AddRange(CompareComponentDictionaries(u18N.PCM, m_PCMs, other.m_PCMs));
+			entries.AddRange(CompareComponents(u18N.OVEN, this.m_oven, other.m_oven));
+			entries.AddRange(CompareComponents(u18N.COLUMN, this.m_columns, other.m_columns));
+			entries.AddRange(CompareComponents(u18N.QQQ, this.m_qqq, other.m_qqq));
+			entries.AddRange(CompareComponents(u18N.ALS, this.m_Als, other.m_Als));
+			entries.AddRange(CompareComponents(u18N.MiniSampleStation, this.m_Mss, other.m_Mss));
+			entries.AddRange(CompareComponentDictionaries(u18N.INLET, m_inlets, other.m_inlets));
+			entries.AddRange(CompareComponentDictionaries(u18N.DETECTOR, m_detectors, other.m_detectors));
+			entries.AddRange(CompareComponentDictionaries(u18N.VALVES, m_valves, other.m_valves));
+			entries.AddRange(CompareComponentDictionaries(u18N.AUX_HEATERS, m_auxHs, other.m_auxHs));
+			entries.AddRange(CompareComponentDictionaries(u18N.APC, m_APCs, other.m_APCs));
+			entries.AddRange(CompareComponentDictionaries(u18N.PCM, m_PCMs, other.m_PCMs));
 
-			ntgS.AddRange(this.CompareGCxGC(other.GCxGCValve, other));
-			ntgS.AddRange(this.CompareValveBox(other.m_valveBox, other));
+			entries.AddRange(this.CompareGCxGC(other.GCxGCValve, other));
+			entries.AddRange(this.CompareValveBox(other.m_valveBox, other));
 			
-			ntgS.AddRange(CompareSignalReport(other));
-			ntgS.AddRange(CompareRunEvents(other));
+			entries.AddRange(CompareSignalReport(other));
+			entries.AddRange(CompareRunEvents(other));
 
-			rval.AuditTrailEntryType = ntgS.ToArray();
+			rval.AuditTrailEntryType = entries.ToArray();
 			return rval;
 		}
 
