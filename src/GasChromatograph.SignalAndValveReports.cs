@@ -94,8 +94,8 @@ namespace Agilent.Analytical.GC7890.GCModel
 							// so the rate is never zero when it divides in ReportSignalZeroes.
 							if (saveFreq <= 0)
 								saveFreq = 50;
-							String dsm = GCLists.SignalModuleIds.Display(signal.P0);
-							string sss = string.Empty;
+							String moduleName = GCLists.SignalModuleIds.Display(signal.P0);
+							string details = string.Empty;
 							// Sources with a fixed rate, other than oven and inlet, are always
 							// reported at 50 Hz, and here P3 is printed as the channel number
 							// rather than used as a rate.
@@ -104,14 +104,14 @@ namespace Agilent.Analytical.GC7890.GCModel
 								saveFreq = 50;
 								if (SignalHasDontCareSource(signal))
 								{
-									sss = string.Format(" {0}: {1}", GCLists.SignalSubSystemIds.Display(signal.P1), GCLists.SignalIds.Display(signal.P2));
+									details = string.Format(" {0}: {1}", GCLists.SignalSubSystemIds.Display(signal.P1), GCLists.SignalIds.Display(signal.P2));
 								}
 								else
 								{
-									sss = string.Format(" {0} #{2}: {1}", GCLists.SignalSubSystemIds.Display(signal.P1), GCLists.SignalIds.Display(signal.P2), signal.P3);
+									details = string.Format(" {0} #{2}: {1}", GCLists.SignalSubSystemIds.Display(signal.P1), GCLists.SignalIds.Display(signal.P2), signal.P3);
 								}
 							}
-							sb.AppendLine(Format_One_Param(tag + dsm + sss,
+							sb.AppendLine(Format_One_Param(tag + moduleName + details,
 								u18N.SAVE + " " + (ContextualMethod.supplement.signalIsSaved[ii] ? u18N.ON : u18N.OFF), null));
 							sb.AppendLine(Format_One_Param(string.Empty, saveFreq, u18N.HERTZ));
 							// signalZero is only read when it is non-empty, and it is then indexed
@@ -148,23 +148,23 @@ namespace Agilent.Analytical.GC7890.GCModel
 		/// </summary>
 		private IEnumerable<AuditTrailEntryType> CompareSignalReport(GasChromatograph other)
 		{
-			List<AuditTrailEntryType> listExt = new List<AuditTrailEntryType>();
-			SectionType st_rep_this = SignalReportX();
-			SectionType st_rep_other = other.SignalReportX();
-			int numSignals = Math.Max(st_rep_this.Section.Length, st_rep_other.Section.Length);
+			List<AuditTrailEntryType> entries = new List<AuditTrailEntryType>();
+			SectionType thisReport = SignalReportX();
+			SectionType otherReport = other.SignalReportX();
+			int numSignals = Math.Max(thisReport.Section.Length, otherReport.Section.Length);
 			for (int ii = 0; ii < numSignals; ii++)
 			{
 				string name = $"{u18N.SIGNAL} #{ii + 1}: ";
-				if (ii >= st_rep_this.Section.Length)
-					listExt.Add(new AuditTrailEntryType(OperationEnum.Added, string.Format(u18N.FMT_AUDIT_TRAIL_ADDED, name, st_rep_other.Section[ii].ToFormattedString())));
+				if (ii >= thisReport.Section.Length)
+					entries.Add(new AuditTrailEntryType(OperationEnum.Added, string.Format(u18N.FMT_AUDIT_TRAIL_ADDED, name, otherReport.Section[ii].ToFormattedString())));
 
-				if (ii >= st_rep_other.Section.Length)
-					listExt.Add(new AuditTrailEntryType(OperationEnum.Deleted, string.Format(u18N.FMT_AUDIT_TRAIL_DELETED, name)));
+				if (ii >= otherReport.Section.Length)
+					entries.Add(new AuditTrailEntryType(OperationEnum.Deleted, string.Format(u18N.FMT_AUDIT_TRAIL_DELETED, name)));
 
-				if (ii < st_rep_this.Section.Length && ii < st_rep_other.Section.Length)
-					listExt.AddRange(AuditTrailEntryType.CompareSectionTypesEasy(st_rep_this.Section[ii], st_rep_other.Section[ii]));
+				if (ii < thisReport.Section.Length && ii < otherReport.Section.Length)
+					entries.AddRange(AuditTrailEntryType.CompareSectionTypesEasy(thisReport.Section[ii], otherReport.Section[ii]));
 			}
-			return listExt;
+			return entries;
 		}
 
 		/// <summary>
@@ -179,7 +179,7 @@ namespace Agilent.Analytical.GC7890.GCModel
 			{
 				secSIGNALS = new SectionType("SIGNALS");
 				List<ParameterType> pSIGNALS = new List<ParameterType>();
-				List<SectionType> sSIGNAL = new List<SectionType>();
+				List<SectionType> signalSections = new List<SectionType>();
 
 				int firstSamplePreferences = this.ContextualMethod.supplement.firstSamplePreferences;
 				for (int ii = 0; ii < ContextualMethod.supplement.signal.Length; ii++)
@@ -189,83 +189,83 @@ namespace Agilent.Analytical.GC7890.GCModel
 
 					if (signal == null || signal.P0 == SignalSourceModuleID.NoSignal)
 					{
-						SectionType secACOML = new SectionType();
-						secACOML.ID = "SIGNAL" + (ii+1).ToString();
-						secACOML.Name = tag;
-						List<ParameterType> pACOML0 = new List<ParameterType>();
-						pACOML0.Add(new ParameterType("DESCRIPTION", string.Empty, GCLists.SignalModuleIds.Display(SignalSourceModuleID.NoSignal)));
-						secACOML.Parameter = pACOML0.ToArray();
-						sSIGNAL.Add(secACOML);
+						SectionType noSignalSection = new SectionType();
+						noSignalSection.ID = "SIGNAL" + (ii+1).ToString();
+						noSignalSection.Name = tag;
+						List<ParameterType> noSignalParameters = new List<ParameterType>();
+						noSignalParameters.Add(new ParameterType("DESCRIPTION", string.Empty, GCLists.SignalModuleIds.Display(SignalSourceModuleID.NoSignal)));
+						noSignalSection.Parameter = noSignalParameters.ToArray();
+						signalSections.Add(noSignalSection);
 						continue;
 					}
 					uint saveFreq = signal.P3;
 					if (saveFreq <= 0)
 						saveFreq = 50;
-					String dsm = GCLists.SignalModuleIds.Display(signal.P0);
+					String moduleName = GCLists.SignalModuleIds.Display(signal.P0);
 
-					string sss = string.Empty;
+					string details = string.Empty;
 					// Headspace and column-comp sources are checked before the fixed-rate rule, so
 					// they keep their own P3 rate and are not forced to 50 Hz.
 					if (signal.P0 == SignalSourceModuleID.Headspace)
 					{
-						sss = GCLists.SignalIds.Display(signal.P2);
+						details = GCLists.SignalIds.Display(signal.P2);
 					}
 					else if (signal.P0 == SignalSourceModuleID.ColumnComp1 || signal.P0 == SignalSourceModuleID.ColumnComp2)
 					{
-						sss = $"{GCLists.SignalSubSystemIds.Display(signal.P1)}";
+						details = $"{GCLists.SignalSubSystemIds.Display(signal.P1)}";
 					}
 					else if (!SignalHasVariableSampleRate(signal) && signal.P0 != SignalSourceModuleID.Oven && signal.P0 != SignalSourceModuleID.Inlet)
 					{
 						saveFreq = 50;
 						if (SignalHasDontCareSource(signal))
 						{
-							sss = string.Format("{0}: {1}", GCLists.SignalSubSystemIds.Display(signal.P1), GCLists.SignalIds.Display(signal.P2));
+							details = string.Format("{0}: {1}", GCLists.SignalSubSystemIds.Display(signal.P1), GCLists.SignalIds.Display(signal.P2));
 						}
 						else
 						{
-							sss = string.Format(" {0} #{2}: {1}", GCLists.SignalSubSystemIds.Display(signal.P1), GCLists.SignalIds.Display(signal.P2), signal.P3);
+							details = string.Format(" {0} #{2}: {1}", GCLists.SignalSubSystemIds.Display(signal.P1), GCLists.SignalIds.Display(signal.P2), signal.P3);
 						}
 					}
 					else
 					{
 						// For the remaining sources, the detector that owns the source supplies
 						// the details text. When no detector is found, the details stay empty.
-						GCDetector gcd = DetectorAt(GCDetector.IdSignalSource(signal.P0));
-						if (gcd != null)
+						GCDetector detector = DetectorAt(GCDetector.IdSignalSource(signal.P0));
+						if (detector != null)
 						{
-							sss = gcd.DisplaySignalSourceModuleID(signal.P0);
+							details = detector.DisplaySignalSourceModuleID(signal.P0);
 						}
 					}
-					SectionType sACOML = new SectionType();
-					List<ParameterType> pACOML = new List<ParameterType>();
-					sACOML.ID = "SIGNAL" + (ii+1).ToString();
-					sACOML.Name = tag + " " + dsm;
+					SectionType signalSection = new SectionType();
+					List<ParameterType> signalParameters = new List<ParameterType>();
+					signalSection.ID = "SIGNAL" + (ii+1).ToString();
+					signalSection.Name = tag + " " + moduleName;
 
-					pACOML.Add(new ParameterType("DESCRIPTION", string.Empty, dsm));
-					pACOML.Add(new ParameterType("DETAILS", null, sss));
-					pACOML.Add(new ParameterType("SAVE", null, ContextualMethod.supplement.signalIsSaved[ii] ? u18N.ON : u18N.OFF));
-					pACOML.Add(new ParameterType("DATA_RATE", u18N.HERTZ, saveFreq.ToString()));
+					signalParameters.Add(new ParameterType("DESCRIPTION", string.Empty, moduleName));
+					signalParameters.Add(new ParameterType("DETAILS", null, details));
+					signalParameters.Add(new ParameterType("SAVE", null, ContextualMethod.supplement.signalIsSaved[ii] ? u18N.ON : u18N.OFF));
+					signalParameters.Add(new ParameterType("DATA_RATE", u18N.HERTZ, saveFreq.ToString()));
 					// Slots below firstSamplePreferences are assigned to the front sample and the
 					// rest to the back; for example, with a value of 2, slots 0 and 1 are front.
-					pACOML.Add(new ParameterType() {ID = "DUAL_ASSIGNMENT", Name = u18N.DUAL_ASSIGNMENT, Value = ii < firstSamplePreferences ? u18N.FRONT_SAMPLE : u18N.BACK_SAMPLE});
+					signalParameters.Add(new ParameterType() {ID = "DUAL_ASSIGNMENT", Name = u18N.DUAL_ASSIGNMENT, Value = ii < firstSamplePreferences ? u18N.FRONT_SAMPLE : u18N.BACK_SAMPLE});
 
 					if (!Utility.IsNullOrEmpty(ContextualMethod.supplement.signalZero) && ContextualMethod.supplement.signalZero[ii].Zero)
 					{
-						pACOML.Add(ReportSignalZeroesX(ContextualMethod.supplement.signalZero[ii], saveFreq));
+						signalParameters.Add(ReportSignalZeroesX(ContextualMethod.supplement.signalZero[ii], saveFreq));
 					}
 					if (SignalHasVariableSampleRate(signal) && ContextualMethod.supplement.signalTimeEvents != null
 						&& ContextualMethod.supplement.signalTimeEvents.Length > ii && ContextualMethod.supplement.signalTimeEvents[ii].Events != null
 						&& ContextualMethod.supplement.signalTimeEvents[ii].Events.Count > 0)
 					{
-						sACOML.Table = new [] { ReportSignalEventsX(ContextualMethod.supplement.signalTimeEvents[ii].Events, saveFreq, ii) };
+						signalSection.Table = new [] { ReportSignalEventsX(ContextualMethod.supplement.signalTimeEvents[ii].Events, saveFreq, ii) };
 					}
-					sACOML.Parameter = pACOML.ToArray();
-					sSIGNAL.Add(sACOML);
+					signalSection.Parameter = signalParameters.ToArray();
+					signalSections.Add(signalSection);
 
 				}
 				// pSIGNALS is never filled, so the top section carries an empty parameter array.
 				secSIGNALS.Parameter = pSIGNALS.ToArray();
-				secSIGNALS.Section = sSIGNAL.ToArray();
+				secSIGNALS.Section = signalSections.ToArray();
 			}
 			return secSIGNALS;
 		}
@@ -334,40 +334,40 @@ namespace Agilent.Analytical.GC7890.GCModel
 
 		/// <summary>
 		/// The valve is only compared when both methods have it configured. Its presence on this
-		/// side only is logged as Deleted, and on the other side only as Added. objb is the other
-		/// method's valve and bGC supplies its configuration.
+		/// side only is logged as Deleted, and on the other side only as Added. otherValve is the other
+		/// method's valve and other supplies its configuration.
 		/// </summary>
-		private IEnumerable<AuditTrailEntryType> CompareGCxGC(GCxGCValveMethod objb, GasChromatograph bGC)
+		private IEnumerable<AuditTrailEntryType> CompareGCxGC(GCxGCValveMethod otherValve, GasChromatograph other)
 		{
-			GCxGCValveMethod m_objb = m_GCxGCValve;
+			GCxGCValveMethod thisValve = m_GCxGCValve;
 			List<AuditTrailEntryType> helpGCxGC = new List<AuditTrailEntryType>();
-			bool a_haveGCxGC = m_objb != null && m_context.configuration.GCConfiguration.Fixed.GCxGCValve != null
+			bool a_haveGCxGC = thisValve != null && m_context.configuration.GCConfiguration.Fixed.GCxGCValve != null
 							   && m_context.configuration.GCConfiguration.Fixed.GCxGCValve.ConfiguredForGC;
-			bool b_haveGCxGC = objb != null && bGC.m_context.configuration.GCConfiguration.Fixed.GCxGCValve != null
-							   && bGC.m_context.configuration.GCConfiguration.Fixed.GCxGCValve.ConfiguredForGC;
+			bool b_haveGCxGC = otherValve != null && other.m_context.configuration.GCConfiguration.Fixed.GCxGCValve != null
+							   && other.m_context.configuration.GCConfiguration.Fixed.GCxGCValve.ConfiguredForGC;
 			if (a_haveGCxGC)
 			{
 				if (b_haveGCxGC)
 				{
 					ListAccumulate(helpGCxGC, AuditTrailEntryType.CompareOnOffSetpoints(
 						u18N.VALVE_GCxGC + " " +u18N.VALVE_IDLE_STATE,
-						m_objb.ValveIdleState,
-						objb.ValveIdleState));
+						thisValve.ValveIdleState,
+						otherValve.ValveIdleState));
 					QPInfo qp = new QPInfo();
 					qp.SetupField(UnitsTypes.LocalTime);
 					qp.DisplayMultiplier = 1.0/60/1000;
 					qp.DisplayUnits = u18N.minute;
 					ListAccumulate(helpGCxGC, AuditTrailEntryType
 						.CompareStringSetpoints(u18N.VALVE_GCxGC+" " + u18N.DELAY_TIME,
-							qp.FormatDisplay(m_objb.DelayTime, true), qp.FormatDisplay(objb.DelayTime, true)));
+							qp.FormatDisplay(thisValve.DelayTime, true), qp.FormatDisplay(otherValve.DelayTime, true)));
 					qp.DisplayMultiplier = 1.0/1000;
 					qp.DisplayUnits = u18N.second;
 					ListAccumulate(helpGCxGC, AuditTrailEntryType
 						.CompareStringSetpoints(u18N.VALVE_GCxGC + " " + u18N.MODULATION_TIME,
-							qp.FormatDisplay(m_objb.ModulationTime, true), qp.FormatDisplay(objb.ModulationTime, true)));
+							qp.FormatDisplay(thisValve.ModulationTime, true), qp.FormatDisplay(otherValve.ModulationTime, true)));
 					ListAccumulate(helpGCxGC, AuditTrailEntryType
 						.CompareStringSetpoints(u18N.VALVE_GCxGC+" " +u18N.SAMPLE_TIME,
-							qp.FormatDisplay(m_objb.SampleTime, true), qp.FormatDisplay(objb.SampleTime, true)));
+							qp.FormatDisplay(thisValve.SampleTime, true), qp.FormatDisplay(otherValve.SampleTime, true)));
 				}
 			}
 			if (a_haveGCxGC && !b_haveGCxGC)
@@ -448,13 +448,13 @@ namespace Agilent.Analytical.GC7890.GCModel
 		/// when both sides have a heater configured; a heater present on one side only produces no
 		/// entry.
 		/// </summary>
-		private IEnumerable<AuditTrailEntryType> CompareValveBox(ValveBoxMethod objb, GasChromatograph bGC)
+		private IEnumerable<AuditTrailEntryType> CompareValveBox(ValveBoxMethod otherBox, GasChromatograph other)
 		{
 			List<AuditTrailEntryType> helpVALVE_BOX = new List<AuditTrailEntryType> ();
 			bool a_haveVALVE_BOX = m_valveBox != null && m_context.configuration.GCConfiguration.Fixed.ValveBox != null
 								   && m_context.configuration.GCConfiguration.Fixed.ValveBox.ConfiguredForGC;
-			bool b_haveVALVE_BOX = objb != null && bGC.m_context.configuration.GCConfiguration.Fixed.ValveBox != null
-								   && bGC.m_context.configuration.GCConfiguration.Fixed.ValveBox.ConfiguredForGC;
+			bool b_haveVALVE_BOX = otherBox != null && other.m_context.configuration.GCConfiguration.Fixed.ValveBox != null
+								   && other.m_context.configuration.GCConfiguration.Fixed.ValveBox.ConfiguredForGC;
 			if (a_haveVALVE_BOX)
 			{
 				if (b_haveVALVE_BOX)
@@ -463,11 +463,11 @@ namespace Agilent.Analytical.GC7890.GCModel
 					// whereas the reports leave it out in that case.
 					ListAccumulate(helpVALVE_BOX, AuditTrailEntryType.CompareBoolSetpoints(u18N.VALVE_BOX + " " +
 						u18N.DETERMINES_READINESS, 
-						m_valveBox.DeterminesReadiness, objb.DeterminesReadiness));
+						m_valveBox.DeterminesReadiness, otherBox.DeterminesReadiness));
 					bool a_haveHEATER = m_context.configuration.GCConfiguration.Fixed.ValveBox.Heater[0].ConfiguredForGC || 
 						m_context.configuration.GCConfiguration.Fixed.ValveBox.Heater[1].ConfiguredForGC;
-					bool b_haveHEATER = bGC.m_context.configuration.GCConfiguration.Fixed.ValveBox.Heater[0].ConfiguredForGC ||
-						bGC.m_context.configuration.GCConfiguration.Fixed.ValveBox.Heater[1].ConfiguredForGC;
+					bool b_haveHEATER = other.m_context.configuration.GCConfiguration.Fixed.ValveBox.Heater[0].ConfiguredForGC ||
+						other.m_context.configuration.GCConfiguration.Fixed.ValveBox.Heater[1].ConfiguredForGC;
 
 
 					if (a_haveHEATER)
@@ -475,7 +475,7 @@ namespace Agilent.Analytical.GC7890.GCModel
 						if (b_haveHEATER)
 						{
 							ListAccumulate(helpVALVE_BOX, AuditTrailEntryType.CompareOnOffSetpoints(u18N.VALVE_BOX + " " + u18N.HEATER,
-								m_valveBox.HeaterState, m_valveBox.Temperature, objb.HeaterState, objb.Temperature, UnitsTypes.ColdTrapTemp));
+								m_valveBox.HeaterState, m_valveBox.Temperature, otherBox.HeaterState, otherBox.Temperature, UnitsTypes.ColdTrapTemp));
 						}
 					}
 				}
