@@ -362,8 +362,8 @@ namespace Agilent.Analytical.GC7890.GCModel {
       method.GC.Inlet = Utility.NewArray<InletMethod>(nInlets);
 
       for (int i = 0; i < nInlets; ++i) {
-        ((PoP_DeviceInfo)config.Fixed.Inlet[i]).ConfiguredForGC = true;
-        ((ReadinessControl)method.GC.Inlet[i]).DeterminesReadiness = false;
+        config.Fixed.Inlet[i].ConfiguredForGC = true;
+        method.GC.Inlet[i].DeterminesReadiness = false;
         method.GC.Inlet[i].Setpoints = new InletMethodSetpoints();
         method.GC.Inlet[i].Setpoints.Operation = new InletMethodSetpointsOperation();
         method.GC.Inlet[i].Setpoints.Operation.SplitRatio = 1.0;
@@ -373,7 +373,7 @@ namespace Agilent.Analytical.GC7890.GCModel {
         // None, while their method defaults stay in place.
         switch (inletIds[i]) {
           case DeviceTypeID.DT_SSInlet:
-            ((PoP_DeviceInfo)config.Fixed.Inlet[i]).TypeID = DeviceTypeID.DT_SSInlet;
+            config.Fixed.Inlet[i].TypeID = DeviceTypeID.DT_SSInlet;
             config.Variable.Inlet[i].Gas = GasID.Gs_Helium;
             method.GC.Inlet[i].Setpoints.SeptumPurgeState = OnOffState.OFF;
             method.GC.Inlet[i].Setpoints.GasSaver = MakeGasSaver(20.0);
@@ -382,7 +382,7 @@ namespace Agilent.Analytical.GC7890.GCModel {
             method.GC.Inlet[i].Setpoints.COCTrackOven = true;
             break;
           case DeviceTypeID.DT_ColdSplitSplitlesInlet:
-            ((PoP_DeviceInfo)config.Fixed.Inlet[i]).TypeID = DeviceTypeID.DT_ColdSplitSplitlesInlet;
+            config.Fixed.Inlet[i].TypeID = DeviceTypeID.DT_ColdSplitSplitlesInlet;
             config.Fixed.Inlet[i].CryoPresent = true;
             config.Variable.Inlet[i].Gas = GasID.Gs_Helium;
             config.Variable.Inlet[i].CryoType = CryoTypeID.CT_LiquidCO2;
@@ -393,14 +393,14 @@ namespace Agilent.Analytical.GC7890.GCModel {
                 122, 5, OnOffState.ON, null);
             break;
           case DeviceTypeID.DT_PackedInlet:
-            ((PoP_DeviceInfo)config.Fixed.Inlet[i]).TypeID = DeviceTypeID.DT_PackedInlet;
+            config.Fixed.Inlet[i].TypeID = DeviceTypeID.DT_PackedInlet;
             config.Variable.Inlet[i].Gas = GasID.Gs_Nitrogen;
             method.GC.Inlet[i].Setpoints.ControlMode = PneumaticControlMode.Constant_Flow;
             method.GC.Inlet[i].Setpoints.Temperature = MakeRampControl(
                 122, 5, OnOffState.ON, null);
             break;
           case DeviceTypeID.DT_PackedInlet_EPC:
-            ((PoP_DeviceInfo)config.Fixed.Inlet[i]).TypeID = DeviceTypeID.DT_PackedInlet_EPC;
+            config.Fixed.Inlet[i].TypeID = DeviceTypeID.DT_PackedInlet_EPC;
             config.Variable.Inlet[i].Gas = GasID.Gs_Nitrogen;
             method.GC.Inlet[i].Setpoints.ControlMode = PneumaticControlMode.Split;
             method.GC.Inlet[i].Setpoints.Temperature = MakeRampControl(
@@ -410,7 +410,7 @@ namespace Agilent.Analytical.GC7890.GCModel {
           // plain type of their family.
           case DeviceTypeID.COC_MidPoint:
           case DeviceTypeID.DT_ColdOnColumnInlet:
-            ((PoP_DeviceInfo)config.Fixed.Inlet[i]).TypeID = DeviceTypeID.DT_ColdOnColumnInlet;
+            config.Fixed.Inlet[i].TypeID = DeviceTypeID.DT_ColdOnColumnInlet;
             config.Fixed.Inlet[i].CryoPresent = true;
             config.Fixed.Inlet[i].Heater = new HeaterFixedInfo();
             config.Fixed.Inlet[i].Heater.ConfiguredForGC = true;
@@ -428,7 +428,7 @@ namespace Agilent.Analytical.GC7890.GCModel {
           case DeviceTypeID.Multimode_D:
           case DeviceTypeID.Multimode_F:
           case DeviceTypeID.DT_ColdOnColumnInlet_EPC:
-            ((PoP_DeviceInfo)config.Fixed.Inlet[i]).TypeID = DeviceTypeID.DT_ColdOnColumnInlet_EPC;
+            config.Fixed.Inlet[i].TypeID = DeviceTypeID.DT_ColdOnColumnInlet_EPC;
             config.Fixed.Inlet[i].CryoPresent = true;
             config.Fixed.Inlet[i].Heater = new HeaterFixedInfo();
             config.Fixed.Inlet[i].Heater.ConfiguredForGC = true;
@@ -446,7 +446,7 @@ namespace Agilent.Analytical.GC7890.GCModel {
           // configuration back never yields DT_SSInlet_Purged.
           case DeviceTypeID.DT_SSInlet_Purged:
           case DeviceTypeID.DT_PTFE_Purged:
-            ((PoP_DeviceInfo)config.Fixed.Inlet[i]).TypeID = DeviceTypeID.DT_PTFE_Purged;
+            config.Fixed.Inlet[i].TypeID = DeviceTypeID.DT_PTFE_Purged;
             config.Variable.Inlet[i].Gas = GasID.Gs_Nitrogen;
             method.GC.Inlet[i].Setpoints.SeptumPurgeState = OnOffState.ON;
             method.GC.Inlet[i].Setpoints.SeptumPurgeFlow = 2.0;
@@ -461,7 +461,7 @@ namespace Agilent.Analytical.GC7890.GCModel {
             method.GC.Inlet[i].Setpoints.Operation.PurgeFlow = 20.0;
             break;
           case DeviceTypeID.DT_PTFE:
-            ((PoP_DeviceInfo)config.Fixed.Inlet[i]).TypeID = DeviceTypeID.DT_PTFE;
+            config.Fixed.Inlet[i].TypeID = DeviceTypeID.DT_PTFE;
             config.Variable.Inlet[i].Gas = GasID.Gs_Nitrogen;
             method.GC.Inlet[i].Setpoints.SeptumPurgeState = OnOffState.ON;
             method.GC.Inlet[i].Setpoints.SeptumPurgeFlow = 2.0;
@@ -475,7 +475,7 @@ namespace Agilent.Analytical.GC7890.GCModel {
             method.GC.Inlet[i].Setpoints.Operation.PurgeFlow = 20.0;
             break;
           case DeviceTypeID.DT_GC_CAP_EPC:
-            ((PoP_DeviceInfo)config.Fixed.Inlet[i]).TypeID = DeviceTypeID.DT_GC_CAP_EPC;
+            config.Fixed.Inlet[i].TypeID = DeviceTypeID.DT_GC_CAP_EPC;
             config.Variable.Inlet[i].Gas = GasID.Gs_Nitrogen;
             method.GC.Inlet[i].Setpoints.SeptumPurgeState = OnOffState.OFF;
             method.GC.Inlet[i].Setpoints.SeptumPurgeFlow = 2.0;
@@ -489,9 +489,9 @@ namespace Agilent.Analytical.GC7890.GCModel {
             method.GC.Inlet[i].Setpoints.Operation.PurgeFlow = 20.0;
             break;
           case DeviceTypeID.DT_GC_CAP:
-            ((PoP_DeviceInfo)config.Fixed.Inlet[i]).TypeID = DeviceTypeID.DT_GC_CAP;
+            config.Fixed.Inlet[i].TypeID = DeviceTypeID.DT_GC_CAP;
             config.Variable.Inlet[i].Gas = GasID.Gs_Air;
-            ((ReadinessControl)method.GC.Inlet[i]).DeterminesReadiness = false;
+            method.GC.Inlet[i].DeterminesReadiness = false;
             method.GC.Inlet[i].Setpoints.Operation.Mode = InletMethodSetpointsOperationMode.SPLIT;
             method.GC.Inlet[i].Setpoints.GasSaver = MakeGasSaver(20.0);
             method.GC.Inlet[i].Setpoints.Temperature = MakeRampControl(
@@ -500,9 +500,9 @@ namespace Agilent.Analytical.GC7890.GCModel {
           // The COC variant is stored under the plain CAP type and differs from it only by using
           // VENT instead of SPLIT mode.
           case DeviceTypeID.DT_GC_CAP_COC:
-            ((PoP_DeviceInfo)config.Fixed.Inlet[i]).TypeID = DeviceTypeID.DT_GC_CAP;
+            config.Fixed.Inlet[i].TypeID = DeviceTypeID.DT_GC_CAP;
             config.Variable.Inlet[i].Gas = GasID.Gs_Air;
-            ((ReadinessControl)method.GC.Inlet[i]).DeterminesReadiness = false;
+            method.GC.Inlet[i].DeterminesReadiness = false;
             method.GC.Inlet[i].Setpoints.Operation.Mode = InletMethodSetpointsOperationMode.VENT;
             method.GC.Inlet[i].Setpoints.GasSaver = MakeGasSaver(20.0);
             method.GC.Inlet[i].Setpoints.Temperature = MakeRampControl(
@@ -512,8 +512,8 @@ namespace Agilent.Analytical.GC7890.GCModel {
           case DeviceTypeID.DT_GC_SWL:
           case DeviceTypeID.DT_Split_Splitless:
           default:
-            ((PoP_DeviceInfo)config.Fixed.Inlet[i]).ConfiguredForGC = false;
-            ((PoP_DeviceInfo)config.Fixed.Inlet[i]).TypeID = DeviceTypeID.DT_None;
+            config.Fixed.Inlet[i].ConfiguredForGC = false;
+            config.Fixed.Inlet[i].TypeID = DeviceTypeID.DT_None;
             break;
         }
       }
