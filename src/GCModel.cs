@@ -116,12 +116,11 @@ namespace Agilent.Analytical.GC7890.GCModel
             {
                 throw new ArgumentOutOfRangeException("mnemonic", "Only 4-character mnemonics are allowed");
             }
-            uint code = 
+            return
                 (((uint)((byte)(mnemonic[0]))) << 24) +
                 (((uint)((byte)(mnemonic[1]))) << 16) +
                 (((uint)((byte)(mnemonic[2]))) << 8) +
                 (((uint)((byte)(mnemonic[3]))));
-            return code;
             }
 
         #endregion
@@ -185,8 +184,8 @@ namespace Agilent.Analytical.GC7890.GCModel
              WS7890.Client.RuntimeEvent e = new WS7890.Client.RuntimeEvent();
              e.RunTime = time;
 
-             int whoa = s_random.Next(0, 11);
-             switch (whoa)
+             int eventKind = s_random.Next(0, 11);
+             switch (eventKind)
              {
                  case 0: // Valve
                      e.Type = EventType.Valve;
@@ -262,8 +261,7 @@ namespace Agilent.Analytical.GC7890.GCModel
         {
             try
             {
-                int number = int.Parse(valveId.Substring(InjectorID_Valve.Length));
-                return number;
+                return int.Parse(valveId.Substring(InjectorID_Valve.Length));
             }
             catch (Exception ) { }
             return 0;
