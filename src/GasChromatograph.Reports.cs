@@ -360,8 +360,7 @@ namespace Agilent.Analytical.GC7890.GCModel
         public override string GCConfigurationParameters()
         {
             ReportType rpt = GCConfigurationParametersStructured();
-            string rv = rpt.ToFormattedString();
-            return rv;
+            return rpt.ToFormattedString();
         }
 
         /// <summary>
@@ -649,14 +648,14 @@ namespace Agilent.Analytical.GC7890.GCModel
         private string ReportSignalEvents(List<SignalTimeTableRow> events, uint freq)
         {
             StringBuilder sb = new StringBuilder();
-            double d = (double)(freq);
+            double sampleRate = freq;
 
             sb.AppendFormat("  {0}", u18N.SignalEvents);
             try
             {
-                foreach (SignalTimeTableRow str in events)
+                foreach (SignalTimeTableRow row in events)
                 {
-                    sb.AppendLine().AppendFormat("    @ {0} min: {1}", Math.Round(str.Time / (60.0 * d), 3), SignalEventDisplay(str.Event));
+                    sb.AppendLine().AppendFormat("    @ {0} min: {1}", Math.Round(row.Time / (60.0 * sampleRate), 3), SignalEventDisplay(row.Event));
                 }
             }
             catch { }
@@ -670,12 +669,12 @@ namespace Agilent.Analytical.GC7890.GCModel
             // Table IDs and names are one-based, so signal 0 becomes SIGNALEVENTS1.
             t.ID = "SIGNALEVENTS" + Convert.ToString(signalNumber + 1);
             t.Name = string.Format(u18N.FMT_SignalEventsTableName, signalNumber + 1);
-            double d = (double)(freq);
+            double sampleRate = freq;
             List<RowType> r = new List<RowType>();
             for (int i = 0; i < list.Count; i++)
             {
-                SignalTimeTableRow str = list[i];
-                r.Add(RowType.CreateSignalEventRow(i, str, d, this));
+                SignalTimeTableRow row = list[i];
+                r.Add(RowType.CreateSignalEventRow(i, row, sampleRate, this));
             }
             t.Row = r.ToArray();
             return t;
