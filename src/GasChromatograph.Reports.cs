@@ -19,22 +19,22 @@ namespace Agilent.Analytical.GC7890.GCModel
             rpt.Name = u18N.GC;
             rpt.ModuleDisplayName = Utility.GetModelNumberFull (m_context);
             rpt.ModuleType = "GC";
-            List<SectionType> l = new List<SectionType>();
+            List<SectionType> sections = new List<SectionType>();
 
             SectionType s1 = new SectionType();
             s1.ID = "CONFIG";
             s1.Name = u18N.CR_GCConfiguration;
-            List<ParameterType> l1 = new List<ParameterType>();
-            l1.Add(new ParameterType("CR_Version", String.Empty, m_context.configuration.GCConfiguration.Fixed.FWRevision.Manufacturing));
-            l1.Add(new ParameterType("CR_BootLoader", String.Empty, m_context.configuration.GCConfiguration.Fixed.FWRevision.BootLoader));
-            l1.Add(new ParameterType("CR_Application", String.Empty, m_context.configuration.GCConfiguration.Fixed.FWRevision.GCApplication));
-            l1.Add(new ParameterType("CR_CryoType", String.Empty, GCLists.CryoTypeIds.Display(m_context.configuration.GCConfiguration.Fixed.CryoType)));
+            List<ParameterType> configParameters = new List<ParameterType>();
+            configParameters.Add(new ParameterType("CR_Version", String.Empty, m_context.configuration.GCConfiguration.Fixed.FWRevision.Manufacturing));
+            configParameters.Add(new ParameterType("CR_BootLoader", String.Empty, m_context.configuration.GCConfiguration.Fixed.FWRevision.BootLoader));
+            configParameters.Add(new ParameterType("CR_Application", String.Empty, m_context.configuration.GCConfiguration.Fixed.FWRevision.GCApplication));
+            configParameters.Add(new ParameterType("CR_CryoType", String.Empty, GCLists.CryoTypeIds.Display(m_context.configuration.GCConfiguration.Fixed.CryoType)));
             if (!String.IsNullOrEmpty(m_context.configuration.ConnectionSettings.SerialNumber))
             {
-                l1.Add(new ParameterType ("SERIAL_NUMBER", m_context.configuration.ConnectionSettings.SerialNumber));
+                configParameters.Add(new ParameterType ("SERIAL_NUMBER", m_context.configuration.ConnectionSettings.SerialNumber));
             }
-            s1.Parameter = l1.ToArray();
-            l.Add(s1);
+            s1.Parameter = configParameters.ToArray();
+            sections.Add(s1);
 
             // One component that throws is traced and skipped, so the rest of the configuration
             // report is still produced.
@@ -44,7 +44,7 @@ namespace Agilent.Analytical.GC7890.GCModel
                 {
                     if (null != g)
                     {
-                        ListAccumulate<SectionType>(l, g.GCConfigurationParametersX());
+                        ListAccumulate<SectionType>(sections, g.GCConfigurationParametersX());
                     }
                 }
                 catch (Exception ex)
@@ -59,7 +59,7 @@ namespace Agilent.Analytical.GC7890.GCModel
                 s.ID = "GCXGC";
                 s.Name = u18N.VALVE_GCxGC;
                 s.Parameter = new ParameterType[] { new ParameterType("PRESENT", String.Empty, u18N.YES)};
-                l.Add(s);
+                sections.Add(s);
             }
 
             if (m_context.configuration.GCConfiguration.Fixed.HydrogenSensorPresentSpecified && m_context.configuration.GCConfiguration.Fixed.HydrogenSensorPresent)
@@ -70,7 +70,7 @@ namespace Agilent.Analytical.GC7890.GCModel
                 List<ParameterType> l2 = new List<ParameterType>();
                 l2.Add(new ParameterType("PRESENT", String.Empty, u18N.YES));
                 s.Parameter = l2.ToArray();
-                l.Add(s);
+                sections.Add(s);
             }
 
             if (FullConfiguration)
@@ -87,9 +87,9 @@ namespace Agilent.Analytical.GC7890.GCModel
                     SectionType s2 = new SectionType();
                     s2.Name = u18N.OPTIONS;
                     s2.ID = "OPTIONS";
-                    ParameterType k = new ParameterType ();
-                    k.ID = "KEYBOARD_LOCK";
-                    k.Name = u18N.KEYBOARD_LOCK;
+                    ParameterType keyboardLock = new ParameterType ();
+                    keyboardLock.ID = "KEYBOARD_LOCK";
+                    keyboardLock.Name = u18N.KEYBOARD_LOCK;
                     // The extended lock setting takes precedence; only when it is not specified
                     // does the plain on/off flag decide. An extended value outside the three
                     // listed cases leaves the value unset.
@@ -97,62 +97,62 @@ namespace Agilent.Analytical.GC7890.GCModel
                         switch (m_context.configuration.KeyboardLockedExtended) 
                         {
                             case WS7890.Client.KeyboardLockOptions.Requested:
-                                k.Value = u18N.AlwaysLockKeyboard;
+                                keyboardLock.Value = u18N.AlwaysLockKeyboard;
                                 break;
                             case WS7890.Client.KeyboardLockOptions.RunningMethod:
-                                k.Value = u18N.LockKeyboardDuringRun;
+                                keyboardLock.Value = u18N.LockKeyboardDuringRun;
                                 break;
                             case WS7890.Client.KeyboardLockOptions.Unlocked:
-                                k.Value = u18N.NeverLockKeyboard;
+                                keyboardLock.Value = u18N.NeverLockKeyboard;
                                 break;
                             default:
                                 break;
                         }
                     } else {
-                        k.Value = m_context.configuration.KeyboardLocked ? u18N.ON : u18N.OFF;
+                        keyboardLock.Value = m_context.configuration.KeyboardLocked ? u18N.ON : u18N.OFF;
                     }
                     // The option is reported inverted: NoPrepOnManual true prints OFF.
-                    s2.Parameter = new ParameterType[] { k, new ParameterType ("PREP_RUN_ON_MANUAL_REQUEST", m_context.configuration.NoPrepOnManual ? u18N.OFF : u18N.ON) };
+                    s2.Parameter = new ParameterType[] { keyboardLock, new ParameterType ("PREP_RUN_ON_MANUAL_REQUEST", m_context.configuration.NoPrepOnManual ? u18N.OFF : u18N.ON) };
                            
                     // Communication and options sections are moved ahead of everything gathered so
                     // far: the list is copied, cleared, and the two new sections are inserted
                     // before the copy is re-added.
-                    List<SectionType> h = new List<SectionType>(l);
-                    l.Clear();
-                    l.Add(s);
-                    l.Add(s2);
-                    l.AddRange(h);
-                    h.Clear();
+                    List<SectionType> gathered = new List<SectionType>(sections);
+                    sections.Clear();
+                    sections.Add(s);
+                    sections.Add(s2);
+                    sections.AddRange(gathered);
+                    gathered.Clear();
                 }
 
                 // Schedules and special methods are only reported on the 7890B model, and only in
                 // the full configuration.
                 if (Utility.Is7890B(m_context)) {
                     if (null != m_context.configuration.InstrumentSchedule && m_context.configuration.InstrumentSchedule.Length > 0) {
-                        l.Add(FormatInstrumentScheduleXML(m_context.configuration.InstrumentSchedule));
+                        sections.Add(FormatInstrumentScheduleXML(m_context.configuration.InstrumentSchedule));
                     }
                     if (null != m_context.configuration.SleepMethod && null != m_context.configuration.SleepMethod.Method)
                     {
-                        l.Add(FormatSpecialMethodXML(m_context, m_context.configuration.SleepMethod, SpecialMethodType.SLEEP));
+                        sections.Add(FormatSpecialMethodXML(m_context, m_context.configuration.SleepMethod, SpecialMethodType.SLEEP));
                     }
                     if (null != m_context.configuration.WakeMethod && null != m_context.configuration.WakeMethod.Method)
                     {
-                        l.Add(FormatSpecialMethodXML(m_context, m_context.configuration.WakeMethod, SpecialMethodType.WAKE));
+                        sections.Add(FormatSpecialMethodXML(m_context, m_context.configuration.WakeMethod, SpecialMethodType.WAKE));
                     }
                     if (null != m_context.configuration.ConditioningMethod && null != m_context.configuration.ConditioningMethod.Method)
                     {
-                        l.Add(FormatSpecialMethodXML(m_context, m_context.configuration.ConditioningMethod, SpecialMethodType.CONDITIONING));
+                        sections.Add(FormatSpecialMethodXML(m_context, m_context.configuration.ConditioningMethod, SpecialMethodType.CONDITIONING));
                     }
                     // Unlike the other special methods, the vent method is reported without
                     // checking its inner Method for null.
                     if (null != m_context.configuration.MSVentMethod)
                     {
-                        l.Add(FormatSpecialMethodXML(m_context, m_context.configuration.MSVentMethod, SpecialMethodType.MSVENT));
+                        sections.Add(FormatSpecialMethodXML(m_context, m_context.configuration.MSVentMethod, SpecialMethodType.MSVENT));
                     }
                 }
             }
              
-            rpt.Section = l.ToArray();
+            rpt.Section = sections.ToArray();
             return rpt;
         }
 
