@@ -163,7 +163,7 @@ namespace Agilent.Analytical.GC7890.GCModel
             if (m_method == null || m_method.Setpoints == null)
                 return null;
 
-            SectionType oven_sec = new SectionType("OVEN");
+            SectionType section = new SectionType("OVEN");
 
             var oven_params = new List<ParameterType>();
 
@@ -186,14 +186,14 @@ namespace Agilent.Analytical.GC7890.GCModel
             // when cryo is on.
             oven_params.AddRange(ReportCryoParametersX());
 
-            oven_sec.Parameter = oven_params.ToArray();
+            section.Parameter = oven_params.ToArray();
 
             // The temperature program is written as its own nested section.
-            oven_sec.Section = new SectionType[] { 
+            section.Section = new SectionType[] { 
                 SectionType.MakeTemperatureSection(m_method.Setpoints.Temperature)
             };
 
-            return oven_sec;
+            return section;
         }
 
         public override string ReportParameters()
@@ -432,20 +432,20 @@ namespace Agilent.Analytical.GC7890.GCModel
         public override SectionType GCConfigurationParametersX()
         {
             // Null is returned when no configuration has been imported.
-            SectionType oven_sec = null;
+            SectionType section = null;
 
             if (m_config != null)
             {
-                oven_sec = new SectionType();
-                oven_sec.ID = "OVEN";
-                oven_sec.Name = u18N.OVEN;
-                oven_sec.Parameter = new ParameterType[] {
+                section = new SectionType();
+                section.ID = "OVEN";
+                section.Name = u18N.OVEN;
+                section.Parameter = new ParameterType[] {
                     new ParameterType("CR_Voltage", GCLists.ACVoltageIds.Display(m_config.Voltage)),
                     new ParameterType("CR_Type", GCLists.OvenTypeIds.Display(m_config.Type))
                 };
             }
 
-            return oven_sec;
+            return section;
         }
 
         public override GTreeNode<SignalSourceInfo> CreateSignalTree()

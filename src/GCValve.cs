@@ -189,7 +189,7 @@ namespace Agilent.Analytical.GC7890.GCModel {
 
 				selist.Add(new AuditTrail.AuditTrailEntryType(OperationEnum.Added, String.Format(u18N.FMT_AUDIT_TRAIL_ADDED, valveN + " " + u18N.GSV_LOOP_VOLUME, loopVolume.Value + loopVolume.Unit)));
 				selist.Add(new AuditTrail.AuditTrailEntryType(OperationEnum.Added, String.Format(u18N.FMT_AUDIT_TRAIL_ADDED, valveN + " " + u18N.LOAD_TIME, loadTime.Value + loadTime.Unit)));
-				selist.Add(new AuditTrail.AuditTrailEntryType(OperationEnum.Added, String.Format(u18N.FMT_AUDIT_TRAIL_ADDED, valveN + " " + u18N.INJECT_TIME, injectTime.Value + loadTime.Unit)));
+				selist.Add(new AuditTrail.AuditTrailEntryType(OperationEnum.Added, String.Format(u18N.FMT_AUDIT_TRAIL_ADDED, valveN + " " + u18N.INJECT_TIME, injectTime.Value + injectTime.Unit)));
 			}
 			// Both valves are GSVs here, so the three values are compared directly.
 			if ((Type == ValveType.GSV) & (that.Type == ValveType.GSV)) {
